@@ -1,0 +1,34 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace FredCK.FCKeditorV2.Samples
+{
+	public class sample03 : System.Web.UI.Page
+	{
+		protected System.Web.UI.HtmlControls.HtmlInputButton btnSubmit ;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl eSubmittedDataBlock  ;
+		protected System.Web.UI.HtmlControls.HtmlTextArea txtSubmitted  ;
+		protected FredCK.FCKeditorV2.Samples.sample031 MyCustomControl ;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if ( this.Page.IsPostBack )
+				return ;
+
+			eSubmittedDataBlock.Visible = false ;
+		}
+
+		private void InitializeComponent()
+		{
+		}
+
+		private void btnSubmit_ServerClick(object sender, System.EventArgs e)
+		{
+			eSubmittedDataBlock.Visible = true ;
+			txtSubmitted.Value = HttpUtility.HtmlEncode( MyCustomControl.GetFCKeditorValue() ) ;
+		}
+	}
+}

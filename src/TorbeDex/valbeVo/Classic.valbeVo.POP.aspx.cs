@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace TorbeDex.valbeVo
+{
+	public partial class POP : System.Web.UI.Page
+	{
+		/// <summary>
+		/// The popup does no server-side work when it loads. It is only rendered.
+		/// </summary>
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		#endregion
+
+		public POP()
+		{
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace Classic
+{
+	/// <summary>
+	/// Summary description for forum_registration_confirmation.
+	/// </summary>
+	public partial class forum_registration_confirmation : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// Put user code to initialize the page here
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		#endregion
+
+	}
+}

@@ -1,0 +1,30 @@
+namespace Classic {
+    using System;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.SessionState;
+    using System.Web.UI.WebControls;
+    
+    using System.Web.UI.HtmlControls;
+    using System.Data.OleDb;
+    using System.Net.Mail;
+    
+    
+    public partial class dealers_my_account : System.Web.UI.Page {
+        protected Classic.rightbannerad Rightbannerad1;
+        
+        private void Page_Load(object sender, System.EventArgs e) {			
+			Rightbannerad1.VcPage = "dealers_my_account.aspx";
+	   }
+        
+        #region Web Form Designer generated code
+        override protected void OnInit(EventArgs e) {
+            //
+            // CODEGEN: This call is required by the ASP.NET Web Form Designer.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+        #endregion
+    }
+}
