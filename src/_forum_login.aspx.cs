@@ -41,6 +41,16 @@ namespace Classic
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.ibtnLogin.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnLogin_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 
 		private void ibtnLogin_Click(object sender, System.Web.UI.ImageClickEventArgs e)

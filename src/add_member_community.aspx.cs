@@ -126,6 +126,16 @@ namespace Classic
 			base.OnInit(e);
 		}
 
+		private void InitializeComponent()
+		{
+			this.rblDProfile.SelectedIndexChanged += new System.EventHandler(this.rblDProfile_SelectedIndexChanged);
+			this.ddlMake.SelectedIndexChanged += new System.EventHandler(this.ddlMake_SelectedIndexChanged);
+			this.rblBusiness.SelectedIndexChanged += new System.EventHandler(this.rblBusiness_SelectedIndexChanged);
+			this.ddlBCountry.SelectedIndexChanged += new System.EventHandler(this.ddlBCountry_SelectedIndexChanged);
+			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
 		private void BindCategories()
 		{
 			clsCategory cls_category = new clsCategory();

@@ -49,6 +49,19 @@ namespace Classic
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.dgMembers.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgMembers_ItemCommand);
+			this.dgMembers.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgMembers_PageIndexChanged);
+			this.dgMembers.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.dgMembers_SortCommand);
+			this.dgMembers.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgMembers_ItemDataBound);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 		// To Bind DataGrid
 		private void BindMembers(string SortExpression) 

@@ -94,6 +94,15 @@ namespace Classic
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		private void InitializeComponent()
+		{
+			this.iBtnAd1.Click += new System.Web.UI.ImageClickEventHandler(this.iBtnAd1_Click);
+			this.iBtnAd2.Click += new System.Web.UI.ImageClickEventHandler(this.iBtnAd2_Click);
+			this.iBtnAd3.Click += new System.Web.UI.ImageClickEventHandler(this.iBtnAd3_Click);
+			this.iBtnAd4.Click += new System.Web.UI.ImageClickEventHandler(this.iBtnAd4_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		
 		/// <summary>
 		/// Method for the free ad placement if the member is a dealer

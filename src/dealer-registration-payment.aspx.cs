@@ -28,6 +28,12 @@ public partial class dealer_registration_payment : System.Web.UI.Page
         InitializeComponent();
         base.OnInit(e);
     }
+    private void InitializeComponent()
+    {
+        this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
+        this.ibtnCoupon.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnCoupon_Click);
+        this.Load += new System.EventHandler(this.Page_Load);
+    }
     private void ShowPlan()
     {
         // Session["regPlan"] must be set. A value outside "1" to "4" leaves the labels as they

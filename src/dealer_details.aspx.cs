@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.Security;
 using System.Data.SqlClient;
-using BusinessManager;
 namespace Classic
 {
 	/// <summary>

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using System.Configuration;
-using BusinessManager;
 namespace Classic
 {
 	/// <summary>

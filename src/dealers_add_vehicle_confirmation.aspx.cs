@@ -26,6 +26,15 @@ namespace Classic
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 	}
 }

@@ -5,7 +5,6 @@ namespace Classic
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using Classic.Common;
 	using System.IO;
 	using System.Text;
 

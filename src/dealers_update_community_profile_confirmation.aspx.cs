@@ -15,6 +15,11 @@ namespace Classic
             base.OnInit(e);
         }
 
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+
         private void Page_Load(object sender, EventArgs e)
         {
         }

@@ -10,7 +10,7 @@ namespace Classic
   
 	using System.IO;
 	using System.Text;
-	using classes;
+	using classes = Classic;
 
 	///	<summary>
 	///		Summary description for edit_member_business.

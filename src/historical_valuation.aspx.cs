@@ -35,6 +35,22 @@ namespace Classic {
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent() {
+			this.drpMake.SelectedIndexChanged += new System.EventHandler(this.drpMake_SelectedIndexChanged);
+			this.ibtnViewResults.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnViewResults_Click);
+			this.dgQuickValuation2.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgQuickValuation2_ItemDataBound);
+			this.dgQuickValuation3.ItemCreated += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgQuickValuation3_ItemCreated);
+			this.dgQuickValuation3.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgQuickValuation3_ItemCommand);
+			this.dgQuickValuation3.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgQuickValuation3_PageIndexChanged);
+			this.dgQuickValuation3.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgQuickValuation3_ItemDataBound);
+			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 		
 		private void Page_Load(object sender, System.EventArgs e) {

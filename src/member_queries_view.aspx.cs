@@ -1,4 +1,5 @@
 using System;
+using Classes = Classic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;

@@ -27,6 +27,18 @@ namespace Classic
 
         }
 
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.ibtnShowValues.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnShowValues_Click);
+            this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
+            this.ibtnShowVehicles.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnShowVehicles_Click);
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+
         #endregion
         #region Substitution Engine helpers        
         public void CsToJsArrayWithBR(System.Web.UI.Page senderPage, DataTable dt, string arrName, string Key)

@@ -21,5 +21,10 @@ namespace Classic
 			base.OnInit(e);
 		}
 
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
     }
 }

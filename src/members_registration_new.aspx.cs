@@ -68,6 +68,13 @@ namespace Classic
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		private void InitializeComponent()
+		{
+			this.ddlCountry.SelectedIndexChanged += new System.EventHandler(this.ddlCountry_SelectedIndexChanged);
+			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		
 		private void BindCountries() 
 		{

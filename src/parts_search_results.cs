@@ -1,6 +1,5 @@
 #region Using Directives
 
-using ASPNET.StarterKit.Communities;
 
 using System;
 using System.Data;

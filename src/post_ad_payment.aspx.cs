@@ -766,12 +766,12 @@ namespace Classic
 					clsMember objMem=new clsMember();
 					objMem.IntMemberId=mid;
 					DateTime cToDay=DateTime.Now;
-					System.Data.SqlClient.SqlDataReader dr=objMem.GetMemberHVTSubsciberDetails();
-					if(dr!=null)
+					System.Data.SqlClient.SqlDataReader drHvt=objMem.GetMemberHVTSubsciberDetails();
+					if(drHvt!=null)
 					{
-						while(dr.Read())
+						while(drHvt.Read())
 						{
-							DateTime rDate=Convert.ToDateTime(dr["dtExpiresOn"].ToString().Trim());
+							DateTime rDate=Convert.ToDateTime(drHvt["dtExpiresOn"].ToString().Trim());
 							if(DateTime.Compare(cToDay, rDate) < 0 || DateTime.Compare(cToDay, rDate) == 0)
 							{
 								Session["hvtSubscribe"]="0";

@@ -26,7 +26,7 @@ namespace Classic
 		#region MethodBindCategories
 		private void BindCategories()
 		{
-			NDATAMANAGER.Classic.clsCategory objCat = new NDATAMANAGER.Classic.clsCategory();
+			clsCategory objCat = new clsCategory();
 			objCat.IntType = 2;
 			lstCategory.DataSource = objCat.PresentCategories();
 			lstCategory.DataValueField = "intCategoryID";
@@ -42,7 +42,7 @@ namespace Classic
 	#region MethodBindMakes
 	private void BindMakes()
 		{
-			NDATAMANAGER.Classic.clsMake objMake = new NDATAMANAGER.Classic.clsMake();
+			clsMake objMake = new clsMake();
 			lstMake.DataSource = objMake.MakeSelectAll();
 			lstMake.DataValueField = "intMake";
 			lstMake.DataTextField = "vcMake";
@@ -65,7 +65,7 @@ namespace Classic
 		private void BindModels(String makeids)
 		{
 			lstModel.Items.Clear();
-			NDATAMANAGER.Classic.clsModel objModel = new NDATAMANAGER.Classic.clsModel();
+			clsModel objModel = new clsModel();
 			objModel.VcMake = makeids;
 			lstModel.DataSource = objModel.MakeModelsGet();
 			lstModel.DataValueField = "intModel";
@@ -85,7 +85,7 @@ namespace Classic
 
 			if(lstCategory.SelectedIndex > 0) 
 			{
-				NDATAMANAGER.Classic.clsCategory objCategory = new NDATAMANAGER.Classic.clsCategory();
+				clsCategory objCategory = new clsCategory();
 				objCategory.VcCategory = categoryids;
 				lstPartType.DataSource = objCategory.CategoryPartTypesGet();
 				lstPartType.DataValueField = "intPartTypeID";
@@ -351,7 +351,7 @@ namespace Classic
 				if(Request.QueryString["sid"] != null)
 				{
 					Session["asid"] = Request.QueryString["sid"].ToString();
-					NDATAMANAGER.Classic.clsAdTitle objAd = new NDATAMANAGER.Classic.clsAdTitle();
+					clsAdTitle objAd = new clsAdTitle();
 					objAd.IntSavedSearch = Convert.ToInt32(Request.QueryString["sid"].ToString());
 					SqlDataReader sqldr = objAd.GetSavedSearchDeatils();
 					while (sqldr.Read())

@@ -2,7 +2,6 @@ using System;
 using System.Web.UI.WebControls;
 using System.Configuration;
 using System.Data.SqlClient;
-using NDATAMANAGER;
 
 
 namespace Classic

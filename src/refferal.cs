@@ -39,5 +39,10 @@ namespace Classic
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 	}
 }

@@ -44,6 +44,11 @@ namespace Classic {
 												base.OnInit(e);
 								}
 
+								private void InitializeComponent() {
+												this.ibtnSend.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSend_Click);
+												this.Load += new System.EventHandler(this.Page_Load);
+								}
+
 								#endregion
 
 								#region WebForm Methods

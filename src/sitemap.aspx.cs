@@ -26,6 +26,11 @@ namespace Classic
 			base.OnInit(e);
 
 		}
+
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		
 	}
 }

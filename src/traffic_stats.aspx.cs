@@ -11,8 +11,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using YourAdService.DBConstant;
-using YourAdService.DBOperation;
 
 namespace Classic
 {

@@ -23,6 +23,15 @@ namespace TorbeDex.valbeVo
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 
 		public POP()

@@ -21,8 +21,16 @@ namespace FredCK.FCKeditorV2.Samples
 			eSubmittedDataBlock.Visible = false ;
 		}
 
+		override protected void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+
 		private void InitializeComponent()
 		{
+			this.btnSubmit.ServerClick += new System.EventHandler(this.btnSubmit_ServerClick);
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 
 		private void btnSubmit_ServerClick(object sender, System.EventArgs e)

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Classic.Global" Language="C#" %>
