@@ -11,7 +11,6 @@ stop() {
   for p in "$RUN"/*.pid; do
     [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null || true
   done
-  [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
   pkill -f "fastcgi-mono-server4.exe.*$ROOT/src" 2>/dev/null || true
   [ -S "$RUN/mysql.sock" ] && mariadb-admin --socket="$RUN/mysql.sock" -uroot shutdown 2>/dev/null || true
   sleep 1
@@ -49,6 +48,10 @@ done
 MARIADB_PORT=3307 nohup dotnet "$RUN/sqlserver/SqlServer.dll" > "$RUN/sqlserver.log" 2>&1 &
 echo $! > "$RUN/sqlserver.pid"
 
+# the payment gateway stand-in on 8081
+nohup /usr/bin/python3 "$ROOT/stubs/Payflow/payflow.py" 8081 > "$RUN/payflow.log" 2>&1 &
+echo $! > "$RUN/payflow.pid"
+
 # the mail sink: each message lands in the maildir $RUN/mail
 nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$MAIL" > "$RUN/smtp.log" 2>&1 &
 echo $! > "$RUN/smtp.pid"
@@ -60,5 +63,5 @@ MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tc
 echo $! > "$RUN/fastcgi.pid"
 sed "s#@SRC@#$ROOT/src#g; s#@RUN@#$RUN#g" "$ROOT/nginx.conf" > "$RUN/nginx.conf"
 nginx -c "$RUN/nginx.conf"
-wait_port 1433; wait_port 25; wait_port 9000; wait_port 8080
+wait_port 1433; wait_port 8081; wait_port 25; wait_port 9000; wait_port 8080
 echo "The site is at http://127.0.0.1:8080/"

@@ -15,6 +15,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.Label lblMessage;
 		protected System.Web.UI.WebControls.Label lblUserName;
 		protected System.Web.UI.WebControls.Repeater rptMember;
+		protected System.Web.UI.WebControls.ImageButton ImgbtnSignup;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -52,6 +53,7 @@ namespace Classic
 		private void InitializeComponent()
 		{    
 			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
+			this.ImgbtnSignup.Click += new System.Web.UI.ImageClickEventHandler(this.ImgbtnSignup_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}

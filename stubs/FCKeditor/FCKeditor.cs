@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 
 namespace FredCK.FCKeditorV2
 {
+	[ValidationProperty("Value")]
 	public class FCKeditor : WebControl, IPostBackDataHandler
 	{
 		public FCKeditor() : base(HtmlTextWriterTag.Textarea) { }

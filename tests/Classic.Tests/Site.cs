@@ -17,6 +17,7 @@ public sealed class SiteFixture
 
     public SiteFixture()
     {
+        if (Environment.GetEnvironmentVariable("CLASSIC_NO_START") == "1") return;  // a stack already running
         var repo = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
         var psi = new ProcessStartInfo("bash", Path.Combine(repo, "start.sh"))
         { RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = repo };
@@ -89,6 +90,11 @@ public sealed class Browser
     /// <summary>Posts the page's form back: every field as the page has it, then the given values,
     /// then the clicked control (an ImageButton as name.x/name.y, a button by its value).</summary>
     public Page Post(Page page, string click, params (string name, string value)[] values)
+        => PostFiles(page, click, new(), values);
+
+    /// <summary>Posts the form back as Post does, with files for its file inputs (by control id).</summary>
+    public Page PostFiles(Page page, string click, Dictionary<string, (string fileName, byte[] data)> files,
+        params (string name, string value)[] values)
     {
         var form = page.Doc.Forms.First();
         var fields = new List<KeyValuePair<string, string>>();
@@ -124,7 +130,8 @@ public sealed class Browser
         }
         if (click != null)
         {
-            var c = form.Elements.FirstOrDefault(e => e.GetAttribute("name") == NameOf(form, click));
+            // image inputs are not among form.Elements
+            var c = form.QuerySelectorAll("[name]").FirstOrDefault(e => e.GetAttribute("name") == NameOf(form, click));
             string n = NameOf(form, click);
             if (c != null && (c.GetAttribute("type") ?? "").ToLowerInvariant() == "image")
             { fields.Add(new(n + ".x", "1")); fields.Add(new(n + ".y", "1")); }
@@ -133,7 +140,15 @@ public sealed class Browser
         string action = form.GetAttribute("action") ?? "";
         var target = new Uri(page.Url, action == "" ? page.Url.PathAndQuery : action);
         bool multipart = (form.GetAttribute("enctype") ?? "").Contains("multipart");
-        HttpContent content = multipart ? Multipart(fields) : new FormUrlEncodedContent(fields);
+        HttpContent content;
+        if (multipart || files.Count > 0)
+        {
+            var m = Multipart(fields);
+            foreach (var (id, (fileName, data)) in files)
+                m.Add(new ByteArrayContent(data), NameOf(form, id), fileName);
+            content = m;
+        }
+        else content = new FormUrlEncodedContent(fields);
         return Read(http.PostAsync(target, content).Result);
     }
 
@@ -147,7 +162,7 @@ public sealed class Browser
     /// <summary>A control's posted name: the id as given, or the name that ends with it.</summary>
     static string NameOf(IHtmlFormElement form, string id)
     {
-        var all = form.Elements.Select(e => e.GetAttribute("name")).Where(n => n != null).ToList();
+        var all = form.QuerySelectorAll("[name]").Select(e => e.GetAttribute("name")).ToList();
         return all.FirstOrDefault(n => n == id)
             ?? all.FirstOrDefault(n => n.EndsWith("$" + id) || n.EndsWith(":" + id)) ?? id;
     }
