@@ -53,7 +53,9 @@ nohup /usr/bin/python3 "$ROOT/stubs/Payflow/payflow.py" 8081 > "$RUN/payflow.log
 echo $! > "$RUN/payflow.pid"
 
 # the mail sink: each message lands in the maildir $RUN/mail
-nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$MAIL" > "$RUN/smtp.log" 2>&1 &
+# (Mono sends an HTML body as one long line: let lines be longer than SMTP's 1000 characters)
+nohup /usr/bin/python3 -c 'import sys; from aiosmtpd import smtp, main; smtp.SMTP.line_length_limit = 1 << 20; main.main(sys.argv[1:])' \
+  -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$MAIL" > "$RUN/smtp.log" 2>&1 &
 echo $! > "$RUN/smtp.pid"
 
 # the web host

@@ -164,8 +164,8 @@ BEGIN
 END //
 DELIMITER ;
 
--- GetAllAdPlans: ordered by plan, so Rows[0] is plan 1 (24 photos) and Rows[2] plan 3 (1 photo):
--- post_ad_plan shows Rows[2] in lblCost1 beside ibtnType1, which posts plan 3.
+-- GetAllAdPlans: Rows[0] is plan 3 (1 photo) and Rows[2] plan 1 (24 photos); valbeVo/post_ad_plan.aspx
+-- shows lblCost3 (plan 3) beside ibtnType1, which posts plan 3, and lblCost1 (plan 1) beside ibtnType3.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllAdPlans()
 BEGIN
@@ -672,5 +672,37 @@ CREATE OR REPLACE PROCEDURE SavedSearchUpdate(IN p_intSavedSearch INT, IN p_vcNa
 BEGIN
   UPDATE tblSavedSearch SET vcName = p_vcName, vcSearch = p_vcSearch, vcCriteria = p_vcCriteria
    WHERE intSavedSearch = p_intSavedSearch;
+END //
+DELIMITER ;
+
+-- ---------------------------------------------------------------- issue 10: traffic statistics
+-- AdStatistics: the member's ads of status @intStatus (2 active, 4 sold) with their hits per month: columns
+-- Ad, Title, then one column a month ('Dec 2025') from the first to the last date that @vcwhere names.
+-- @vcwhere is the page's text "dtHitDate >= '12/1/2025' and dtHitDate <= '12/31/2026'" (US dates), run as
+-- the join condition of the hits once its dates are read with STR_TO_DATE.
+DELIMITER //
+CREATE OR REPLACE PROCEDURE AdStatistics(IN p_intMemberId INT, IN p_vcwhere VARCHAR(500), IN p_intStatus INT)
+BEGIN
+  DECLARE v_where TEXT;
+  DECLARE v_cols TEXT DEFAULT '';
+  DECLARE v_month DATE;
+  DECLARE v_to DATE;
+  DECLARE v_n INT DEFAULT 0;
+  SET v_where = REGEXP_REPLACE(IFNULL(NULLIF(TRIM(p_vcwhere), ''), '1=1'), '''(\\d{1,2}/\\d{1,2}/\\d{4})''', 'STR_TO_DATE(''\\1'', ''%c/%e/%Y'')');
+  SET v_month = STR_TO_DATE(REGEXP_SUBSTR(p_vcwhere, '\\d{1,2}/\\d{1,2}/\\d{4}'), '%c/%e/%Y');
+  SET v_to = STR_TO_DATE(REGEXP_SUBSTR(REGEXP_REPLACE(p_vcwhere, '^.*?\\d{1,2}/\\d{1,2}/\\d{4}', ''), '\\d{1,2}/\\d{1,2}/\\d{4}'), '%c/%e/%Y');
+  SET v_month = DATE_FORMAT(v_month, '%Y-%m-01');
+  WHILE v_month IS NOT NULL AND v_month <= v_to AND v_n < 240 DO
+    SET v_cols = CONCAT(v_cols, ', CAST(SUM(CASE WHEN h.dtHitDate >= ''', v_month, ''' AND h.dtHitDate < ''',
+                        v_month + INTERVAL 1 MONTH, ''' THEN 1 ELSE 0 END) AS SIGNED) AS `', DATE_FORMAT(v_month, '%b %Y'), '`');
+    SET v_month = v_month + INTERVAL 1 MONTH, v_n = v_n + 1;
+  END WHILE;
+  SET @adstat_sql = CONCAT('SELECT a.intAdTitle AS Ad, a.vcTitle AS Title', v_cols,
+                           ' FROM tblAdTitle a LEFT JOIN tblAdHit h ON h.intAdTitle = a.intAdTitle AND (', v_where, ')',
+                           ' WHERE a.intMemberId = ? AND a.intStatus = ? GROUP BY a.intAdTitle, a.vcTitle ORDER BY a.intAdTitle');
+  SET @adstat_m = p_intMemberId, @adstat_s = p_intStatus;
+  PREPARE adstat_stmt FROM @adstat_sql;
+  EXECUTE adstat_stmt USING @adstat_m, @adstat_s;
+  DEALLOCATE PREPARE adstat_stmt;
 END //
 DELIMITER ;

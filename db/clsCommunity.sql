@@ -95,3 +95,54 @@ BEGIN
    LIMIT 20;
 END //
 DELIMITER ;
+
+-- ---------------------------------------------------------------- issue 12: events
+DELIMITER //
+CREATE OR REPLACE PROCEDURE EventsInsert(IN p_vcTitle VARCHAR(50), IN p_intType INT, IN p_dtStartDate DATETIME,
+  IN p_dtEndDate DATETIME, IN p_vcStartTime VARCHAR(20), IN p_vcEndTime VARCHAR(20), IN p_vcVenueName VARCHAR(50),
+  IN p_vcVenueAddress VARCHAR(50), IN p_vcVenueCity VARCHAR(50), IN p_intStateID INT, IN p_vcVenueImage VARCHAR(100),
+  IN p_vcVenueDescription TEXT, IN p_vcContactPerson VARCHAR(50), IN p_vcEmail VARCHAR(50), IN p_vcPhone VARCHAR(50),
+  IN p_vcFax VARCHAR(20), IN p_vcWebsite VARCHAR(100), IN p_vcZip VARCHAR(10))
+BEGIN
+  INSERT INTO tblEvents (vcTitle, intType, dtStartDate, dtEndDate, vcStartTime, vcEndTime, vcVenueName, vcVenueAddress,
+                         vcVenueCity, intStateID, vcVenueImage, vcVenueDescription, vcContactPerson, vcEmail, vcPhone,
+                         vcFax, vcWebsite, vcZip, intStatus)
+  VALUES (p_vcTitle, p_intType, p_dtStartDate, p_dtEndDate, p_vcStartTime, p_vcEndTime, p_vcVenueName, p_vcVenueAddress,
+          p_vcVenueCity, p_intStateID, p_vcVenueImage, p_vcVenueDescription, p_vcContactPerson, p_vcEmail, p_vcPhone,
+          p_vcFax, p_vcWebsite, p_vcZip, 1);
+END //
+DELIMITER ;
+
+-- GetEvents: the events calendar. Month (1-12) and Year match the start or end date, Type the
+-- event type, intState the state id; @vcWhere is the page's text (" and a.dtEndDate>= getDate()",
+-- a = tblEvents), added as given.
+DELIMITER //
+CREATE OR REPLACE PROCEDURE GetEvents(IN p_Month VARCHAR(10), IN p_Year VARCHAR(10), IN p_Type VARCHAR(10),
+  IN p_intState VARCHAR(10), IN p_vcWhere VARCHAR(50))
+BEGIN
+  SET @i12_sql = CONCAT('SELECT a.intEventId, a.vcTitle, a.intType, a.dtStartDate, a.dtEndDate, ',
+    'DATE_FORMAT(a.dtStartDate, ''%m/%d/%Y'') AS vcStartDate, DATE_FORMAT(a.dtEndDate, ''%m/%d/%Y'') AS vcEndDate, ',
+    'a.vcVenueName, a.vcVenueCity, a.intStateID, s.vcStateName, a.vcVenueImage ',
+    'FROM tblEvents a LEFT JOIN tblState s ON s.intStateID = a.intStateID WHERE a.intStatus = 1 ',
+    'AND (IFNULL(?, '''') = '''' OR MONTH(a.dtStartDate) = ? OR MONTH(a.dtEndDate) = ?) ',
+    'AND (IFNULL(?, '''') = '''' OR YEAR(a.dtStartDate) = ? OR YEAR(a.dtEndDate) = ?) ',
+    'AND (IFNULL(?, '''') = '''' OR a.intType = ?) ',
+    'AND (IFNULL(?, '''') = '''' OR a.intStateID = ?) ',
+    IFNULL(p_vcWhere, ''));
+  SET @i12_m = p_Month, @i12_y = p_Year, @i12_t = p_Type, @i12_s = p_intState;
+  PREPARE i12_stmt FROM @i12_sql;
+  EXECUTE i12_stmt USING @i12_m, @i12_m, @i12_m, @i12_y, @i12_y, @i12_y, @i12_t, @i12_t, @i12_s, @i12_s;
+  DEALLOCATE PREPARE i12_stmt;
+END //
+DELIMITER ;
+
+DELIMITER //
+CREATE OR REPLACE PROCEDURE GetEventsDetails(IN p_intEventId INT)
+BEGIN
+  SELECT a.intEventId, a.vcTitle, a.intType, a.dtStartDate, a.dtEndDate, a.vcStartTime, a.vcEndTime, a.vcVenueName,
+         a.vcVenueAddress, a.vcVenueCity, a.intStateID, s.vcStateName, a.vcZip, a.vcVenueImage, a.vcVenueDescription,
+         a.vcContactPerson, a.vcEmail, a.vcPhone, a.vcFax, a.vcWebsite
+    FROM tblEvents a LEFT JOIN tblState s ON s.intStateID = a.intStateID
+   WHERE a.intEventId = p_intEventId AND a.intStatus = 1;
+END //
+DELIMITER ;

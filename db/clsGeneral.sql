@@ -15,11 +15,12 @@ END //
 DELIMITER ;
 
 DELIMITER //
-CREATE OR REPLACE PROCEDURE ForgotPassword(IN p_vcName VARCHAR(20))
+CREATE OR REPLACE PROCEDURE ForgotPassword(IN p_vcName VARCHAR(50))
 BEGIN
+  -- @vcName: a user name (forgot_password) or the e-mail address (forum_forgot_password).
   SELECT vcEmail, vcUsername, vcPassword, vcFirstName
     FROM tblMember
-   WHERE vcUsername = p_vcName AND intStatus <> 3;
+   WHERE (vcUsername = p_vcName OR vcEmail = p_vcName) AND intStatus <> 3;
 END //
 DELIMITER ;
 

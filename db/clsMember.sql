@@ -1,6 +1,6 @@
 
 -- MemberInsert: @intMemberIdUpdate 0 registers a member (status 1 until the page's MemberDelete
--- sets 2 = active); otherwise it updates that member's account fields and plan.
+-- sets 2 = active; a forum user, cUserType 'forumuser', starts at 2); otherwise it updates that member's account fields and plan.
 -- intSuccess: 1 done, 2 user name taken, 3 email taken.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE MemberInsert(OUT p_intMemberId INT, OUT p_intSuccess INT, IN p_intMemberIdUpdate INT,
@@ -18,7 +18,8 @@ BEGIN
     INSERT INTO tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, vcStreet1, vcStreet2, vcCity,
                            vcState, vcZip, intCountry, cUserType, intPlanType, intStatus, dtCreated)
     VALUES (TRIM(p_vcUsername), p_vcPassword, p_vcFirstName, p_vcLastName, TRIM(p_vcEmail), p_vcStreet1, p_vcStreet2,
-            p_vcCity, p_vcState, p_vcZip, p_intCountry, TRIM(p_cUserType), IFNULL(p_intPlantype, 0), 1, NOW());
+            p_vcCity, p_vcState, p_vcZip, p_intCountry, TRIM(p_cUserType), IFNULL(p_intPlantype, 0),
+            IF(TRIM(p_cUserType) = 'forumuser', 2, 1), NOW());  -- forum_registration has no activation step: forum users are active at once
     SET p_intMemberId = LAST_INSERT_ID();
     SET p_intSuccess = 1;
   ELSE
@@ -84,7 +85,7 @@ DELIMITER //
 CREATE OR REPLACE PROCEDURE GetSingleMember()
 BEGIN
   SELECT intMemberId, vcUsername AS vcUserName, vcFirstName, vcLastName, vcCity, vcState
-    FROM tblMember WHERE intStatus = 1 ORDER BY RAND() LIMIT 1;
+    FROM tblMember WHERE intStatus = 2 ORDER BY RAND() LIMIT 1;
 END //
 DELIMITER ;
 
@@ -197,7 +198,7 @@ DELIMITER ;
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetMessageDetails(IN p_intMessageId INT)
 BEGIN
-  SELECT A.intMessageId, A.intFromId, A.intToId, B.vcUsername, B.vcEmail, A.vcSubject, A.vcMessage, A.intAdTitle, A.dtDate
+  SELECT A.intMessageId, A.intFromId, A.intToId, B.vcUsername, B.vcEmail, A.vcSubject, A.vcMessage, IFNULL(A.intAdTitle, 0) AS intAdTitle, A.dtDate
     FROM tblMembersMessages A LEFT JOIN tblMember B ON B.intMemberId = A.intFromId
    WHERE A.intMessageId = p_intMessageId;
 END //
@@ -266,10 +267,11 @@ END //
 DELIMITER ;
 
 -- GetMemberHVTSubsciberDetails: each member's latest valuation subscription; member 0 (or none): all.
+-- cUserType: the valuation consoles let a 'member' or a 'dealer' in by it.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetMemberHVTSubsciberDetails(IN p_intMemberId INT)
 BEGIN
-  SELECT s.intSubscriberId, s.intMemberId, m.vcUsername, IFNULL(s.vcFirstName, m.vcFirstName) AS vcFirstName,
+  SELECT s.intSubscriberId, s.intMemberId, m.vcUsername, TRIM(m.cUserType) AS cUserType, IFNULL(s.vcFirstName, m.vcFirstName) AS vcFirstName,
          IFNULL(s.vcLastName, m.vcLastName) AS vcLastName, IFNULL(s.vcEmail, m.vcEmail) AS vcEmail,
          s.mAmount, s.dtDate, s.dtExpiresOn, s.vcCouponCode
     FROM tblHVTSubscribers s
@@ -508,5 +510,132 @@ BEGIN
   VALUES (p_intMemberId, p_mAmount, p_vcFirstName, p_vcLastName, p_vcEmail, p_vcAddress, p_vcCity, p_vcState, p_vcZip,
           p_intCountry, p_vcTransactionNo, p_vcSuccess, p_vcMessage, p_dtExpiresOn, p_vcCouponCode, NOW());
   SET p_intSuccess = LAST_INSERT_ID();
+END //
+DELIMITER ;
+
+-- ---------------------------------------------------------------- issue 10: historical valuation guide
+-- GetHVTMonths: the months (MONTHNAME 'January', YEAR 2008) that have valuations, oldest first, for the
+-- console's choice: @vcYear alone is that year, with @vcToYear the years between (either end open);
+-- make, model and the evaluation dates (@dtFrom .. @dtTo, whole days) narrow it when sent.
+DELIMITER //
+CREATE OR REPLACE PROCEDURE GetHVTMonths(IN p_vcYear VARCHAR(50), IN p_vcToYear VARCHAR(50), IN p_vcMake VARCHAR(50),
+  IN p_vcModel VARCHAR(50), IN p_dtFrom DATETIME, IN p_dtTo DATETIME)
+BEGIN
+  SELECT MONTHNAME(m.dtMonth) AS MONTHNAME, YEAR(m.dtMonth) AS YEAR
+    FROM (SELECT DISTINCT CAST(DATE_FORMAT(dtEvalDate, '%Y-%m-01') AS DATE) AS dtMonth
+            FROM tblHVT
+           WHERE dtEvalDate IS NOT NULL
+             AND (p_vcToYear IS NULL AND (p_vcYear IS NULL OR vcYear = p_vcYear)
+                  OR p_vcToYear IS NOT NULL AND (p_vcYear IS NULL OR vcYear >= p_vcYear) AND vcYear <= p_vcToYear)
+             AND (p_vcMake IS NULL OR vcMake = p_vcMake)
+             AND (p_vcModel IS NULL OR vcModel = p_vcModel)
+             AND (p_dtFrom IS NULL OR CAST(dtEvalDate AS DATE) >= CAST(p_dtFrom AS DATE))
+             AND (p_dtTo IS NULL OR CAST(dtEvalDate AS DATE) <= CAST(p_dtTo AS DATE))) m
+   ORDER BY m.dtMonth;
+END //
+DELIMITER ;
+
+-- GetMonthsForHVT: the months with valuations for historical_valuation.aspx (filters left NULL do not narrow).
+DELIMITER //
+CREATE OR REPLACE PROCEDURE GetMonthsForHVT(IN p_vcYear VARCHAR(50), IN p_vcMake VARCHAR(50), IN p_vcModel VARCHAR(50))
+BEGIN
+  SELECT MONTHNAME(m.dtMonth) AS MONTHNAME, YEAR(m.dtMonth) AS YEAR
+    FROM (SELECT DISTINCT CAST(DATE_FORMAT(dtEvalDate, '%Y-%m-01') AS DATE) AS dtMonth
+            FROM tblHVT
+           WHERE dtEvalDate IS NOT NULL
+             AND (p_vcYear IS NULL OR vcYear = p_vcYear)
+             AND (p_vcMake IS NULL OR vcMake = p_vcMake)
+             AND (p_vcModel IS NULL OR vcModel = p_vcModel)) m
+   ORDER BY m.dtMonth;
+END //
+DELIMITER ;
+
+-- GetVPHVTMonths: the months with valuations of the vehicles in the member's saved portfolio.
+DELIMITER //
+CREATE OR REPLACE PROCEDURE GetVPHVTMonths(IN p_intMemberId VARCHAR(50), IN p_vcModel VARCHAR(50), IN p_dtFrom DATETIME, IN p_dtTo DATETIME)
+BEGIN
+  SELECT MONTHNAME(m.dtMonth) AS MONTHNAME, YEAR(m.dtMonth) AS YEAR
+    FROM (SELECT DISTINCT CAST(DATE_FORMAT(dtEvalDate, '%Y-%m-01') AS DATE) AS dtMonth
+            FROM ViewtblHVTPorfolio
+           WHERE intMemberId = CAST(p_intMemberId AS SIGNED) AND dtEvalDate IS NOT NULL
+             AND (p_vcModel IS NULL OR vcModel = p_vcModel)
+             AND (p_dtFrom IS NULL OR dtEdate >= CAST(p_dtFrom AS DATE))
+             AND (p_dtTo IS NULL OR dtEdate <= CAST(p_dtTo AS DATE))) m
+   ORDER BY m.dtMonth;
+END //
+DELIMITER ;
+
+-- GetHVTDetails: runs the valuation pivot that a page built in SQL Server's dialect, adapted for MariaDB:
+--   datename(mm, d)+datename(yy, d)         -> CONCAT(MONTHNAME(d), YEAR(d))   ('January2008', as GetHVTMonths gives)
+--   [Good] / [Per]                           -> `Good` / `Per`
+--   'Jan2008' = expr  (a select-list alias)  -> expr AS `Jan2008`
+--   (SELECT top n ...) / SELECT top n ...    -> (SELECT ... LIMIT n) / SELECT ... LIMIT n
+--   '1/31/2008 12:00:00 AM' (C# DateTime)    -> the date itself (STR_TO_DATE), so CAST(dtEdate AS DATETIME) compares with it
+DELIMITER //
+CREATE OR REPLACE PROCEDURE GetHVTDetails(IN p_strQuery LONGTEXT)
+BEGIN
+  DECLARE v_sql LONGTEXT DEFAULT p_strQuery;
+  SET v_sql = REGEXP_REPLACE(v_sql,
+    '(?i)datename\\s*\\(\\s*mm\\s*,\\s*([\\w.]+)\\s*\\)\\s*\\+\\s*datename\\s*\\(\\s*yy\\s*,\\s*([\\w.]+)\\s*\\)',
+    'CONCAT(MONTHNAME(\\1),YEAR(\\2))');
+  SET v_sql = REGEXP_REPLACE(v_sql, '\\[((?:[^\\]]|\\]\\])*)\\]', '`\\1`');
+  SET v_sql = REGEXP_REPLACE(v_sql,
+    '(?i)(?<=,|select)(\\s*)''([^'']*)''\\s*=\\s*((?:(?!\\s+from\\b)[^,()'']|''[^'']*''|(\\((?:[^()'']++|''[^'']*''|(?-1))*\\)))+)',
+    '\\1\\3 AS `\\2`');
+  SET v_sql = REGEXP_REPLACE(v_sql,
+    '(?i)\\(\\s*select\\s+top\\s+(\\d+)\\s+((?:[^()'']++|''[^'']*''|(\\((?:[^()'']++|''[^'']*''|(?-1))*\\)))*)\\)',
+    '(SELECT \\2 LIMIT \\1)');
+  SET v_sql = REGEXP_REPLACE(v_sql, '(?is)^\\s*select\\s+top\\s+(\\d+)\\s+(.*)$', 'SELECT \\2 LIMIT \\1');
+  SET v_sql = REGEXP_REPLACE(v_sql, '''(\\d{1,2}/\\d{1,2}/\\d{4} \\d{1,2}:\\d{2}:\\d{2} [AaPp][Mm])''', 'STR_TO_DATE(''\\1'', ''%c/%e/%Y %r'')');
+  SET v_sql = REGEXP_REPLACE(v_sql, '''(\\d{1,2}/\\d{1,2}/\\d{4} \\d{1,2}:\\d{2}:\\d{2})''', 'STR_TO_DATE(''\\1'', ''%c/%e/%Y %H:%i:%s'')');
+  SET v_sql = REGEXP_REPLACE(v_sql, '''(\\d{1,2}/\\d{1,2}/\\d{4})''', 'STR_TO_DATE(''\\1'', ''%c/%e/%Y'')');
+  SET @hvt_sql = v_sql;
+  PREPARE hvt_stmt FROM @hvt_sql;
+  EXECUTE hvt_stmt;
+  DEALLOCATE PREPARE hvt_stmt;
+END //
+DELIMITER ;
+
+-- HVTPorfolioInsert: saves a vehicle (year, make, model, condition) to the member's valuation portfolio
+-- (1 row added); a vehicle already there is not added twice (0). At most 10: the 11th is an error with the
+-- pages' own text (through the stand-in every CALL reports a row count, so ExecuteNonQuery never gives the
+-- -1 the pages also test for).
+DELIMITER //
+CREATE OR REPLACE PROCEDURE HVTPorfolioInsert(IN p_intMemberId BIGINT, IN p_vcYear VARCHAR(50), IN p_vcMake VARCHAR(50),
+  IN p_vcModel VARCHAR(50), IN p_vcCondition VARCHAR(50), IN p_dtFrom DATETIME, IN p_dtTo DATETIME)
+BEGIN
+  IF (SELECT COUNT(*) FROM tblHVTPorfolio WHERE intMemberId = p_intMemberId) >= 10 THEN
+    SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'You can add only 10 Vehicles information to your valuation portfolio.';
+  ELSE
+    INSERT INTO tblHVTPorfolio (intMemberId, vcYear, vcMake, vcModel, vcCondition, dtFrom, dtTo)
+    SELECT p_intMemberId, p_vcYear, p_vcMake, p_vcModel, p_vcCondition, p_dtFrom, p_dtTo FROM DUAL
+     WHERE NOT EXISTS (SELECT 1 FROM tblHVTPorfolio WHERE intMemberId = p_intMemberId AND vcYear = p_vcYear
+                          AND vcMake = p_vcMake AND vcModel = p_vcModel AND vcCondition <=> p_vcCondition);
+  END IF;
+END //
+DELIMITER ;
+
+-- HVTPorfolioDelete: removes the member's saved vehicle (year, make, model, condition); the dates the
+-- page sends are the ones it shows, not the ones saved, so they do not narrow it; the _old consoles send
+-- no condition (any).
+DELIMITER //
+CREATE OR REPLACE PROCEDURE HVTPorfolioDelete(IN p_intMemberId BIGINT, IN p_vcYear VARCHAR(50), IN p_vcMake VARCHAR(50),
+  IN p_vcModel VARCHAR(50), IN p_vcCondition VARCHAR(50), IN p_dtFrom DATETIME, IN p_dtTo DATETIME)
+BEGIN
+  DELETE FROM tblHVTPorfolio
+   WHERE intMemberId = p_intMemberId AND vcYear = p_vcYear AND vcMake = p_vcMake AND vcModel = p_vcModel
+     AND (p_vcCondition IS NULL OR vcCondition = p_vcCondition);
+END //
+DELIMITER ;
+
+-- HVTHitInsert: counts a member's visit to a valuation page (one row per member and page).
+DELIMITER //
+CREATE OR REPLACE PROCEDURE HVTHitInsert(IN p_MemberId INT, IN p_CountFor VARCHAR(50), IN p_LastDt DATETIME)
+BEGIN
+  UPDATE tblHVTHit SET intCount = intCount + 1, LastDt = IFNULL(p_LastDt, NOW())
+   WHERE MemberId = p_MemberId AND CountFor = p_CountFor;
+  IF ROW_COUNT() = 0 THEN
+    INSERT INTO tblHVTHit (MemberId, CountFor, LastDt, intCount) VALUES (p_MemberId, p_CountFor, IFNULL(p_LastDt, NOW()), 1);
+  END IF;
 END //
 DELIMITER ;

@@ -375,12 +375,6 @@ INSERT INTO tblState (intStateID, intCountry, vcStateName, vcStateCode) VALUES
 (63,43,'Saskatchewan','SK'),
 (64,43,'Yukon','YT');
 
--- issue 6: the footer banner places (468x60, type 3) that GetFooterBannerAds shows, so that
--- add_banner_ad can place a footer banner.
-INSERT INTO tblBannerPages (vcPage, vcPageDesc) VALUES
-('FooterAdLeft',  'Footer (left)'),
-('FooterAdRight', 'Footer (right)');
-
 -- issue 7: the "All Makes" make. The profile pages (members_registration_page2,
 -- members_update_community_profile, dealers_update_community_profile, add_club,
 -- submit_car_club) move the list item with the text "All Makes" to index 1 and fail without it.

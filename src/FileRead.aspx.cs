@@ -54,7 +54,9 @@ namespace Classic
 			StreamReader FilesLines; 
 			FilesLines = new StreamReader(filePaths, true);
 			FilesLines = File.OpenText(filePaths); 
-			string[] rows = FilesLines.ReadToEnd().ToString().Split('\n');
+			// The text is ended with exactly one newline, so the loop below, which stops before the last
+			// piece, reads every row whether or not the file ends in a newline.
+			string[] rows = (FilesLines.ReadToEnd().ToString().TrimEnd('\r', '\n') + "\n").Split('\n');
 			int Isuccess=0;
 			for (int i=0;i<rows.GetUpperBound(0);i++) 
 			{

@@ -119,7 +119,7 @@ namespace Classic
 					Image objImage=Image.FromFile(Server.MapPath(imgTranscript));
 				
 					Response.ContentType = "image/jpeg";
-					Bitmap pThumbnail = new Bitmap(int.Parse(Request.QueryString["h"]),int.Parse(Request.QueryString["w"]),System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+					Bitmap pThumbnail = new Bitmap(int.Parse(Request.QueryString["w"]),int.Parse(Request.QueryString["h"]),System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
 					Graphics graphic = Graphics.FromImage(pThumbnail);
 			

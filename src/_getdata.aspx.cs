@@ -97,7 +97,7 @@ namespace Classic
 			_strHVTMake = Request["strHVTMake"];
 			_strHVTModel=Request["strHVTModel"];
 			_intHVTModel = System.Convert.ToInt32(Request["intHVTModel"]);
-			_strYear = Request["strYear"];
+			_strYear = Request["strYear"] == null ? "" : Request["strYear"];
 
 		}
 		#endregion

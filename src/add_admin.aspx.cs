@@ -53,7 +53,7 @@ namespace Classic
                     objclsAdmin.VcEmail=txtEmail.Text;
 
                     // A return of 0 means the insert call completed and IntSuccess holds the
-                    // outcome (1 saved, 2 user name taken). Any other return shows VcErrorMsg
+                    // outcome (1 saved, 2 user name taken, 3 e-mail taken). Any other return shows VcErrorMsg
                     // instead.
                     if(objclsAdmin.AdminInsert()==0)
                     {
@@ -71,7 +71,7 @@ namespace Classic
                             objclsAdmin.dbclose ();
                             objclsAdmin=null;
                         }
-                        else if(objclsAdmin.IntSuccess==2)
+                        else if(objclsAdmin.IntSuccess==3)
                         {
                             lblMsg.Text="E-mail already exist.";
                             objclsAdmin.dbclose ();

@@ -62,7 +62,7 @@ using System.Web.UI.HtmlControls;
                     objBizCat = null;
                     // Redirect ends the response by default, so the close below runs only on the
                     // failure path.
-                    Response.Redirect("businesscategories_list.aspx?status=sba");
+                    Response.Redirect("businesscategories_list.aspx?status=sbca");
                 }
                 else
                     lblMessage.Text = "Failed to add Business Category";

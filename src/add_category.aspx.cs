@@ -164,10 +164,10 @@ using System.Web.UI.HtmlControls;
 							System.Drawing.Image objImg = null;
 							// The original saved upload is kept; only the cropped copy's name is
 							// returned and stored.
-							objImg = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + newFileName));;	
+							objImg = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + newFileName));;	
 							// The crop is always written as JPEG data even when its extension says
 							// otherwise.
-							objImg.Save(Server.MapPath(folderName)+"\\"+vcFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+							objImg.Save(Server.MapPath(folderName)+"/"+vcFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
 							newFileName = vcFileName;
 							objImg.Dispose();
 						}

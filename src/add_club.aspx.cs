@@ -674,8 +674,8 @@ namespace Classic
 								
 								
 								System.Drawing.Image img = null;
-								img = clsGeneral.CropCenter((System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + fileName)));
-								img.Save(Server.MapPath(folderName) + "\\" + ImageNameNoExt, System.Drawing.Imaging.ImageFormat.Jpeg);
+								img = clsGeneral.CropCenter((System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + fileName)));
+								img.Save(Server.MapPath(folderName) + "/" + ImageNameNoExt, System.Drawing.Imaging.ImageFormat.Jpeg);
 								FName=ImageNameNoExt;
 								img.Dispose();
 							

@@ -114,9 +114,9 @@ namespace Classic
 				// The view link is shown again on each postback for as long as a saved name is
 				// held in ViewState.
 				if(ViewState["imgBName"].ToString().Length > 0)
-					lblbusiPhoto.Text = "Your Business Profile Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('viewimage.aspx?imageb=" + Server.UrlEncode(ViewState["imgBName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view."; 
+					lblbusiPhoto.Text = "Your Business Profile Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('adminviewimage.aspx?imageb=" + Server.UrlEncode(ViewState["imgBName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view."; 
 				if(ViewState["imgCName"].ToString().Length > 0)
-					lblcommPhoto.Text = "Your Community Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('viewimage.aspx?imagec=" + Server.UrlEncode(ViewState["imgCName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view."; 
+					lblcommPhoto.Text = "Your Community Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('adminviewimage.aspx?imagec=" + Server.UrlEncode(ViewState["imgCName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view."; 
 			}
 		}
 
@@ -597,11 +597,11 @@ namespace Classic
 						try
 						{
 							System.Drawing.Image imgNew = null;
-							System.Drawing.Image img = System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + sImage);
+							System.Drawing.Image img = System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + sImage);
 							imgNew = clsGeneral.CropCenter(img);
 							// The crop is written as JPEG data whatever the file's extension, and
 							// the uncropped upload stays on disk.
-							imgNew.Save(Server.MapPath(folderName) + "\\" + sCrop, System.Drawing.Imaging.ImageFormat.Jpeg);
+							imgNew.Save(Server.MapPath(folderName) + "/" + sCrop, System.Drawing.Imaging.ImageFormat.Jpeg);
 							sImage = sCrop;
 							imgNew.Dispose();
 						}
@@ -680,9 +680,9 @@ namespace Classic
 						try
 						{
 							System.Drawing.Image imgNew = null ;
-							System.Drawing.Image img = System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + sImage);
+							System.Drawing.Image img = System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + sImage);
 							imgNew = clsGeneral.CropCenter(img);
-							imgNew.Save(Server.MapPath(folderName) + "\\" + sCrop, System.Drawing.Imaging.ImageFormat.Jpeg);
+							imgNew.Save(Server.MapPath(folderName) + "/" + sCrop, System.Drawing.Imaging.ImageFormat.Jpeg);
 							sImage = sCrop ;
 							imgNew.Dispose();
 						}

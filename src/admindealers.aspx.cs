@@ -56,6 +56,7 @@ namespace Classic
 		/// </summary>
 		private void InitializeComponent()
 		{
+			this.ibtnGo.Click += new System.Web.UI.ImageClickEventHandler(this.ImageButton1_Click);
 			this.dgMembers.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgMembers_ItemCommand);
 			this.dgMembers.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgMembers_PageIndexChanged);
 			this.dgMembers.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.dgMembers_SortCommand);

@@ -180,6 +180,11 @@ namespace Classic
 					Response.Cookies["cUserType"].Value=mb.CUserType.Trim();
 					Response.Cookies["Username"].Value=txtUsername.Text.Trim();
 					Response.Cookies["intPlanType"].Value=Convert.ToString(mb.IntPlantype);
+					// index.aspx sends a member whose valuation guide subscription is current on by Session["hvtSubscribed"]
+					System.Data.SqlClient.SqlDataReader drHvt=mb.GetMemberHVTSubsciberDetails();
+					if(drHvt!=null && drHvt.Read() && drHvt["dtExpiresOn"]!=DBNull.Value && Convert.ToDateTime(drHvt["dtExpiresOn"])>=DateTime.Now)
+						Session["hvtSubscribed"]="true";
+					if(drHvt!=null) drHvt.Close();
 
 					System.Web.Security.FormsAuthentication.RedirectFromLoginPage(txtUsername.Text, false);
 					//If the user has specified some page then redirect to that page else redirect to default page //

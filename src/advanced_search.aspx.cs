@@ -178,7 +178,7 @@ namespace Classic
 				{
 					if (strCat[j].ToString().Length>0)
 					{
-						lstCategory.Items.FindByText(strCat[j].ToString().Replace("'","''")).Selected=true;
+						lstCategory.Items.FindByText(strCat[j].ToString().Replace("'","")).Selected=true;
 					}
 				}
 

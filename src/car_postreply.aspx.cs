@@ -73,7 +73,7 @@ namespace Classic {
         }
 
         private void Page_Load(object sender, System.EventArgs e) {
-            if (Session["topicid"] != null) {
+            if (Session["topicid"] != null && Request.QueryString["topicid"] == null) {
                 string strTopicId = Session["topicid"].ToString();
                 Session.Remove("topicid");
                 Response.Redirect("car_postreply.aspx?forumid=" + Request.QueryString["forumid"] + "&topicid=" + strTopicId);

@@ -81,7 +81,7 @@ namespace Classic
 			{
 				if (Request.QueryString["topicid"] != null)
 				{
-					if (Convert.ToString(Request.ServerVariables["HTTP_REFERER"]).ToLower().IndexOf("thankyou.aspx") == -1)
+					if (Convert.ToString((object) Request.ServerVariables["HTTP_REFERER"]).ToLower().IndexOf("thankyou.aspx") == -1)
 					{
 						clsForum clsDAForum = new clsForum();
 						clsDAForum.IntForumTopicId = int.Parse(Request.QueryString["topicid"]);

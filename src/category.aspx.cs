@@ -66,6 +66,7 @@ namespace Classic
 			this.dgCategories.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgCategories_ItemCommand_1);
 			this.dgCategories.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgCategories_PageIndexChanged);
 			this.dgCategories.SelectedIndexChanged += new System.EventHandler(this.dgCategories_SelectedIndexChanged);
+			this.dgCategories.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgCategories_ItemDataBound);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion

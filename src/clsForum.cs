@@ -1643,15 +1643,16 @@ namespace Classic
 		}
 
 		/// <summary>
-		/// Filters topics by IntForumPostId, IntYear and IntMonth. All three are always sent, and
-		/// unset values go out as 0.
+		/// Filters topics by IntForumPostId, IntYear, IntMonth and IntType (1 current, -1 archive).
+		/// All four are always sent, and unset values go out as 0.
 		/// </summary>
 		public DataSet SelectForumTopicsByForumPostId() 
 			// This SQL stored procedure requires the following input parameters.
 			//
 			//	@intForumPostId int,
 			//	@intYear smallint,
-			//	@intMonth smallint
+			//	@intMonth smallint,
+			//	@intType tinyint
 			//
 		{
 			//Create instance of Connection and Command objects.
@@ -1674,6 +1675,11 @@ namespace Classic
 			prmMonth.Direction = ParameterDirection.Input;
 			prmMonth.Value = intMonth;
 			myCmd.Parameters.Add( prmMonth );
+
+			SqlParameter prmType = new SqlParameter( "@intType", SqlDbType.Int, 4 );
+			prmType.Direction = ParameterDirection.Input;
+			prmType.Value = intType;
+			myCmd.Parameters.Add( prmType );
 
 			//Declare variables and parameter object.
 			DataSet returnValue;

@@ -465,7 +465,7 @@ namespace Classic
 			myCmd.CommandType = CommandType.StoredProcedure;
 			
 			SqlParameter prmvcName;
-			prmvcName = new SqlParameter("@vcName",SqlDbType.NVarChar,20);
+			prmvcName = new SqlParameter("@vcName",SqlDbType.NVarChar,50);
 			prmvcName.Value = vcName;
 			prmvcName.Direction = ParameterDirection.Input;
 			myCmd.Parameters.Add(prmvcName);

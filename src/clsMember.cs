@@ -477,7 +477,7 @@ namespace Classic
 		}
 		/// <summary>
 		/// Adds a portfolio entry for IntMemberId. The return value is ExecuteNonQuery's row count,
-		/// or 1 if the call threw.
+		/// or -2 if the call threw (the pages show VcErrorMsg for it; 1 would read as one row added).
 		/// </summary>
 		public int HVTPorfolioInsert()
 		{
@@ -540,7 +540,7 @@ namespace Classic
 			catch(Exception ex)
 			{
 				vcErrorMsg = ex.Message;
-				return 1;	//Some error occured
+				return -2;	//Some error occured
 			}
 			finally
 			{
@@ -1886,14 +1886,14 @@ namespace Classic
                 if (parSuccess.Value != System.DBNull.Value)
                 {
                     this.intSuccess = (int)parSuccess.Value;
-                        // memberLogInsert runs before IntMemberId is read from the output below,
-                        // so the log row takes whatever IntMemberId held before this call. It also
-                        // replaces the shared myConn field with its own connection.
-                        if (this.intSuccess == 1) 
-                            memberLogInsert();
                 }
                 if (parMemberId.Value != System.DBNull.Value)
                     this.intMemberId = (int)parMemberId.Value;
+                // memberLogInsert runs once IntMemberId holds this login's member. It replaces the
+                // shared myConn field with its own connection, so this call's connection closes first.
+                myConn.Close();
+                if (this.intSuccess == 1)
+                    memberLogInsert();
                 if (parusertype.Value != System.DBNull.Value)
                     this.cUserType = (string)parusertype.Value;
 

@@ -25,7 +25,9 @@ namespace Classic
 		{
 			if(!this.IsPostBack)
 			{
-				if(Request.QueryString["type"] != null)
+				if(Request.QueryString["type"] == "submitclub")
+					lblMessage.Text = "Club Added Successfully" ;
+				else if(Request.QueryString["type"] != null)
 					lblMessage.Text = "Club Profile Updated Successfully" ;
 				GetClubs("");
 			}	

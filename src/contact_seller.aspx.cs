@@ -43,7 +43,7 @@ namespace Classic
 					objMember.IntFromId=Convert.ToInt32(Request.Cookies["mid"].Value);
 					objMember.IntToId=Convert.ToInt32(lblToId.Text);
 					objMember.VcSubject=txtSubject.Text;
-					objMember.IntMyid=Convert.ToInt32(Request.QueryString["aid"].ToString());
+					objMember.IntMyid=Convert.ToInt32(Request.QueryString["aid"]);
 					objMember.VcMessage=parsetext(txtMessage.Text,false);
 					if(objMember.MembersMessagesInsert()==0)
 					{
@@ -53,13 +53,13 @@ namespace Classic
 
 							//Send email notification to user
 							string subject="";
-							subject="New message in your message center of ObroTix.com  Ad ID: "+Request.QueryString["aid"].ToString();
+							subject="New message in your message center of ObroTix.com  Ad ID: "+Request.QueryString["aid"];
 							string strMsg="";
 							strMsg="<html><head><title>www.ObroTix.com</title></head><body>";
 							strMsg=strMsg+"<BR>Hello <b>"+lblName.Text+",</b><BR>";
 							strMsg=strMsg+"<p>     You have a new message in your Message Center at www.ObroTix.com  for <a href='"+
-								ConfigurationSettings.AppSettings["url"].ToString()+"search_results_details.aspx?type=cnt&aid="+Request.QueryString["aid"].ToString()+"'>Ad ID: "+
-								Request.QueryString["aid"].ToString()+"</a>"+
+								ConfigurationSettings.AppSettings["url"].ToString()+"search_results_details.aspx?type=cnt&aid="+Request.QueryString["aid"]+"'>Ad ID: "+
+								Request.QueryString["aid"]+"</a>"+
 								"<br>"+
 								"Please <a href='"+
 								ConfigurationSettings.AppSettings["url"].ToString()+"'>click here</a> to visit your community and log on to your Member Console to view your message.<br>-Regards.<br> Your Member Relations Team at the ObroTix.<BR><BR></body></html>";

@@ -145,7 +145,7 @@ namespace Classic
 				{
 					case "Home":
 						
-						objWebsite.VcHomeText=txtContent.Value.Replace("'","''");
+						objWebsite.VcHomeText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteHomeText()==0)
 						{
@@ -171,7 +171,7 @@ namespace Classic
 
 						break;
 					case "Services":
-						objWebsite.VcServicesText=txtContent.Value.Replace("'","''");
+						objWebsite.VcServicesText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteServicesText()==0)
 						{
@@ -197,7 +197,7 @@ namespace Classic
 						}
 						break;
 					case "Contact":
-						objWebsite.VcContactText=txtContent.Value.Replace("'","''");
+						objWebsite.VcContactText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteContactText()==0)
 						{
@@ -222,7 +222,7 @@ namespace Classic
 						}
 						break;
 					case "Locate":
-						objWebsite.VcLocateText=txtContent.Value.Replace("'","''");
+						objWebsite.VcLocateText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteLocateText()==0)
 						{
@@ -262,7 +262,7 @@ namespace Classic
 				switch(page)
 				{
 					case "Home":
-						objWebsite.VcHomeText=txtContent.Value.Replace("'","''");
+						objWebsite.VcHomeText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteHomeText()==0)
 							lblMessage.Text="Home Page Text Updated Successfully";
@@ -270,7 +270,7 @@ namespace Classic
 							lblMessage.Text=objWebsite.VcErrorMsg;
 						break;
 					case "Services":
-						objWebsite.VcServicesText=txtContent.Value.Replace("'","''");
+						objWebsite.VcServicesText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteServicesText()==0)
 							lblMessage.Text="Services Page Text Updated Successfully";
@@ -278,7 +278,7 @@ namespace Classic
 							lblMessage.Text=objWebsite.VcErrorMsg;
 						break;
 					case "Contact":
-						objWebsite.VcContactText=txtContent.Value.Replace("'","''");
+						objWebsite.VcContactText=txtContent.Value;
 						
 						if(objWebsite.UpdateDealerSiteContactText()==0)
 							lblMessage.Text="Contact Us Page Text Updated Successfully";
@@ -286,7 +286,7 @@ namespace Classic
 							lblMessage.Text=objWebsite.VcErrorMsg;
 						break;
 					case "Locate":
-						objWebsite.VcLocateText=txtContent.Value.Replace("'","''");
+						objWebsite.VcLocateText=txtContent.Value;
 
 						if(objWebsite.UpdateDealerSiteLocateText()==0)
 							lblMessage.Text="Locate Us Page Text Updated Successfully"; 

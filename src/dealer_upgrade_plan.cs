@@ -54,7 +54,7 @@ namespace Classic
         {
             int intCnt = 0;
             ddlYear.Items.Insert(intCnt, "YYYY");
-            for (int i = DateTime.Today.Year; i <= 2020; i++)
+            for (int i = DateTime.Today.Year; i <= Math.Max(2020, DateTime.Today.Year + 10); i++)
             {
                 intCnt = intCnt + 1;
                 ddlYear.Items.Insert(intCnt, i.ToString());
@@ -252,17 +252,17 @@ namespace Classic
                     }
                     if (Session["regPlan"].ToString() == "1")
                     {   
-                        blnPlan = true;
+                        blnPlan = rblPlan2.Checked || rblPlan3.Checked || rblPlan4.Checked;
                         
                     }
                     else if (Session["regPlan"].ToString() == "2")
                     {   
-                        blnPlan = true;
+                        blnPlan = rblPlan3.Checked || rblPlan4.Checked;
                         
                     }
                     else if (Session["regPlan"].ToString() == "3")
                     {
-                        blnPlan = true;
+                        blnPlan = rblPlan4.Checked;
                         
                     }
                     else
@@ -432,7 +432,7 @@ namespace Classic
 
                     string strSuccess = "Success";
 
-                    if (strTranRst.ToString() != "0")
+                    if (strTranRst == null || strTranRst.ToString() != "0")
                     {
                         lblMessage.Visible = true;
                         lblMessage.Text = lblMessage.Text + " PNREF = " + i.ToString() + "<br>" + strRespMsg.ToString() + "<br> <br> <br> PROFILEID = " + strProfileId + "TRXPNREF = " + strTrxPnRef;
@@ -721,6 +721,7 @@ namespace Classic
 			this.rblPlan4.CheckedChanged += new System.EventHandler(this.rblPlan4_CheckedChanged);
             this.ddlCountry.SelectedIndexChanged += new System.EventHandler(this.ddlCountry_SelectedIndexChanged);
             this.ddlCardType.SelectedIndexChanged += new System.EventHandler(this.ddlCardType_SelectedIndexChanged);
+			this.ibtnCoupon.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnCoupon_Click);
 			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 

@@ -52,6 +52,7 @@ namespace Classic
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.dgMyInventory.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgMyInventory_ItemDataBound);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion

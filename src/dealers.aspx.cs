@@ -87,14 +87,14 @@ namespace Classic
 		private void ibtnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			Session["Name"]=null;
-			Session["Type"]=null;
+			Session["DealerType"]=null;
 			Session["State"]=null;
 						
 			if(txtBusinessName.Text.Length >0)
 				Session["Name"]=txtBusinessName.Text;
 
 			if(drpBusinessType.SelectedIndex > 0 )
-				Session["Type"]=drpBusinessType.SelectedItem.Value;
+				Session["DealerType"]=drpBusinessType.SelectedItem.Value;
 
 			if(drpStates.SelectedIndex >0)
 				Session["State"]=drpStates.SelectedItem.Text;

@@ -454,7 +454,7 @@ namespace Classic
                 else
                 {
                     clsTitle.IntModel = Convert.ToInt32(ddlModel.SelectedValue);
-                    clsTitle.VcModel = ddlModel.SelectedItem.Value;
+                    clsTitle.VcModel = ddlModel.SelectedItem.Text;
                 }
 
                 if(ddlModel.SelectedIndex == 0 && txtModel.Text.Trim().Length == 0)
@@ -584,6 +584,7 @@ namespace Classic
         {
             this.ddlMake.SelectedIndexChanged += new System.EventHandler(this.ddlMake_SelectedIndexChanged);
             this.ddlCategory.SelectedIndexChanged += new System.EventHandler(this.ddlCategory_SelectedIndexChanged);
+            this.chkPrice.CheckedChanged += new System.EventHandler(this.chkPrice_CheckedChanged);
             this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
             this.Load += new System.EventHandler(this.Page_Load);
 

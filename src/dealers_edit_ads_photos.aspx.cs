@@ -350,8 +350,8 @@ namespace Classic
 						imgUpload.PostedFile.SaveAs(memberFolder+"\\" + strOrgImageName );
 						//Crop Picture in Center
 						System.Drawing.Image img=null;
-						img=clsGeneral.CropCenter(System.Drawing.Image.FromFile(memberFolder+"\\" + strOrgImageName));
-						img.Save(memberFolder+"\\" + strCropImageName, System.Drawing.Imaging.ImageFormat.Jpeg);
+						img=clsGeneral.CropCenter(System.Drawing.Image.FromFile((memberFolder+"/" + strOrgImageName).Replace("\\","/")));
+						img.Save((memberFolder+"/" + strCropImageName).Replace("\\","/"), System.Drawing.Imaging.ImageFormat.Jpeg);
 						//Set Name of Image to Database
 						strOrgImageName=strCropImageName;
 						img.Dispose();

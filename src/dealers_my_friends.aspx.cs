@@ -20,6 +20,7 @@ namespace Classic {
 		protected System.Web.UI.WebControls.LinkButton lnkMembership;
 		protected System.Web.UI.HtmlControls.HtmlInputHidden hdnSortOrder;
 		protected System.Web.UI.WebControls.Label lblMessage;
+		protected System.Web.UI.WebControls.ImageButton ibtnDelFrd;
 
 		private void Page_Load(object sender, System.EventArgs e) {
 			if(Page.Request.Cookies["mid"] != null && Page.Request.Cookies["mid"].Value.Length > 0 && Page.Request.Cookies["intPlanType"] != null && Page.Request.Cookies["intPlanType"].Value=="5") {				
@@ -49,6 +50,7 @@ namespace Classic {
 			this.dgFriends.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgFriends_ItemCommand);
 			this.dgFriends.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgFriends_PageIndexChanged);
 			this.dgFriends.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgFriends_ItemDataBound);
+			this.ibtnDelFrd.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnDelFrd_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -135,7 +137,7 @@ namespace Classic {
 		}
 
 		private void dgFriends_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e) {
-			LinkButton btnDelete = (LinkButton) e.Item.FindControl("chkDelFrd");
+			LinkButton btnDelete = (LinkButton) e.Item.FindControl("lbnDelete");
 			
 			if(btnDelete != null)
 				btnDelete.Attributes["onclick"] = "javascript:return confirm('Are you sure you want to Delete?')";

@@ -22,6 +22,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.LinkButton lnkLocation;
 		protected System.Web.UI.WebControls.LinkButton lnkDate;
 		protected DataGrid dgMyGarage1;
+		protected System.Web.UI.WebControls.LinkButton lbnUpdateCommunity;
 
 		#region Private Method(s)
 		/// <summary>
@@ -167,6 +168,7 @@ namespace Classic
 			dgMyGarage.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgMyGarage_ItemCommand);
 			dgMyGarage.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgMyGarage_PageIndexChanged);
 			dgMyGarage.ItemDataBound+=new DataGridItemEventHandler(dgMyGarage_ItemDataBound);
+			lbnUpdateCommunity.Click += new System.EventHandler(this.lbnUpdateCommunity_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}

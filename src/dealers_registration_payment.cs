@@ -360,10 +360,10 @@ namespace Classic
 								continue; 
 						}
 						string strSuccess="Success";
-						// A RESULT of "0" is the only gateway success. Any other value shows the
-						// reference and the message to the user and writes nothing to the
-						// database.
-						if(strTranRst.ToString().Trim()!="0")
+						// A RESULT of "0" is the only gateway success. Any other value, or no RESULT
+						// at all (an empty reply), shows the reference and the message to the user
+						// and writes nothing to the database.
+						if(strTranRst==null || strTranRst.ToString().Trim()!="0")
 						{
 							lblMessage.Visible=true;
 							lblMessage.Text=lblMessage.Text + " PNREF = " + strPNRefNo.ToString() + "<br>" + strRespMsg.ToString() +

@@ -124,8 +124,8 @@ namespace Classic
 			clsBusinessCategory objDealers = new clsBusinessCategory();
 			if(Session["Name"] != null)
 				objDealers.VcName = Session["Name"].ToString();
-			if(Session["Type"] != null)
-				objDealers.VcBuisness = Session["Type"].ToString();
+			if(Session["DealerType"] != null)
+				objDealers.VcBuisness = Session["DealerType"].ToString();
 			if(Session["State"] != null)
 				objDealers.VcState = Session["State"].ToString();
 			dView = objDealers.GetDealers().Tables[0].DefaultView;
@@ -148,8 +148,8 @@ namespace Classic
 			clsBusinessCategory objDealers = new clsBusinessCategory();
 			if(Session["Name"] != null)
 				objDealers.VcName = Session["Name"].ToString();
-			if(Session["Type"] != null)
-				objDealers.VcBuisness = Session["Type"].ToString();
+			if(Session["DealerType"] != null)
+				objDealers.VcBuisness = Session["DealerType"].ToString();
 			if(Session["State"] != null)
 				objDealers.VcState = Session["State"].ToString();
 

@@ -148,6 +148,7 @@ namespace Classic
 					if(dr["vcImage"] != DBNull.Value)
 					{
 						Response.Cookies["vcImage"].Value =(string) dr["vcImage"];
+						Response.Cookies["vcBusiImage"].Value =(string) dr["vcImage"];
 						if(Response.Cookies["vcImage"].Value.Length>0)
 						{
 							this.lblView.Text="<a href='#' onclick=Javascript:window.open('viewimage.aspx?type=b','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')>View</a>";
@@ -217,8 +218,8 @@ namespace Classic
 							mb.VcImage = tmpImageName;
 						else
 						{
-							if(this.Request.Cookies["vcImage"]!=null)
-								mb.VcImage= this.Request.Cookies["vcImage"].Value;
+							if(this.Request.Cookies["vcBusiImage"]!=null)
+								mb.VcImage= this.Request.Cookies["vcBusiImage"].Value;
 							else
 								mb.VcImage=  "";
 						}
@@ -403,8 +404,8 @@ namespace Classic
 						try 
 						{
 							System.Drawing.Image tmpBmp = null;
-							tmpBmp = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName)+ "\\"+tmpImage));
-							tmpBmp.Save(Server.MapPath(folderName)+ "\\"+thumbfileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+							tmpBmp = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName)+ "/"+tmpImage));
+							tmpBmp.Save(Server.MapPath(folderName)+ "/"+thumbfileName, System.Drawing.Imaging.ImageFormat.Jpeg);
 							tmpImage=thumbfileName;
 							tmpBmp.Dispose();
 						}

@@ -190,9 +190,9 @@ namespace Classic
                         {
                             community2.VcImage = str;
                         }
-                        else if (base.Request.Cookies["vcImage"] != null)
+                        else if (base.Request.Cookies["vcCommImage"] != null)
                         {
-                            community2.VcImage = base.Request.Cookies["vcImage"].Value;
+                            community2.VcImage = base.Request.Cookies["vcCommImage"].Value;
                         }
                         else
                         {
@@ -349,6 +349,7 @@ namespace Classic
                 if (reader["vcImage"] != DBNull.Value)
                 {
                     base.Response.Cookies["vcImage"].Value = (string) reader["vcImage"];
+                    base.Response.Cookies["vcCommImage"].Value = (string) reader["vcImage"];
                     if (base.Response.Cookies["vcImage"].Value.Length > 0)
                     {
                         this.lblView.Text = "<a href='#' onclick=Javascript:window.open('viewimage.aspx?type=c','','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')>View</a>";
@@ -476,8 +477,8 @@ namespace Classic
                         try
                         {
                             System.Drawing.Image image = null;
-                            image = clsGeneral.CropCenter(System.Drawing.Image.FromFile(base.Server.MapPath(folderName) + @"\" + filename));
-                            image.Save(base.Server.MapPath(folderName) + @"\" + str5, ImageFormat.Jpeg);
+                            image = clsGeneral.CropCenter(System.Drawing.Image.FromFile(base.Server.MapPath(folderName) + "/" + filename));
+                            image.Save(base.Server.MapPath(folderName) + "/" + str5, ImageFormat.Jpeg);
                             filename = str5;
                             image.Dispose();
                         }

@@ -363,8 +363,8 @@ namespace Classic {
 
 								
 								System.Drawing.Image imgCrop_lg=null;
-								imgCrop_lg=clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName+"\\"+Request.Cookies["mid"].Value)+"\\"+img1));
-								imgCrop_lg.Save(CreateFolder(Server.MapPath(folderName),Request.Cookies["mid"].Value)+"\\"+img2,System.Drawing.Imaging.ImageFormat.Jpeg);
+								imgCrop_lg=clsGeneral.CropCenter(System.Drawing.Image.FromFile((Server.MapPath(folderName+"\\"+Request.Cookies["mid"].Value)+"\\"+img1).Replace("\\","/")));
+								imgCrop_lg.Save((CreateFolder(Server.MapPath(folderName),Request.Cookies["mid"].Value)+"\\"+img2).Replace("\\","/"),System.Drawing.Imaging.ImageFormat.Jpeg);
 								img1=img2;
 								imgCrop_lg.Dispose();
 							}

@@ -153,8 +153,8 @@ namespace Classic
 						try
 						{
 							System.Drawing.Image objimgcrop=null;
-							objimgcrop = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName)+"\\"+fileActSav));
-							objimgcrop.Save(Server.MapPath(folderName)+"\\"+imgCropName,ImageFormat.Jpeg);
+							objimgcrop = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName)+"/"+fileActSav));
+							objimgcrop.Save(Server.MapPath(folderName)+"/"+imgCropName,ImageFormat.Jpeg);
 							fileActSav = imgCropName;
 							objimgcrop.Dispose();
 						}

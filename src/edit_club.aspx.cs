@@ -803,8 +803,8 @@ namespace Classic
 								{
                                      d = null;
                                     
-									d = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + fileName));
-									d.Save(Server.MapPath(folderName) + "\\" + camreovanass, ImageFormat.Jpeg);
+									d = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + fileName));
+									d.Save(Server.MapPath(folderName) + "/" + camreovanass, ImageFormat.Jpeg);
 									
 									FName = camreovanass;
 									d.Dispose();

@@ -13,6 +13,8 @@ namespace Classic
 	/// </summary>
 	public class edit_event : System.Web.UI.Page
 	{
+		protected System.Web.UI.WebControls.ImageButton ibtnSubmit;
+
 		private void Page_Load(object sender, System.EventArgs e)
 		{			
 
@@ -34,6 +36,7 @@ namespace Classic
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}

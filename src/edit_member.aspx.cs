@@ -55,6 +55,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.RadioButton rblPlan2;
 		protected System.Web.UI.WebControls.RadioButton rblPlan3;
 		protected System.Web.UI.WebControls.RadioButton rblPlan4;
+		protected System.Web.UI.WebControls.RadioButton rblPlan5;
 
 		#region Web Form Designer generated code
 		override protected void OnInit(EventArgs e)
@@ -117,6 +118,8 @@ namespace Classic
 										rblPlan3.Checked=true;
 									if(dr["intPlantype"].ToString()=="4")
 										rblPlan4.Checked=true;
+									if(dr["intPlantype"].ToString()=="5")
+										rblPlan5.Checked=true;
 									
 								}
 							}
@@ -149,6 +152,7 @@ namespace Classic
 							{
 								if(ddlCountry.SelectedItem.Value=="233" |ddlCountry.SelectedItem.Value=="43")
 								{
+									StateGet();	// the states of the member's own country, not of the default one
 									txtState.Visible=false;
 									rqlStatetxt.Enabled=false;
 									ddlState.Visible=true;
@@ -266,6 +270,8 @@ namespace Classic
 						obj.IntPlantype =3;
 					if (rblPlan4.Checked==true) 
 						obj.IntPlantype =4;
+					if (rblPlan5.Checked==true) 
+						obj.IntPlantype =5;
 				
 				}
 				

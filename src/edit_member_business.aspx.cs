@@ -587,10 +587,10 @@ namespace Classic
 						try
 						{
 							System.Drawing.Image objImage=null;
-							objImage=classes.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + filename1));
+							objImage=classes.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + filename1));
 							// The crop is always encoded as JPEG, whatever extension its name
 							// keeps.
-							objImage.Save(Server.MapPath(folderName) + "\\" + filenameCrop,System.Drawing.Imaging.ImageFormat.Jpeg);
+							objImage.Save(Server.MapPath(folderName) + "/" + filenameCrop,System.Drawing.Imaging.ImageFormat.Jpeg);
 							filenameReturn=filenameCrop;		
 							objImage.Dispose();
 							

@@ -150,6 +150,7 @@ namespace Classic
 						if(dr["vcImage"]!=System.DBNull.Value) 
 						{
 							Response.Cookies["vcImage"].Value	=(string)dr["vcImage"];
+							lblImageName.Text=(string)dr["vcImage"];	// kept as the photo when a save uploads none
 							if(Response.Cookies["vcImage"].Value.Length>0)
 							{
 								lblView.Text="<a href='#' onclick=Javascript:window.open('viewimage.aspx?type=c','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')>View</a>";
@@ -596,8 +597,8 @@ namespace Classic
 								try
 								{										
 									System.Drawing.Image img = null;
-									img=clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + uniqueFileName));
-									img.Save(Server.MapPath(folderName) + "\\" + strDestinationFile, ImageFormat.Jpeg);
+									img=clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + uniqueFileName));
+									img.Save(Server.MapPath(folderName) + "/" + strDestinationFile, ImageFormat.Jpeg);
 									uniqueFileName = strDestinationFile ;
 
 									//Release the object once done

@@ -349,8 +349,8 @@ namespace Classic
             objState.dbclose();
             objState = null;
             // Year items have text equal to their value, so the selected value is the four-digit
-            // year, counting up from the current year.
-            for (i = int.Parse(DateTime.Now.Year.ToString()); i <= 2020; i++)
+            // year, from the current year through ten years ahead (never ending before 2020).
+            for (i = int.Parse(DateTime.Now.Year.ToString()); i <= Math.Max(2020, DateTime.Now.Year + 10); i++)
             {
                 ddlYear.Items.Add(i.ToString());
             }

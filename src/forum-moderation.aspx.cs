@@ -149,6 +149,9 @@ namespace Classic
 		private void InitializeComponent()
 		{
 			this.ddlCategory.SelectedIndexChanged += new System.EventHandler(this.ddlCategory_SelectedIndexChanged);
+			this.dgForums.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgForums_ItemCommand);
+			this.dgForums.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgForums_PageIndexChanged);
+			this.dgForums.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgForums_ItemDataBound);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion

@@ -52,7 +52,7 @@ namespace Classic
 			if (Page.IsValid==true)
 			{
 				clsGeneral objGeneral = new clsGeneral();
-				objGeneral.VcEmail = txtEmail.Text;
+				objGeneral.VcName = txtEmail.Text;
 				SqlDataReader rdrUser= objGeneral.ForgotPassword();
 
 				if(rdrUser.HasRows)
@@ -77,13 +77,13 @@ namespace Classic
 						mailBody = mailBody + "Administrator" + ",<BR>";						
 						mailBody = mailBody + "<a href='www.vehiclesite.example'>www.vehiclesite.example</a>."+ "<BR>";
 						clsGeneral objGeneral1 = new clsGeneral();
-						int iRetVal = objGeneral1.SendMail(fromEmail, ConfigurationSettings.AppSettings["AdminEmail"], "Save On Support::Password Recoverd", mailBody);
+						int iRetVal = objGeneral1.SendMail(ConfigurationSettings.AppSettings["AdminEmail"], fromEmail, "Save On Support::Password Recoverd", mailBody);
 		
 						if(iRetVal == 0)
 						{
 							objGeneral.dbclose();
 							objGeneral1 = null;
-							Response.Redirect("forumthankyou?type=fp");
+							Response.Redirect("forumthankyou.aspx?type=fp");
 							
 						}
 						else

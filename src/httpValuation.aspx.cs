@@ -178,6 +178,8 @@ namespace Classic
 
                 case "ModelForFastApp":
 
+                    m_clsMake.VcMake = make;
+                    m_clsMake.VcYear = year;
                     ds = m_clsMake.GetModelsforMakeAndYear();
 
                     if (ds.Tables[0].Rows.Count > 0)

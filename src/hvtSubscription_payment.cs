@@ -565,6 +565,7 @@ namespace Classic
 								objAd = null;
 							}
 							//After doing All The Above Thing we are Redirecting the page to the ThankYou page. with a querystring type
+							Session["hvtSubscribed"]="true";
 							Response.Redirect("thankyou.aspx?type="+"hvtsub");
 						}
 						else

@@ -36,7 +36,7 @@ namespace Classic
 
 		private void ibtnYes_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			Session["hvtSubscribe"] = "0";
+			Session["hvtSubscribe"] = "1";
 			Response.Redirect("post_ad_vehicle_info.aspx?plan=" + Request.QueryString["plan"].ToString());
 		}
 

@@ -320,7 +320,9 @@ namespace Classic
 							BindModels();
 							ddlModel.SelectedIndex=ddlModel.Items.IndexOf(ddlModel.Items.FindByValue(dr["intModel"].ToString()));
 						}
-						if(dr["intModel"]!=System.DBNull.Value)
+						// The categories are bound for every ad (not only one with a listed model): the save reads
+						// ddlCategory.SelectedValue as a number.
+						if(dr["intAdType"]!=System.DBNull.Value)
 						{
 							BindCategories(Convert.ToInt32(dr["intAdType"].ToString()));
 							ddlCategory.SelectedIndex=ddlCategory.Items.IndexOf(ddlCategory.Items.FindByValue(dr["intCategoryID"].ToString()));

@@ -24,7 +24,6 @@ namespace Classic
 		protected System.Web.UI.WebControls.DropDownList ddlFFMonth;
 		protected System.Web.UI.WebControls.DropDownList ddlFFVcYear;
 		protected System.Web.UI.WebControls.DropDownList ddlFFyear;
-		protected System.Web.UI.WebControls.DropDownList ddlFFYear;
 		protected System.Web.UI.WebControls.DropDownList ddlFMonth;
 		protected System.Web.UI.WebControls.DropDownList ddlFTMonth;
 		protected System.Web.UI.WebControls.DropDownList ddlFTVcYear;

@@ -144,7 +144,7 @@ namespace Classic
                                 str = str2 + "<br><b>State:</b> " + this.ddlState.SelectedItem.Text.ToString();
                             }
                             str = str + "<br><b>Zip Code:</b> " + this.txtZip.Text.ToString() + "<br><br>Thank you.</body></html>";
-                            general.SendMail(this.txtEmail.Text, ConfigurationSettings.AppSettings["WelcomeEmail"], "Welcome to the Vintage Motor Hub Community", str);
+                            general.SendMail(ConfigurationSettings.AppSettings["WelcomeEmail"], this.txtEmail.Text, "Welcome to the Vintage Motor Hub Community", str);
                             general = null;
                             if (this.Session["PgName"] != null)
                             {

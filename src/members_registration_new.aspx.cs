@@ -186,7 +186,7 @@ namespace Classic
 							}
 							message = message + "<br><b>Zip Code:</b> " + HttpUtility.HtmlEncode(txtZip.Text.ToString());
 							message = message + "<br><br>Thank you.</body></html>";	
-							objGen.SendMail(txtEmail.Text,System.Configuration.ConfigurationSettings.AppSettings["WelcomeEmail"],"Welcome to the Vintage Motor Hub Community",message);
+							objGen.SendMail(System.Configuration.ConfigurationSettings.AppSettings["WelcomeEmail"],txtEmail.Text,"Welcome to the Vintage Motor Hub Community",message);
 							objGen = null;
 
 							if (Session["PgName"]!=null) 

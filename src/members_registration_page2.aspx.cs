@@ -105,9 +105,9 @@ namespace Classic
 				//For opening the uploaded images in separeate window
 				hidCommPhoto.Value  = commPhoto.Value ;
 				if(ViewState["imgBName"].ToString().Length  > 0)
-					lblbusiPhoto.Text = "Your Business Profile Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('viewimage.aspx?imageb=" + Server.UrlEncode(ViewState["imgBName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view.";
+					lblbusiPhoto.Text = "Your Business Profile Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('adminviewimage.aspx?imageb=" + Server.UrlEncode(ViewState["imgBName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view.";
 				if(ViewState["imgCName"].ToString().Length  > 0)
-					lblcommPhoto.Text = "Your Community Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('viewimage.aspx?imagec=" + Server.UrlEncode(ViewState["imgCName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view.";
+					lblcommPhoto.Text = "Your Community Photo has been succesfully uploaded. <a href='#' onclick=\"Javascript:window.open('adminviewimage.aspx?imagec=" + Server.UrlEncode(ViewState["imgCName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view.";
 
 			}
 		}
@@ -718,10 +718,10 @@ namespace Classic
 							{
 								System.Drawing.Image mThumbnailImg;
 								mThumbnailImg = null;
-								mThumbnailImg = Classic.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + strFileName)); 
+								mThumbnailImg = Classic.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + strFileName)); 
 								// The crop is always encoded as JPEG, whatever extension its name
 								// keeps.
-								mThumbnailImg.Save(Server.MapPath(folderName) + "\\" + strCropFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+								mThumbnailImg.Save(Server.MapPath(folderName) + "/" + strCropFile, System.Drawing.Imaging.ImageFormat.Jpeg);
 								// The cropped copy's name is what gets stored in the profile.
 								strFileName = strCropFile;
 								mThumbnailImg.Dispose();
@@ -812,8 +812,8 @@ namespace Classic
 								// The crop uses the file just saved to disk. If the posted data is
 								// not a readable image, the catch below reports it and "" is
 								// returned.
-								mThumbnailImg = Classic.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + strFileName)); 
-								mThumbnailImg.Save(Server.MapPath(folderName) + "\\" + strCropFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+								mThumbnailImg = Classic.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + strFileName)); 
+								mThumbnailImg.Save(Server.MapPath(folderName) + "/" + strCropFile, System.Drawing.Imaging.ImageFormat.Jpeg);
 								strFileName = strCropFile;
 								mThumbnailImg.Dispose();
 							}

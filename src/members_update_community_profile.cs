@@ -45,6 +45,9 @@ namespace Classic
                 clsCommunity objComm = new clsCommunity();
                 objComm.IntMemberId = Convert.ToInt32(Request.Cookies["mid"].Value);
                 SqlDataReader dr = objComm.CommunitySelectByIntMemberId();
+                // vcImage is shared with the business profile page: start it empty so that only the
+                // community photo (read below) is kept as the photo the update saves.
+                Response.Cookies["vcImage"].Value = "";
                 while (dr.Read())
                 {
                     if (dr["bProfile"] != DBNull.Value)
@@ -117,7 +120,9 @@ namespace Classic
                     dr.Close();
                     objComm.dbclose();
 
-                    objComm.IntCommunity = Convert.ToInt32(Request.Cookies["intComm"].Value);
+                    // intComm is read back from the response, where it was just set: Mono's Request.Cookies
+                    // does not show cookies added to Response.Cookies during the request.
+                    objComm.IntCommunity = Convert.ToInt32(Response.Cookies["intComm"].Value);
                     SqlDataReader dr2 = objComm.CommunityMakeSelectAllByIntCommunity();
                     while (dr2.Read())
                     {
@@ -344,7 +349,7 @@ namespace Classic
 
                                 clsCommunity objComm2 = new clsCommunity();
 
-                                objComm2.IntCommunity = Convert.ToInt32(Request.Cookies["intComm"].Value);
+                                objComm2.IntCommunity = Convert.ToInt32(Response.Cookies["intComm"].Value);
                                 objComm2.CommunityMakeDelete();
 
                                 if (ddlMake.SelectedIndex > 0)
@@ -366,7 +371,7 @@ namespace Classic
                                 if (lstModel.Items.Count > 0)
                                 {
                                     clsCommunity objComm1 = new clsCommunity();
-                                    objComm1.IntCommunity = Convert.ToInt32(Request.Cookies["intComm"].Value);
+                                    objComm1.IntCommunity = Convert.ToInt32(Response.Cookies["intComm"].Value);
                                     objComm1.CommunityModelDelete();
                                     foreach (ListItem list in lstModel.Items)
                                     {
@@ -451,8 +456,8 @@ namespace Classic
                         {
 
                             System.Drawing.Image myNewImage = null;
-                            myNewImage = clsGeneral.CropCenter(System.Drawing.Image.FromFile(this.Server.MapPath(folderName) + "\\" + strTemp));
-                            myNewImage.Save(Server.MapPath(folderName) + "\\" + strTemp1, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            myNewImage = clsGeneral.CropCenter(System.Drawing.Image.FromFile(this.Server.MapPath(folderName) + "/" + strTemp));
+                            myNewImage.Save(Server.MapPath(folderName) + "/" + strTemp1, System.Drawing.Imaging.ImageFormat.Jpeg);
                             strTemp = strTemp1;
                             myNewImage.Dispose();
 

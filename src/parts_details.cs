@@ -182,9 +182,10 @@ protected System.Web.UI.HtmlControls.HtmlGenericControl PageCaption;
 					{
 						lblPhone.Text=HttpUtility.HtmlEncode((string)dr["vcPhone"]);
 					}
+					// vcDescription is stored as HTML (parsetext escaped its markup when posted), so it is shown as is.
 					if(dr["vcDescription"]!=DBNull.Value)
 					{
-						lblDesc.Text=HttpUtility.HtmlEncode((string)dr["vcDescription"]);					
+						lblDesc.Text=(string)dr["vcDescription"];					
 					}
 					if(dr["vcImageName"]!=System.DBNull.Value)
 					{

@@ -258,7 +258,7 @@ namespace Classic
             else
             {
                 clsAd.IntModel = Convert.ToInt32(ddlModel.SelectedValue);
-                clsAd.VcModel = this.ddlModel.SelectedItem.Value;
+                clsAd.VcModel = this.ddlModel.SelectedItem.Text;   // the model's name, as the make's above (Value is its id)
             }
 
             if (this.ddlModel.SelectedIndex == 0 && this.txtModel.Text.Trim().Length == 0)

@@ -359,7 +359,7 @@ namespace Classic
             catch (Exception ex)
             {
                 clsAdmin.WriteLog("post_ad_payment.cs", "DoDirectPayment().Exception =" + ex.ToString());
-                return string.Empty;
+                return "RESULT=-1&RESPMSG=" + ex.Message;
                 
             }
 

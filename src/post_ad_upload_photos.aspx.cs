@@ -34,8 +34,8 @@ namespace Classic
 
 		public string CreateFolder(string Path,string folderName)
 		{ 
-			string strBase = System.IO.Path.GetFullPath(Path).TrimEnd('\\') + @"\";
-			string strTarget = System.IO.Path.GetFullPath(Path + @"\" + folderName).TrimEnd('\\') + @"\";
+			string strBase = System.IO.Path.GetFullPath(Path).Replace('\\', '/').TrimEnd('/') + "/";
+			string strTarget = System.IO.Path.GetFullPath(Path + @"\" + folderName).Replace('\\', '/').TrimEnd('/') + "/";
 			if(!strTarget.StartsWith(strBase, StringComparison.OrdinalIgnoreCase))
 			{
 				throw new ArgumentException("Invalid folder name.", "folderName");
@@ -249,8 +249,8 @@ namespace Classic
 						string strMemberFolder = CreateFolder(Server.MapPath(folderName),Request.Cookies["mid"].Value);
 						imgUpload.PostedFile.SaveAs(strMemberFolder + @"\" + strImageNewFile);
 						System.Drawing.Image imgOriginal = null;    
-						imgOriginal = clsGeneral.CropCenter(System.Drawing.Image.FromFile(strMemberFolder + @"\" + strImageNewFile));
-						imgOriginal.Save(strMemberFolder + @"\" + strWaterMarkNewFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+						imgOriginal = clsGeneral.CropCenter(System.Drawing.Image.FromFile((strMemberFolder + @"\" + strImageNewFile).Replace("\\","/")));
+						imgOriginal.Save((strMemberFolder + @"\" + strWaterMarkNewFile).Replace("\\","/"), System.Drawing.Imaging.ImageFormat.Jpeg);
 						strImageNewFile = strWaterMarkNewFile; 
 						imgOriginal.Dispose();
 					}

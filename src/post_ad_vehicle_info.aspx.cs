@@ -421,7 +421,7 @@ namespace Classic
 						lblCInfo.Text="Contact Information";
 					}
 				}	
-				if(Request.Cookies["adType"] != null)
+				if(Request.Cookies["adType"] != null || isQS)
 				{
 					if(! isQS)
 					{

@@ -155,8 +155,9 @@ namespace Classic
 						lblPhone.Text=HttpUtility.HtmlEncode((string)r["vcPhone"]);
 						lblPhone1.Text=HttpUtility.HtmlEncode((string)r["vcPhone"]);
 					}
+					// vcDescription is stored as HTML (parsetext escaped its markup when posted), so it is shown as is.
 					if(r["vcDescription"]!=System.DBNull.Value)
-						lblDesc.Text=HttpUtility.HtmlEncode((string)r["vcDescription"]);
+						lblDesc.Text=(string)r["vcDescription"];
 					if(r["vcImageName"]!=System.DBNull.Value)
 					{
 						// For example, AdImagesPath "/ads", member 12 and image a.jpg give

@@ -163,6 +163,10 @@ namespace Classic
 				{
 					if(strCatIDArrays[i].ToString().Length > 0) lstCategory.Items.FindByText(strCatIDArrays[i].ToString().Replace("'","")).Selected=true;
 				}
+				// The part types below are selected in lstPartType, which only the chosen categories fill
+				// ("All Categories" is dropped when a category is chosen, as BindPartTypes wants).
+				lstCategory.Items[0].Selected = lstCategory.GetSelectedIndices().Length == 1;
+				BuildCategoryids();
 
 				string[] strYearArrays = strValue[1].ToString().Split(',');
 				ddlFYear.SelectedIndex = ddlFYear.Items.IndexOf(ddlFYear.Items.FindByValue(strYearArrays[0].ToString()));

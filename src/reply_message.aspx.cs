@@ -74,7 +74,8 @@ namespace Classic
 					obj.VcSubject = txtSubject.Text;
 				}
 				obj.VcMessage = parsetext(txtMessage.Text, false);
-				obj.IntMyid=Convert.ToInt32(this.ViewState["AdId"].ToString());
+				// A message about no ad has no AdId: Convert gives 0 for it (no ad) instead of throwing.
+				obj.IntMyid=Convert.ToInt32(this.ViewState["AdId"]);
 				this.ViewState["AdId"]=null;
 				if(obj.MembersMessagesInsert()==0)
 				{

@@ -239,7 +239,7 @@ namespace Classic {
 				vcImgName = Server.UrlEncode(dtb.Rows[i%_Total_Img_Rec]["vcImageName"].ToString());
 				string _OnMouseOverImgPath;
 				_OnMouseOverImgPath= "";
-				_OnMouseOverImgPath=_OnMouseOverImgPath + "document.getElementById(" +"\\'" + "imageDefault" +"\\'" + ").src=" + "\\'" + System.Configuration.ConfigurationSettings.AppSettings["AdImagesPath"] + Convert.ToInt32(ViewState["memid"].ToString()) + "/" + ((dtb.Rows[i%_Total_Img_Rec]["vcImageName"].ToString()).Replace("'","\\\\\\'")) + "\\'";
+				_OnMouseOverImgPath=_OnMouseOverImgPath + "document.getElementById(" +"\\'" + "imageDefault" +"\\'" + ").src=" + "\\'" + System.Configuration.ConfigurationSettings.AppSettings["AdImagesPath"] + "/" + Convert.ToInt32(ViewState["memid"].ToString()) + "/" + ((dtb.Rows[i%_Total_Img_Rec]["vcImageName"].ToString()).Replace("'","\\\\\\'")) + "\\'";
 
 			_ScriptString = _ScriptString +"leftrightslide[" + i + "] = '<a href=javascript:fnwinPopup("+Convert.ToInt32(ViewState["memid"].ToString())+",\"" + vcImgName.Replace("'","\\'") + "\",\"" + vcCaption.Replace("'","\\'") + "\");><img id=\"imgPhoto"+i+"\" src=\"MakeThumbNail.aspx?h=120&w=90&id=" + Convert.ToInt32(ViewState["memid"].ToString()) +"&file="+ dtb.Rows[i%_Total_Img_Rec]["vcImageName"].ToString().Replace("'","\\'") + "\" border=\"1\" Title=\"" + dtb.Rows[i%_Total_Img_Rec]["vcCaption"].ToString().Replace("'","\\'") + "\" onmouseover=\"" + _OnMouseOverImgPath + "\";></a>\'\n";
 
@@ -304,7 +304,7 @@ namespace Classic {
 				System.Web.UI.WebControls.Image MyImg = new System.Web.UI.WebControls.Image();
 				MyImg=(System.Web.UI.WebControls.Image)e.Item.FindControl("imgPhoto");
 				MyImg.ImageUrl="MakeThumbNail.aspx?h=452&w=339&id="+Convert.ToInt32(memid)+"&file="+((Label)e.Item.FindControl("lblPhotoName")).Text;
-				MyImg.Attributes.Add("onclick","javascript:window.open('viewimage.aspx?id="+	Convert.ToInt32(memid)+"&file="+((Label)e.Item.FindControl("lblPhotoName")).Text.Replace("'","\\'")+"&title="+((Label)e.Item.FindControl("lblPhotoCaption")).Text.Replace("'","\\'")+"','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1, location=0, menubar=0,width=900,height=600,top=50,left=50')");
+				MyImg.Attributes.Add("onclick","javascript:window.open('adminviewimage.aspx?id="+	Convert.ToInt32(memid)+"&file="+((Label)e.Item.FindControl("lblPhotoName")).Text.Replace("'","\\'")+"&title="+((Label)e.Item.FindControl("lblPhotoCaption")).Text.Replace("'","\\'")+"','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1, location=0, menubar=0,width=900,height=600,top=50,left=50')");
 			}			
 		}
 		#region Web Form Designer generated code

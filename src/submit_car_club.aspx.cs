@@ -300,6 +300,7 @@ namespace Classic
 
 		public void InsertClubDetailsNotListed(string Affliate, int intAffliateID)
 		{
+			InsertClubNotListed();	// the photo was saved at page load, as for a listed make
 		}
 
 		public void InsertClubListed()
@@ -545,7 +546,7 @@ namespace Classic
 				hidCommPhoto.Value = fileUpload.Value;
 				if(ViewState["imgCName"].ToString().Length > 0)
 					lblcommPhoto.Text = "Your Club Photo has been succesfully uploaded." +
-                        " <a href='#' onclick=\"Javascript:window.open('viewimage.aspx?imagecl=" + Server.UrlEncode(ViewState["imgCName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view.";
+                        " <a href='#' onclick=\"Javascript:window.open('adminviewimage.aspx?imagecl=" + Server.UrlEncode(ViewState["imgCName"].ToString()) + "','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')\">Click here</a> to view.";
 			}
 		}
 
@@ -679,14 +680,14 @@ namespace Classic
 						{
 
 							System.Drawing.Image img;
-							img = System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + fileName);
+							img = System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + fileName);
 
 							System.Drawing.Image imgS = null;
 
 							imgS = clsGeneral.CropCenter(img);
 
 							// For Crop Image
-							imgS.Save(Server.MapPath(folderName) + "\\" + strCropFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+							imgS.Save(Server.MapPath(folderName) + "/" + strCropFile, System.Drawing.Imaging.ImageFormat.Jpeg);
 
 							FName = strCropFile;
 							imgS.Dispose();

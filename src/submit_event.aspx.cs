@@ -245,13 +245,13 @@ namespace Classic
 							fileName = str2;
 							FName=fileName;
 							
-							file.PostedFile.SaveAs(CreateFolder(Server.MapPath(ConfigurationSettings.AppSettings["EventPath"]),ConfigurationSettings.AppSettings["RentImages"]) + "\\" + fileName);
+							file.PostedFile.SaveAs(Server.MapPath(folderName) + "\\" + fileName);	// in EventPath, where it is cropped from below
 							
 							try
 							{
 								System.Drawing.Image objImage=null;
-								objImage=clsGeneral.CropCenter(System.Drawing.Image.FromFile (Server.MapPath(folderName) + "\\"+ fileName));
-								objImage.Save(Server.MapPath(folderName) + "\\"+ str3,System.Drawing.Imaging.ImageFormat.Jpeg);
+								objImage=clsGeneral.CropCenter(System.Drawing.Image.FromFile (Server.MapPath(folderName) + "/"+ fileName));
+								objImage.Save(Server.MapPath(folderName) + "/"+ str3,System.Drawing.Imaging.ImageFormat.Jpeg);
 								FName = str3;
 								objImage.Dispose();
 							}

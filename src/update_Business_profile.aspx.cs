@@ -67,6 +67,9 @@ namespace Classic
 				clsMemberBusiness bal = new clsMemberBusiness();
 				bal.IntMemberId = Convert.ToInt32(Request.Cookies["mid"].Value);
 				SqlDataReader dr = bal.MemberBuisnessSelectByIntMemberId();
+				// vcImage is shared with the community profile page: start it empty so that only this
+				// member's business photo (read below) is kept as the photo the update saves.
+				Response.Cookies["vcImage"].Value = "";
 				while(dr.Read())
 				{
 					if(dr["bCater"]!=System.DBNull.Value)
@@ -380,8 +383,8 @@ namespace Classic
 						try
 						{
 							mImage = null;
-							mImage = Classic.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "\\" + mfile)); // croping image from center
-							mImage.Save(Server.MapPath(folderName) + "\\" + strnewFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+							mImage = Classic.clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName) + "/" + mfile)); // croping image from center
+							mImage.Save(Server.MapPath(folderName) + "/" + strnewFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
 							mfile = strnewFileName;
 							mImage.Dispose();	
 						}

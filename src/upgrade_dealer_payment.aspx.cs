@@ -80,7 +80,7 @@ namespace Classic
 		{
 			int idx = 0;
 			ddlYear.Items.Insert(idx,"YYYY");
-			for(int i=DateTime.Today.Year; i<= 2020; i++)
+			for(int i=DateTime.Today.Year; i<= Math.Max(2020, DateTime.Today.Year + 10); i++)
 			{
 				idx = idx + 1;
 				ddlYear.Items.Insert(idx,i.ToString());
@@ -291,28 +291,28 @@ namespace Classic
 						int intDays = 0;
 						if (dFractionAmount > 0)
 						{
-							if (Session["regPlan"].ToString() == "1") // 1 Month
+							if (this.ViewState["regPlan"].ToString() == "1") // 1 Month
 							{
 								intDays = Convert.ToInt32(Math.Floor(Convert.ToDouble(dFractionAmount / Convert.ToDecimal(2.5)))); // 75 / 30 = 2.5
 								dt = dt.AddDays(intDays);
 								lblNextPayment.Text = dt.ToString("MMddyyyy");
 								lblTotal.Text ="0.00";
 							}
-							if (Session["regPlan"].ToString() == "2") // 3 Months
+							if (this.ViewState["regPlan"].ToString() == "2") // 3 Months
 							{
 								intDays = Convert.ToInt32(Math.Floor(Convert.ToDouble(dFractionAmount / Convert.ToDecimal(3.33))));
 								dt = dt.AddDays(intDays);
 								lblNextPayment.Text = dt.ToString("MMddyyyy");
 								lblTotal.Text ="0.00";
 							}
-							if (Session["regPlan"].ToString() == "3") // 6 Month
+							if (this.ViewState["regPlan"].ToString() == "3") // 6 Month
 							{
 								intDays = Convert.ToInt32(Math.Floor(Convert.ToDouble(dFractionAmount / Convert.ToDecimal(4.16))));
 								dt = dt.AddDays(intDays);
 								lblNextPayment.Text = dt.ToString("MMddyyyy");
 								lblTotal.Text ="0.00";
 							}
-							if (Session["regPlan"].ToString() == "4") // 12 Months
+							if (this.ViewState["regPlan"].ToString() == "4") // 12 Months
 							{
 								intDays = Convert.ToInt32(Math.Floor(Convert.ToDouble(dFractionAmount / 5)));
 								dt = dt.AddDays(intDays);
@@ -407,7 +407,7 @@ namespace Classic
                     }
 
                     string strSuccess = "Success"; ;
-                    if (strTranRst.ToString().Trim() != "0")
+                    if (strTranRst == null || strTranRst.ToString().Trim() != "0")
                     {
                         lblMessage.Visible = true;
                         lblMessage.Text = lblMessage.Text + " PNREF = " + strPNRef.ToString() + "<br>" + strRespMsg.ToString() + "<br>" + " <br> <br> PROFILEID = " + strProfileId + "TRXPNREF = " + strTrxPnRef;
@@ -517,6 +517,7 @@ namespace Classic
 			this.rblPlan4.CheckedChanged += new System.EventHandler(this.rblPlan4_CheckedChanged);
 			this.ddlCountry.SelectedIndexChanged += new System.EventHandler(this.ddlCountry_SelectedIndexChanged);
 			this.ddlCardType.SelectedIndexChanged += new System.EventHandler(this.ddlCardType_SelectedIndexChanged);
+			this.ibtnCoupon.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnCoupon_Click);
 			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 

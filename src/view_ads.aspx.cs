@@ -257,6 +257,9 @@ namespace Classic
 
 				if(Request.QueryString["mid"]!=null)
 				{
+					// The member the ad was posted or edited for is chosen, so the list below shows
+					// that member's ads rather than the placeholder's (none) over this message.
+					ddlMember.SelectedIndex = ddlMember.Items.IndexOf(ddlMember.Items.FindByValue(Request.QueryString["mid"]));
 					if(Request.QueryString["type"]!=null)
 						lblMessage.Text="Ad Updated successfully";
 					else 

@@ -77,7 +77,7 @@ namespace Classic.Admin
                         int intResult = objGen.SendMail(System.Configuration.ConfigurationSettings.AppSettings["AdminEmail"].ToString(), txtEmail.Text, "Classic Auto Admin :: Password Retrieved", strBody);
                         if (intResult == (int)enumResultType.Success)
                         {
-                            Response.Redirect("login.aspx?type=ADforgot");
+                            Response.Redirect("../login.aspx?type=ADforgot");
                         }
                         else if (intResult == (int)enumResultType.Error)
                             lblMsg.Text = objGen.VcErrorMsg;

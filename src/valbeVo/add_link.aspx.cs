@@ -47,7 +47,7 @@ namespace Classic.valbeVo
 		{    
 			this.drpMake.SelectedIndexChanged += new System.EventHandler(this.drpMake_SelectedIndexChanged);
 			this.ibtnSubmit.Click += new System.Web.UI.ImageClickEventHandler(this.ibtnSubmit_Click);
-
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
 		public void GetMakes()

@@ -54,7 +54,7 @@ namespace Classic.valbeVo
                             clsGeneral objGenralEmail=new clsGeneral();
                 
                             if(objGenralEmail.SendMail(System.Configuration.ConfigurationSettings.AppSettings["AdminEmail"],vcEmail,"ObroTixs::Password Recoverd",vcMessage)==0)
-                                Response.Redirect("thankyou.aspx?type=fp");
+                                Response.Redirect("../thankyou.aspx?type=fp");
                             else
                                 lblMessage.Text=objGenralEmail.VcErrorMsg;
                             objGenralEmail=null;

@@ -146,11 +146,12 @@ namespace Classic.valbeVo
 
                         System.Drawing.Image img = null;
                         // The original upload is saved first because the crop is read back from
-                        // disk. Both files remain in the folder.
-                        img = clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName + "\\" + Request.QueryString["mid"]) + "\\" + newFilename));
+                        // disk. Both files remain in the folder. The image library opens these
+                        // paths itself, so it is given "/" separators.
+                        img = clsGeneral.CropCenter(System.Drawing.Image.FromFile((Server.MapPath(folderName + "\\" + Request.QueryString["mid"]) + "\\" + newFilename).Replace("\\", "/")));
                         // The cropped copy is always encoded as JPEG, whatever extension the
                         // upload had.
-                        img.Save(CreateFolder(Server.MapPath(folderName), Request.QueryString["mid"]) + "\\" + filenameOld, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        img.Save((CreateFolder(Server.MapPath(folderName), Request.QueryString["mid"]) + "\\" + filenameOld).Replace("\\", "/"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         // The cropped copy's name is what gets returned and stored against the
                         // photo.
                         newFilename = filenameOld;

@@ -83,7 +83,7 @@ namespace Classic.valbeVo
 			if(rblAdType.SelectedItem.Value=="2" || rblAdType.SelectedItem.Value=="3")
 				pnlPlan.Visible=true;
 			else
-				pnlPlan.Visible=true;
+				pnlPlan.Visible=false;
 		}
 	}
 }

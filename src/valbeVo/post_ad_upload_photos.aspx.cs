@@ -139,8 +139,10 @@ namespace Classic.valbeVo
 
 		private bool IsInsideFolder(string basePath, string subFolder)
 		{
-			string root = System.IO.Path.GetFullPath(basePath).TrimEnd('\\') + @"\";
-			string full = System.IO.Path.GetFullPath(basePath + @"\" + subFolder).TrimEnd('\\') + @"\";
+			// Both sides end in the platform's separator: where backslashes are mapped (Mono with
+			// MONO_IOMAP) GetFullPath turns the \ into /, so a fixed \ never matched there.
+			string root = System.IO.Path.GetFullPath(basePath).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
+			string full = System.IO.Path.GetFullPath(basePath + @"\" + subFolder).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
 			return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
 		}
 
@@ -219,8 +221,9 @@ namespace Classic.valbeVo
 								 imgUpload.PostedFile.SaveAs(this.CreateFolder(Server.MapPath(folderName),Request.QueryString["mid"]) + @"\" + imgName);
 
 								System.Drawing.Image	imgPhoto	=	null;
-								imgPhoto						=	clsGeneral.CropCenter(System.Drawing.Image.FromFile(Server.MapPath(folderName + @"\" + Request.QueryString["mid"])+ @"\" + imgName));
-								imgPhoto.Save(this.CreateFolder(Server.MapPath(folderName),Request.QueryString["mid"]) + @"\" + imgCrop,System.Drawing.Imaging.ImageFormat.Jpeg);
+								// The image library opens these paths itself, so it is given "/" separators.
+								imgPhoto						=	clsGeneral.CropCenter(System.Drawing.Image.FromFile((Server.MapPath(folderName + @"\" + Request.QueryString["mid"])+ @"\" + imgName).Replace("\\","/")));
+								imgPhoto.Save((this.CreateFolder(Server.MapPath(folderName),Request.QueryString["mid"]) + @"\" + imgCrop).Replace("\\","/"),System.Drawing.Imaging.ImageFormat.Jpeg);
 								imgName					=	imgCrop;
 
 								imgPhoto.Dispose();

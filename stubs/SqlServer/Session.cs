@@ -162,6 +162,8 @@ sealed class Session(TcpClient client, MySqlConnectionStringBuilder baseCsb)
         int skip = HeadersLength(p);
         string sql = Encoding.Unicode.GetString(p, skip, p.Length - skip);
         if (Trace) Console.WriteLine($"[tds] batch: {sql}");
+        // as SQL Server does, a batch that is only a procedure's name executes that procedure
+        if (System.Text.RegularExpressions.Regex.IsMatch(sql.Trim(), @"^[A-Za-z_]\w*$")) sql = "CALL " + sql.Trim() + "()";
         var w = new TdsWriter();
         lastDone = -1;
         try

@@ -80,7 +80,7 @@ public class HomeAndLoginTests
         SiteFixture.Exec("update tblBannerAds set intStatus = 0 where vcPage like 'FooterAd%'");
         SiteFixture.Exec("insert into tblBannerAds (vcName, intType, vcFileName, vcWebAddress, vcPage, intStatus) " +
                          "values ('Advertiser', 3, 'footer-left.gif', 'http://example.com/', 'FooterAdLeft', 1)");
-        SiteFixture.Exec("insert into tblMember (vcUsername, vcFirstName, intStatus) values ('featured', 'Featured', 1)");
+        SiteFixture.Exec("insert into tblMember (vcUsername, vcFirstName, intStatus) values ('featured', 'Featured', 2)");
         var b = new Browser();
         var home = b.Get("home.aspx");
         Assert.Equal(System.Net.HttpStatusCode.OK, home.Status);

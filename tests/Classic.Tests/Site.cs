@@ -144,8 +144,17 @@ public sealed class Browser
         if (multipart || files.Count > 0)
         {
             var m = Multipart(fields);
-            foreach (var (id, (fileName, data)) in files)
-                m.Add(new ByteArrayContent(data), NameOf(form, id), fileName);
+            // every file input goes as a part, an empty one where no file is given, as browsers send it
+            foreach (var f in form.QuerySelectorAll("input[type=file]"))
+            {
+                string n = f.GetAttribute("name");
+                var given = files.FirstOrDefault(x => NameOf(form, x.Key) == n);
+                var part = new ByteArrayContent(given.Key == null ? Array.Empty<byte>() : given.Value.data);
+                part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data")
+                { Name = "\"" + n + "\"", FileName = "\"" + (given.Key == null ? "" : given.Value.fileName) + "\"" };
+                part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/octet-stream");
+                m.Add(part);
+            }
             content = m;
         }
         else content = new FormUrlEncodedContent(fields);

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.car_postreply" %>
+<html>
+<head><title>Post reply</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<h2><asp:Label id="lblTopic" runat="server"></asp:Label></h2>
+<asp:Label id="lblTopicBody" runat="server"></asp:Label><br>
+<asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
+<asp:Label id="lblMessage" runat="server"></asp:Label><br>
+Reply: <asp:TextBox id="txtReply" runat="server" TextMode="MultiLine"></asp:TextBox>
+<asp:RequiredFieldValidator id="valrReply" runat="server" ControlToValidate="txtReply" ErrorMessage="Please enter the reply" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+</form>
+</body>
+</html>

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.edit_event" %>
+<html>
+<head><title>Edit event</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+</form>
+</body>
+</html>

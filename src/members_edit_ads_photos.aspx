@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_edit_ads_photos" %>
+<html>
+<head><title>Edit ad photos</title></head>
+<body>
+<form id="Form1" method="post" runat="server" enctype="multipart/form-data">
+<h1>Edit ad photos</h1>
+<asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
+<asp:Label id="lblMessage" runat="server" Visible="false"></asp:Label>
+<asp:Label id="lblMsg" runat="server"></asp:Label><br>
+<asp:DataGrid id="dgPhotos" runat="server" AutoGenerateColumns="false">
+<Columns>
+<asp:BoundColumn DataField="sno"></asp:BoundColumn>
+<asp:TemplateColumn>
+<ItemTemplate>
+<%# DataBinder.Eval(Container.DataItem, "sno") %>
+<asp:Label id="lblPhotoId" runat="server" Visible="false"></asp:Label>
+<asp:ImageButton id="imgPhoto" runat="server"></asp:ImageButton>
+<input type="file" id="upload" runat="server">
+Caption: <asp:TextBox id="txtCaption" runat="server" MaxLength="50"></asp:TextBox>
+<asp:CheckBox id="chkRemove" runat="server" Text="Remove"></asp:CheckBox>
+</ItemTemplate>
+</asp:TemplateColumn>
+</Columns>
+</asp:DataGrid>
+<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Update"></asp:ImageButton>
+</form>
+</body>
+</html>

@@ -1,0 +1,44 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_my_ads" %>
+<html>
+<head><title>My ads</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<h1>My ads</h1>
+<asp:Label id="lblMessage" runat="server"></asp:Label><br>
+<input type="hidden" id="hdnSort" runat="server">
+<input type="hidden" id="hdnSortOrder" runat="server">
+<input type="hidden" id="hidSold" runat="server">
+Sort by:
+<asp:LinkButton id="lnkDate" runat="server" OnClick="Sort_Date">Date listed</asp:LinkButton>
+<asp:LinkButton id="lnkDateExp" runat="server" OnClick="Sort_ExpDate">Expires</asp:LinkButton>
+<asp:LinkButton id="lnkMake" runat="server" OnClick="Sort_Make">Make</asp:LinkButton>
+<asp:LinkButton id="lnkModel" runat="server" OnClick="Sort_Model">Model</asp:LinkButton>
+<asp:LinkButton id="lnkYear" runat="server" OnClick="Sort_Year">Year</asp:LinkButton>
+<asp:LinkButton id="lnkPrice" runat="server" OnClick="Sort_Price">Price</asp:LinkButton>
+<asp:LinkButton id="lbnSold" runat="server">Sold</asp:LinkButton>
+<asp:DataGrid id="dgMyAds" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
+<Columns>
+<asp:BoundColumn DataField="intAdTitle" HeaderText="Ad"></asp:BoundColumn>
+<asp:BoundColumn DataField="vcTitle" HeaderText="Title"></asp:BoundColumn>
+<asp:BoundColumn DataField="vcYear" HeaderText="Year"></asp:BoundColumn>
+<asp:BoundColumn DataField="intAdType" HeaderText="Type"></asp:BoundColumn>
+<asp:BoundColumn DataField="mPrice" HeaderText="Price"></asp:BoundColumn>
+<asp:BoundColumn DataField="vcMake2" HeaderText="Make"></asp:BoundColumn>
+<asp:BoundColumn DataField="vcModel2" HeaderText="Model"></asp:BoundColumn>
+<asp:BoundColumn DataField="dtDate2" HeaderText="Listed"></asp:BoundColumn>
+<asp:BoundColumn DataField="exDate2" HeaderText="Expires"></asp:BoundColumn>
+<asp:TemplateColumn>
+<ItemTemplate>
+<asp:Label id="lblPrice" runat="server"></asp:Label>
+<input type="hidden" id="hid_intAdStatus" runat="server" value='<%# DataBinder.Eval(Container.DataItem, "intAdStatus") %>'>
+<asp:CheckBox id="chkSold" runat="server" AutoPostBack="true" OnCheckedChanged="Check_Clicked" Text="Sold"></asp:CheckBox>
+<asp:LinkButton id="lbnEdit" runat="server" CommandName="Edit" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intAdTitle") %>'>Edit</asp:LinkButton>
+<asp:LinkButton id="lbnRenew" runat="server" CommandName="Renew" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intAdTitle") %>'>Renew</asp:LinkButton>
+<asp:LinkButton id="lbnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intAdTitle") %>'>Delete</asp:LinkButton>
+</ItemTemplate>
+</asp:TemplateColumn>
+</Columns>
+</asp:DataGrid>
+</form>
+</body>
+</html>

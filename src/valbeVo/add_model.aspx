@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.add_model" %>
+<html>
+<head><title>Add model</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:ValidationSummary id="valsMake" runat="server"></asp:ValidationSummary>
+<asp:Label id="lblMsg" runat="server"></asp:Label><br>
+Make: <asp:DropDownList id="drpMake" runat="server"></asp:DropDownList>
+<asp:RequiredFieldValidator id="valrMake" runat="server" ControlToValidate="drpMake" ErrorMessage="Please select the make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+Model: <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox>
+<asp:RequiredFieldValidator id="valrModel" runat="server" ControlToValidate="txtModel" ErrorMessage="Please enter the model" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+</form>
+</body>
+</html>

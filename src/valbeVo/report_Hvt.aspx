@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.valbeVo.report_Hvt" %>
+<html>
+<head><title>HVT expiry report</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:Label id="lblMessage" runat="server"></asp:Label>
+<asp:Button id="btnExport" runat="server" Text="Export"></asp:Button>
+<asp:DataGrid id="dgHVTSubscriber" runat="server" AutoGenerateColumns="true" AllowPaging="true" PageSize="10"></asp:DataGrid>
+</form>
+</body>
+</html>
