@@ -64,6 +64,6 @@ MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tc
   /logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 sed "s#@SRC@#$ROOT/src#g; s#@RUN@#$RUN#g" "$ROOT/nginx.conf" > "$RUN/nginx.conf"
-nginx -c "$RUN/nginx.conf"
+nginx -c "$RUN/nginx.conf" < /dev/null > "$RUN/nginx.out" 2>&1
 wait_port 1433; wait_port 8081; wait_port 25; wait_port 9000; wait_port 8080
 echo "The site is at http://127.0.0.1:8080/"

@@ -61,9 +61,7 @@ BEGIN
          e.vcCategory, m.vcUsername, m.vcUsername AS vcUserName, m.vcEmail AS vcMEmail,
          TRIM(m.cUserType) AS cUserType, m.intPlanType,
          (SELECT mb.vcCompanyName FROM tblMemberBusiness mb WHERE mb.intMemberId = a.intMemberId
-           ORDER BY mb.intMBuisnessid LIMIT 1) AS vcCompanyName,
-         (SELECT p.vcImageName FROM tblAdPhoto p WHERE p.intAdTitle = a.intAdTitle AND p.intStatus = 1
-           ORDER BY p.intDefault DESC, p.intAdPhotoId LIMIT 1) AS vcImageName
+           ORDER BY mb.intMBuisnessid LIMIT 1) AS vcCompanyName
     FROM tblAdTitle a
     LEFT JOIN tblMake b ON b.intMake = a.intMake
     LEFT JOIN tblModel c ON c.intModel = a.intModel

@@ -15,7 +15,7 @@ Price: <asp:TextBox id="txtPrice" runat="server"></asp:TextBox>
 Stock number: <asp:TextBox id="txtStockNumber" runat="server" MaxLength="50"></asp:TextBox><br>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="ddlMake" InitialValue="Select..." ErrorMessage="Select Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
 Model: <asp:DropDownList id="ddlModel" runat="server"></asp:DropDownList> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
 Category: <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
 <asp:RequiredFieldValidator id="rqlCtegory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>

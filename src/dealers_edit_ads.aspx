@@ -17,7 +17,7 @@ Price: <asp:TextBox id="txtPrice" runat="server"></asp:TextBox><input type="hidd
 <asp:CheckBox id="chkPrice" runat="server" AutoPostBack="true" Text="No price"></asp:CheckBox><br>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="ddlMake" InitialValue="Select..." ErrorMessage="Select Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
 Model: <asp:DropDownList id="ddlModel" runat="server"></asp:DropDownList> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
 <asp:Label id="lblCategory" runat="server">Vehicle Category</asp:Label>: <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
 <asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Vehicle Category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>

@@ -214,7 +214,8 @@ namespace Classic
                                 community2 = null;
                             }
                             clsCommunity community3 = new clsCommunity();
-                            community3.IntCommunity = Convert.ToInt32(base.Request.Cookies["intComm"].Value);
+                            // intComm was just set on the response (Mono's Request.Cookies does not show it).
+                            community3.IntCommunity = Convert.ToInt32(base.Response.Cookies["intComm"].Value);
                             community3.CommunityMakeDelete();
                             if (this.ddlMake.SelectedIndex > 0)
                             {
@@ -232,7 +233,7 @@ namespace Classic
                             if (this.lstModel.Items.Count > 0)
                             {
                                 clsCommunity community4 = new clsCommunity();
-                                community4.IntCommunity = Convert.ToInt32(base.Request.Cookies["intComm"].Value);
+                                community4.IntCommunity = Convert.ToInt32(base.Response.Cookies["intComm"].Value);
                                 community4.CommunityModelDelete();
                                 foreach (ListItem item in this.lstModel.Items)
                                 {
@@ -371,7 +372,9 @@ namespace Classic
             {
                 reader.Close();
                 community.dbclose();
-                community.IntCommunity = Convert.ToInt32(base.Request.Cookies["intComm"].Value);
+                // intComm is read back from the response, where it was just set: Mono's Request.Cookies
+                // does not show cookies added to Response.Cookies during the request.
+                community.IntCommunity = Convert.ToInt32(base.Response.Cookies["intComm"].Value);
                 reader = community.CommunityMakeSelectAllByIntCommunity();
                 while (reader.Read())
                 {

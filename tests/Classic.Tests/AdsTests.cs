@@ -111,7 +111,7 @@ public class AdsTests
         var c = Catalog(NewName());
         var p = b.Post(b.Get("post_ad.aspx"), "iBtnAd1");
         p = b.Post(b.Get("hvt_info.aspx?plan=3"), "ibtnNo");
-        p = SignIn(b, p, user);
+        if (p.Url.AbsolutePath == "/post_ad_login.aspx") p = SignIn(b, p, user);
         p = b.Post(p, null, ("ddlMake", c.make.ToString()));
         p = b.Post(p, "ibtnSubmit", ("txtAdtitle", "Unpaid " + user), ("ddlCategory", c.cat.ToString()), ("ddlYear", "1970"),
             ("ddlModel", c.model.ToString()), ("txtPrice", "9000"), ("txtDescription", "Runs"), ("txtCity", "Austin"),
@@ -278,6 +278,14 @@ public class AdsTests
         Assert.Equal(before.AddDays(90), (DateTime)SiteFixture.Scalar("select exDate from tblAdTitle where intAdTitle=@a", ("@a", ad)));
         Assert.Equal(1L, Count("select count(*) from tblAdPayment where intAdTitle=@a and mPlanAmount=29 and vcTransactionNo like 'V%'",
             ("@a", ad)));
+
+        // A new ad paid for later in the same session is placed as a new ad (post_ad.aspx forgets the renewal).
+        p = ToPayment(b, user, out int next);
+        ApproveNext();
+        p = b.Post(p, "ibtnSubmit", Billing);
+        Assert.Equal("/post_ad_payment_confirmation.aspx", p.Url.AbsolutePath);
+        Assert.Equal(2L, Count("select intStatus from tblAdTitle where intAdTitle=@a", ("@a", next)));
+        Assert.Equal(before.AddDays(90), (DateTime)SiteFixture.Scalar("select exDate from tblAdTitle where intAdTitle=@a", ("@a", ad)));
     }
 
     // ------------------------------------------------------------------ 3. find a vehicle
@@ -351,6 +359,23 @@ public class AdsTests
         p = b.Post(p, null, ("__EVENTTARGET", target));
         Assert.Equal("/search_results.aspx", p.Url.AbsolutePath);
         Assert.Contains("Locate " + tag, p.ById("dgSearch").TextContent);
+    }
+
+    [Fact]
+    public void A_trial_dealers_search_also_lists_his_own_unpaid_ads()
+    {
+        string tag = NewName(), user = NewName();
+        var c = Catalog(tag);
+        int mid = Insert("insert into tblMember (vcUsername, vcPassword, vcEmail, cUserType, intPlanType, intStatus, intCountry)" +
+            " values (@u, 'secret1', @e, 'dealer', 5, 2, 233)", ("@u", user), ("@e", user + "@example.test"));
+        int ad = Ad(mid, "Trial " + tag, c);
+        SiteFixture.Exec("update tblAdTitle set intStatus=1 where intAdTitle=@a", ("@a", ad));
+
+        Assert.DoesNotContain("Trial " + tag, new Browser().Get("search_results.aspx?category=Cat" + tag).Text);
+        var b = new Browser();
+        SignIn(b, b.Get("members.aspx?returnurl=search_results.aspx"), user);
+        Assert.Equal("5", b.Cookie("intPlanType"));
+        Assert.Contains("Trial " + tag, b.Get("search_results.aspx?category=Cat" + tag).ById("dgSearch").TextContent);
     }
 
     // ------------------------------------------------------------------ 4. an ad
