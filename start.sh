@@ -4,7 +4,7 @@
 # The site answers at http://127.0.0.1:8080/ ; `./start.sh stop` stops it all.
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
-RUN=/tmp/classic-run
+RUN="${CLASSIC_RUN:-/tmp/classic-run}"
 MAIL="$RUN/mail"
 
 stop() {

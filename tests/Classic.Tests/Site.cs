@@ -12,7 +12,7 @@ namespace Classic.Tests;
 public sealed class SiteFixture
 {
     public const string Root = "http://127.0.0.1:8080/";
-    public const string Run = "/tmp/classic-run";
+    public static readonly string Run = Environment.GetEnvironmentVariable("CLASSIC_RUN") ?? "/tmp/classic-run";
     public const string Db = "Server=127.0.0.1;Port=3307;Database=classic;User ID=classic;Password=classic";
 
     public SiteFixture()
