@@ -26,7 +26,7 @@ wait_port() {
 
 stop
 [ "$1" = stop ] && exit 0
-rm -rf "$RUN"; mkdir -p "$RUN" "$MAIL"
+rm -rf "$RUN"; mkdir -p "$RUN" "$MAIL/tmp" "$MAIL/new" "$MAIL/cur"
 
 # build the site and the stand-ins
 dotnet build "$ROOT/src/Classic.csproj" -nologo -v q > "$RUN/build.log" || { cat "$RUN/build.log"; exit 1; }

@@ -348,9 +348,9 @@ public class view_car_club		: System.Web.UI.Page
 			}
 			dr.Close();
 			lblYear.Text=strDate;
-			// The thumbnail source is ClubPath followed by the trimmed image name. With no image,
-			// only ClubPath is passed.
-			imgAbout.ImageUrl="MakeThumbNail.aspx?h=366&w=275&prof="+(ConfigurationSettings.AppSettings["ClubPath"])+strImage.ToString().Trim()+"&img="+strImage.ToString().Trim();
+			// The thumbnail source is ClubPath, "/" and the trimmed image name. With no image,
+			// only ClubPath and "/" are passed.
+			imgAbout.ImageUrl="MakeThumbNail.aspx?h=366&w=275&prof="+(ConfigurationSettings.AppSettings["ClubPath"])+"/"+strImage.ToString().Trim()+"&img="+strImage.ToString().Trim();
 		}
 		else
 		{

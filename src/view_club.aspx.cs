@@ -193,7 +193,7 @@ namespace Classic
 					lblYear.Text = strYear;
 
 					if(strImage != "")
-						imgAbout.ImageUrl = "../" + System.Configuration.ConfigurationSettings.AppSettings["ClubPath"] + strImage.ToString().Trim();
+						imgAbout.ImageUrl = "../" + System.Configuration.ConfigurationSettings.AppSettings["ClubPath"] + "/" + strImage.ToString().Trim();
 					else
 						imgAbout.ImageUrl = "../images/no-photo.jpg";
 
