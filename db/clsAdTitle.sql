@@ -584,21 +584,7 @@ DELIMITER ;
 DELIMITER //
 CREATE OR REPLACE PROCEDURE SearchAds(IN p_vcSearch TEXT, IN p_vcorderby TEXT)
 BEGIN
-  SET @sqlSearch = CONCAT(
-    'SELECT A.intAdTitle, A.intMemberId, A.vcTitle, A.vcYear, A.intAdType, A.mPrice, A.intStatus,',
-    ' IFNULL(B.vcMake, A.vcMake) AS vcMake2, IFNULL(C.vcModel, A.vcModel) AS vcModel2, A.vcState AS vcState1,',
-    ' A.vcCity, A.dtDate AS dtDate1, A.exDate, e.vcCategory, A.vcPartName,',
-    ' (SELECT p.vcImageName FROM tblAdPhoto p WHERE p.intAdTitle = A.intAdTitle AND p.intStatus = 1',
-    '   ORDER BY p.intDefault DESC, p.intAdPhotoId LIMIT 1) AS vcImageName',
-    ' FROM tblAdTitle A LEFT JOIN tblMake B ON B.intMake = A.intMake LEFT JOIN tblModel C ON C.intModel = A.intModel',
-    ' LEFT JOIN tblCategory e ON e.intCategoryID = A.intCategoryID',
-    ' WHERE A.intStatus IN (2, 4) AND IFNULL(A.bInventory, 0) = 0 AND A.exDate >= NOW() ',
-    REPLACE(REPLACE(IFNULL(p_vcSearch, ''), ' as varchar)', ' as char)'), ' AS varchar)', ' as char)'),
-    IF(IFNULL(p_vcorderby, '') <> '' AND LOCATE('order by', LOWER(IFNULL(p_vcSearch, ''))) = 0,
-       CONCAT(' order by ', p_vcorderby), ''));
-  PREPARE stSearch FROM @sqlSearch;
-  EXECUTE stSearch;
-  DEALLOCATE PREPARE stSearch;
+  CALL SearchMemberAds(p_vcSearch, p_vcorderby, NULL);   -- no member: only the listed ads
 END //
 DELIMITER ;
 
