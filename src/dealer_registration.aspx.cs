@@ -181,6 +181,9 @@ namespace Classic
 							Session["regType"] = "dealer";
 							Response.Redirect("members_registration_page2.aspx");
 						}
+						// Mono's Response.Redirect may end the request without aborting the thread:
+						// leave here, objMember is already closed.
+						return;
 					}
 					else if (objMember.IntSuccess == 2) 
 						lblMessage.Text = "User Name already exists";

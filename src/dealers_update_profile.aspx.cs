@@ -184,6 +184,9 @@ namespace Classic
 						ObjMember.dbclose();
 						ObjMember=null;
 						Response.Redirect("dealers_update_community_profile.aspx?type=nav");
+						// Mono's Response.Redirect may end the request without aborting the thread:
+						// leave here, ObjMember is already closed.
+						return;
 					}
 						else if(ObjMember.IntSuccess ==2)
 							lblMessage.Text ="User Name already exists";

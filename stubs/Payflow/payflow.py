@@ -35,8 +35,8 @@ class Gateway(BaseHTTPRequestHandler):
             state["approve"] -= 1
             now = datetime.now()
             self.reply("RESULT=0&PNREF=V%08d&RESPMSG=Approved&RPREF=R%08d&PROFILEID=RT%08d&TRXPNREF=V%08d"
-                       "&NEXTPAYMENT=%s&P_TRANSTIME=%s" % (n, n, n, n, (now + timedelta(days=30)).strftime("%m%d%Y"),
-                                                          now.strftime("%Y-%m-%d %H:%M:%S")))
+                       "&NEXTPAYMENT=%s&P_TRANSTIME=%s&STATUS=ACTIVE" % (n, n, n, n, (now + timedelta(days=30)).strftime("%m%d%Y"),
+                                                                        now.strftime("%Y-%m-%d %H:%M:%S")))
         else:
             self.reply("RESULT=12&PNREF=V%08d&RESPMSG=Declined" % n)
 
