@@ -84,7 +84,7 @@ namespace Classic
 			int i=0;
 			ddlAYear.Items.Insert(i,"YYYY");
             int j = 0;
-			for( j= DateTime.Today.Year;j<=2020;j++)
+			for( j= DateTime.Today.Year;j<=Math.Max(2020, DateTime.Today.Year + 10);j++)
 			{
 				i=i+1;
 				ddlAYear.Items.Insert(i,j.ToString());

@@ -164,7 +164,7 @@ namespace Classic
 				this.ddlYear.Items.Add(i.ToString());
 			int j=0;
 			this.ddlAYear.Items.Insert(j,"YYYY"); 
-			for(int i=System.DateTime.Today.Year; i<=2020; i++)
+			for(int i=System.DateTime.Today.Year; i<=Math.Max(2020, System.DateTime.Today.Year + 10); i++)
 			{
 				j=j+1;
 				this.ddlAYear.Items.Insert(j,i.ToString());

@@ -145,47 +145,6 @@ public class DealersTests
         return b.Post(p, null, ("__EVENTTARGET", name), (name, "on"));
     }
 
-    /// <summary>Posts a multipart form as a browser does: every file input is sent, the ones not given
-    /// as an empty part (filename ""), which Browser.PostFiles cannot send.</summary>
-    static Page PostMultipart(Browser b, Page page, string click, Dictionary<string, (string, byte[])> files,
-        params (string name, string value)[] values)
-    {
-        var form = page.Doc.Forms.First();
-        var fields = new List<(string, string)>();
-        foreach (var e in form.QuerySelectorAll("[name]"))
-        {
-            string name = e.GetAttribute("name")!, type = (e.GetAttribute("type") ?? "").ToLowerInvariant();
-            if (e.LocalName == "input" && type is "submit" or "image" or "button" or "file" or "reset") continue;
-            if (e.LocalName == "input" && type is "checkbox" or "radio") { if (e.HasAttribute("checked")) fields.Add((name, e.GetAttribute("value") ?? "on")); }
-            else if (e.LocalName == "input") fields.Add((name, e.GetAttribute("value") ?? ""));
-            else if (e.LocalName == "textarea") fields.Add((name, e.TextContent));
-            else if (e.LocalName == "select")
-            {
-                var opt = e.QuerySelector("option[selected]") ?? e.QuerySelector("option");
-                if (opt != null) fields.Add((name, opt.GetAttribute("value") ?? opt.TextContent));
-            }
-        }
-        string Full(string id) => form.QuerySelectorAll("[name]").Select(e => e.GetAttribute("name")!)
-            .FirstOrDefault(n => n == id || n.EndsWith("$" + id)) ?? id;
-        foreach (var (name, value) in values) { fields.RemoveAll(f => f.Item1 == Full(name)); fields.Add((Full(name), value)); }
-        fields.Add((Full(click) + ".x", "1")); fields.Add((Full(click) + ".y", "1"));
-        var m = new MultipartFormDataContent();
-        foreach (var (n, v) in fields) m.Add(new StringContent(v), n);
-        foreach (var f in form.QuerySelectorAll("input[type=file]"))
-        {
-            string n = f.GetAttribute("name")!;
-            var given = files.FirstOrDefault(x => Full(x.Key) == n);
-            var part = new ByteArrayContent(given.Key == null ? Array.Empty<byte>() : given.Value.Item2);
-            part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data")
-            { Name = "\"" + n + "\"", FileName = "\"" + (given.Key == null ? "" : given.Value.Item1) + "\"" };
-            m.Add(part);
-        }
-        using var http = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies });
-        var r = http.PostAsync(new Uri(page.Url, form.GetAttribute("action") ?? ""), m).Result;
-        string html = r.Content.ReadAsStringAsync().Result;
-        return new Page { Url = r.RequestMessage!.RequestUri!, Status = r.StatusCode, Html = html, Doc = new HtmlParser().ParseDocument(html) };
-    }
-
     // ------------------------------------------------------------------ 1. sign-up and payment
 
     [Fact]
@@ -286,7 +245,7 @@ public class DealersTests
         string user = NewName();
         var page2 = Register(b, user, "rblPlan3", "ibtnYesContinue");
         At(page2, "members_registration_page2.aspx");
-        var pay = PostMultipart(b, page2, "ibtnSubmit", new(), ("rblDProfile", "0"), ("rblBusiness", "0"), ("chkPolicy", "on"));
+        var pay = b.PostFiles(page2, "ibtnSubmit", new(), ("rblDProfile", "0"), ("rblBusiness", "0"), ("chkPolicy", "on"));
         At(pay, "dealers_registration_payment.aspx");
         Assert.Equal("125.00", pay.ById("lblCost").TextContent);
 
@@ -366,7 +325,7 @@ public class DealersTests
             ("txtBPhone", "555-0100"), ("txtBStreet1", "2 Dealer Row"), ("txtBCity", "Albany"), ("ddlBState", "33"),
             ("txtBZip", "12207"), ("txtBAboutus", "Classic cars since 1970") };
         values.AddRange(more);
-        return PostMultipart(b, p, "ibtnUpdate", new(), values.ToArray());
+        return b.PostFiles(p, "ibtnUpdate", new(), values.ToArray());
     }
 
     static int Category()
@@ -515,7 +474,7 @@ public class DealersTests
         Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@a and vcTitle='New title' and mPrice=6000" +
             " and intModel=@mo and vcModel=@n and vcMake=@mn", ("@a", ad), ("@mo", mk.model), ("@n", mk.modelName), ("@mn", mk.makeName)));
 
-        var done = PostMultipart(b, photos, "ibtnSubmit", new() { ["upload"] = ("car.png", Png) }, ("txtCaption", "Front"));
+        var done = b.PostFiles(photos, "ibtnSubmit", new() { ["upload"] = ("car.png", Png) }, ("txtCaption", "Front"));
         At(done, "thankyou.aspx");
         Assert.Contains("thankyou.aspx?type=editphotos", done.Url.ToString());
         string image = (string)SiteFixture.Scalar("select vcImageName from tblAdPhoto where intAdTitle=@a and vcCaption='Front'", ("@a", ad));
@@ -566,13 +525,14 @@ public class DealersTests
         var mk = MakeAndModel();
 
         var add = b.Get("dealers_add_vehicle_to_inventory.aspx");
+        Assert.NotNull(add.Doc.QuerySelector($"select[name$='ddlAYear'] option[value='{DateTime.Today.Year + 1}']"));   // an auction year to pick
         var models = b.Post(add, null, ("__EVENTTARGET", Name(add, "ddlMake")), ("ddlMake", mk.make.ToString()));
         var upload = b.Post(models, "ibtnSubmit", ("txtTitle", "Stock Camaro"), ("txtPrice", "18500"), ("txtStockNumber", "S-17"),
             ("ddlYear", "1967"), ("ddlModel", mk.model.ToString()), ("ddlCategory", mk.category.ToString()), ("txtDescription", "Fresh paint"));
         At(upload, "dealers_upload_photo_to_inventory.aspx");
         int v = Convert.ToInt32(SiteFixture.Scalar("select intAdTitle from tblAdTitle where intMemberId=@m and vcTitle='Stock Camaro'" +
             " and bInventory=1 and intStatus=2 and vcStockNumber='S-17' and intModel=@mo and vcState='New York'", ("@m", mid), ("@mo", mk.model)));
-        var done = PostMultipart(b, upload, "ibtnSubmit", new() { ["upload"] = ("car.png", Png) }, ("txtCaption", "Side"));
+        var done = b.PostFiles(upload, "ibtnSubmit", new() { ["upload"] = ("car.png", Png) }, ("txtCaption", "Side"));
         Assert.Contains("thankyou.aspx?type=DV", done.Url.ToString());
         Assert.Equal(1L, Count("select count(*) from tblAdPhoto where intAdTitle=@v and vcCaption='Side' and vcImageName like '%car.png'", ("@v", v)));
 
@@ -586,7 +546,7 @@ public class DealersTests
         At(photos, "dealers_edit_photo_inventory.aspx");
         Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@v and mPrice=17900 and vcTitle='Stock Camaro SS'", ("@v", v)));
 
-        var updated = PostMultipart(b, photos, "ibtnSubmit", new() { ["vehiclePhoto"] = ("rear.png", Png) },
+        var updated = b.PostFiles(photos, "ibtnSubmit", new() { ["vehiclePhoto"] = ("rear.png", Png) },
             ("txtCaption", "Rear"), (Name(photos, "default"), "rbnDefault"));
         Assert.Contains("thankyou.aspx?type=DUV", updated.Url.ToString());
         Assert.Equal(1L, Count("select intDefault from tblAdPhoto where intAdTitle=@v and vcCaption='Side'", ("@v", v)));
@@ -756,7 +716,7 @@ public class DealersTests
         At(community, "dealers_update_community_profile.aspx");
         Assert.Equal(1L, Count("select count(*) from tblMember where intMemberId=@m and vcFirstName='Newfirst' and intPlanType=2", ("@m", mid)));
 
-        var business = PostMultipart(b, community, "ibtnSubmit", new() { ["commPhoto"] = ("me.png", Png) },
+        var business = b.PostFiles(community, "ibtnSubmit", new() { ["commPhoto"] = ("me.png", Png) },
             ("rblDProfile", "1"), ("ddlCategory", mk.category.ToString()), ("txtMake", "Shelby"), ("txtIandE", "Road trips"));
         At(business, "dealers_update_business_profile.aspx");
         string photo = (string)SiteFixture.Scalar("select vcImage from tblCommunity where intMemberId=@m and bProfile=1 and vcInterest like 'Road trips%'", ("@m", mid));
@@ -766,7 +726,7 @@ public class DealersTests
         // has no photo yet: the business profile must not take the community photo.
         var again = b.Get("dealers_update_community_profile.aspx");
         Assert.True(again.ById("lblView").TextContent.Length > 0);
-        var next = PostMultipart(b, again, "ibtnSubmit", new(), ("txtIandE", "Road trips and shows"));
+        var next = b.PostFiles(again, "ibtnSubmit", new(), ("txtIandE", "Road trips and shows"));
         At(next, "dealers_update_business_profile.aspx");
         Assert.Equal(photo, (string)SiteFixture.Scalar("select vcImage from tblCommunity where intMemberId=@m", ("@m", mid)));
         var saved = Business(b, "Co" + user, category);

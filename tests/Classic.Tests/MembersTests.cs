@@ -76,9 +76,6 @@ public class MembersTests
         return b.Post(p, null, ("__EVENTTARGET", name), (name, "on"));
     }
 
-    /// <summary>Posts a multipart form as a browser does: every file input is sent, the ones not given as an empty
-    /// part (filename ""), which Browser.PostFiles cannot send.</summary>
-
     // ------------------------------------------------------------------ 1. sign-up
 
     [Fact]
