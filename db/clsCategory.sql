@@ -67,8 +67,7 @@ DELIMITER ;
 DELIMITER //
 CREATE OR REPLACE PROCEDURE PresentCategories(IN p_intType INT)
 BEGIN
-  SELECT intCategoryID, vcCategory, intType FROM tblCategory
-   WHERE intStatus = 1 AND (p_intType IS NULL OR intType = p_intType) ORDER BY vcCategory;
+  CALL CategoryGet(p_intType);
 END //
 DELIMITER ;
 

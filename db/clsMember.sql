@@ -243,17 +243,7 @@ DELIMITER ;
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllMembersWithRefferal(IN p_cUserType VARCHAR(10))
 BEGIN
-  SELECT m.intMemberId, m.vcUsername, m.vcFirstName, m.vcLastName, m.vcEmail, TRIM(m.cUserType) AS cUserType,
-         CAST(IFNULL(SUM(CASE WHEN r.bPaid = 0 AND r.intAd = 1 THEN 1 ELSE 0 END), 0) AS SIGNED) AS intAd,
-         CAST(IFNULL(SUM(CASE WHEN r.bPaid = 0 AND r.intSignUp = 1 THEN 1 ELSE 0 END), 0) AS SIGNED) AS intSignUp,
-         CAST(IFNULL(SUM(CASE WHEN r.bPaid = 0 AND r.intHVT = 1 THEN 1 ELSE 0 END), 0) AS SIGNED) AS intHvt,
-         CAST(IFNULL(SUM(CASE WHEN r.bPaid = 0 THEN 1 ELSE 0 END), 0) AS SIGNED) AS intTotal,
-         CAST(IFNULL(SUM(CASE WHEN r.bPaid = 0 AND (r.intAd = 1 OR r.intSignUp = 1) THEN 20 ELSE 0 END), 0) AS SIGNED) AS intAmount
-    FROM tblMember m
-    JOIN tblRefferal r ON r.intMemberId = m.intMemberId AND r.intClubId IS NULL AND r.vcCouponCode IS NULL
-   WHERE (p_cUserType IS NULL OR TRIM(m.cUserType) = TRIM(p_cUserType))
-   GROUP BY m.intMemberId, m.vcUsername, m.vcFirstName, m.vcLastName, m.vcEmail, m.cUserType
-   ORDER BY MAX(r.dtDate) DESC, m.intMemberId DESC;
+  CALL AdminMembersSearchWithRefferal(NULL, p_cUserType);
 END //
 DELIMITER ;
 

@@ -11,7 +11,7 @@ DELIMITER ;
 DELIMITER //
 CREATE OR REPLACE PROCEDURE PresentModelsByMake(IN p_intmake INT)
 BEGIN
-  SELECT intModel, vcModel FROM tblModel WHERE intMake = p_intmake AND intStatus = 1 ORDER BY vcModel;
+  CALL ModelGet(p_intmake);
 END //
 DELIMITER ;
 

@@ -1,5 +1,4 @@
 // One client connection: TDS messages in, MariaDB work, TDS token streams out.
-using System.Collections.Concurrent;
 using System.Data.Common;
 using System.Net.Sockets;
 using System.Text;
@@ -16,7 +15,6 @@ sealed record Param(string Name, bool ByRef, TypeInfo Type, object Value)
 sealed class Session(TcpClient client, MySqlConnectionStringBuilder baseCsb)
 {
     public static bool Trace;
-    // "db.proc" -> the procedure's parameters (name, IN/OUT/INOUT) in their order.
 
     const int MORE = 0x01, ERROR = 0x02, COUNT = 0x10, ATTN = 0x20;
     const byte DONE = 0xFD, DONEPROC = 0xFE, DONEINPROC = 0xFF;

@@ -143,7 +143,8 @@ public sealed class Browser
         HttpContent content;
         if (multipart || files.Count > 0)
         {
-            var m = Multipart(fields);
+            var m = new MultipartFormDataContent();
+            foreach (var f in fields) m.Add(new StringContent(f.Value), f.Key);
             // every file input goes as a part, an empty one where no file is given, as browsers send it
             foreach (var f in form.QuerySelectorAll("input[type=file]"))
             {
@@ -159,13 +160,6 @@ public sealed class Browser
         }
         else content = new FormUrlEncodedContent(fields);
         return Read(http.PostAsync(target, content).Result);
-    }
-
-    static MultipartFormDataContent Multipart(List<KeyValuePair<string, string>> fields)
-    {
-        var m = new MultipartFormDataContent();
-        foreach (var f in fields) m.Add(new StringContent(f.Value), f.Key);
-        return m;
     }
 
     /// <summary>A control's posted name: the id as given, or the name that ends with it.</summary>
