@@ -60,7 +60,17 @@ echo $! > "$RUN/smtp.pid"
 
 # the web host
 cd "$ROOT/src"
-MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 \
+# a copy of the host beside a config of its own: legacyUnhandledExceptionPolicy keeps it running when a
+# finalizer throws (Mono reads the config beside the file it runs, so a copy and not a link)
+cp /usr/lib/mono/4.5/fastcgi-mono-server4.exe "$RUN/"
+cat > "$RUN/fastcgi-mono-server4.exe.config" <<'EOF'
+<?xml version="1.0" encoding="utf-8"?>
+<configuration>
+  <dllmap dll="fpm_helper" target="libfpm_helper.so"/>
+  <runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime>
+</configuration>
+EOF
+MONO_IOMAP=all nohup mono "$RUN/fastcgi-mono-server4.exe" /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 \
   /logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 sed "s#@SRC@#$ROOT/src#g; s#@RUN@#$RUN#g" "$ROOT/nginx.conf" > "$RUN/nginx.conf"

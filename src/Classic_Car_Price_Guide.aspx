@@ -45,30 +45,30 @@ function fnValidateForm() {
 <a href="hvt_tryriskfree.aspx">Subscribe to the historical valuation guide</a><br>
 Request a valuation:<br>
 Year: <select id="ddlCarYear" runat="server" onchange="yearChanged()"></select>
-<asp:RequiredFieldValidator id="rqlCarYear" runat="server" ControlToValidate="ddlCarYear" ErrorMessage="Please select the year" EnableClientScript="false" Enabled="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlCarYear" runat="server" ControlToValidate="ddlCarYear" ErrorMessage="Please select the year" Enabled="false">*</asp:RequiredFieldValidator>
 Make: <select id="ddlMake" runat="server" onchange="makeChanged()"></select>
-<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="ddlMake" ErrorMessage="Please select the make" EnableClientScript="false" Enabled="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="ddlMake" ErrorMessage="Please select the make" Enabled="false">*</asp:RequiredFieldValidator>
 Model: <select id="ddlModel" runat="server"></select>
-<asp:RequiredFieldValidator id="rqlModel" runat="server" ControlToValidate="ddlModel" ErrorMessage="Please select the model" EnableClientScript="false" Enabled="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlModel" runat="server" ControlToValidate="ddlModel" ErrorMessage="Please select the model" Enabled="false">*</asp:RequiredFieldValidator><br>
 <input id="hidYear" type="hidden" runat="server"><input id="hidMake" type="hidden" runat="server"><input id="hidModel" type="hidden" runat="server">
 Mileage: <asp:TextBox id="txtMileage" runat="server"></asp:TextBox><br>
 Condition: <asp:TextBox id="txtCondition" runat="server"></asp:TextBox><br>
 Other information: <asp:TextBox id="txtOtherInfo" runat="server" TextMode="MultiLine"></asp:TextBox><br>
 <table><tr><td id="idContactInfo" runat="server"><asp:Literal id="litContactMemberInfo" runat="server"></asp:Literal></td></tr></table>
 First name: <asp:TextBox id="txtFName" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter the first name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter the first name">*</asp:RequiredFieldValidator><br>
 Last name: <asp:TextBox id="txtLName" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlLName" runat="server" ControlToValidate="txtLName" ErrorMessage="Please enter the last name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlLName" runat="server" ControlToValidate="txtLName" ErrorMessage="Please enter the last name">*</asp:RequiredFieldValidator><br>
 Email: <asp:TextBox id="txtEmail" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlEmail" runat="server" ControlToValidate="txtEmail" ErrorMessage="Please enter the email address" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regEmail" runat="server" ControlToValidate="txtEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="Please enter a valid email address" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlEmail" runat="server" ControlToValidate="txtEmail" ErrorMessage="Please enter the email address">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regEmail" runat="server" ControlToValidate="txtEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="Please enter a valid email address">*</asp:RegularExpressionValidator><br>
 Phone: <asp:TextBox id="txtPhone" runat="server"></asp:TextBox><br>
 Address: <asp:TextBox id="txtAddress" runat="server"></asp:TextBox><br>
 City: <asp:TextBox id="txtCity" runat="server"></asp:TextBox><br>
 State: <asp:TextBox id="txtState" runat="server"></asp:TextBox> <asp:DropDownList id="ddlState" runat="server" Visible="false"></asp:DropDownList><br>
 Zip: <asp:TextBox id="txtZip" runat="server"></asp:TextBox>
-<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
-<asp:ImageButton id="ibtnSubmitPg" runat="server" ImageUrl="images/blank.gif" AlternateText="Send request"></asp:ImageButton>
+<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code">*</asp:RegularExpressionValidator><br>
+<asp:ImageButton id="ibtnSubmitPg" runat="server" AlternateText="Send request"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -14,7 +14,7 @@
 <ItemTemplate><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem, "vcEmail").ToString()) %></ItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" ImageUrl="images/blank.gif" AlternateText="Delete" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intContactID") %>'></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" AlternateText="Delete" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intContactID") %>'></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

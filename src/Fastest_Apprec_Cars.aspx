@@ -37,7 +37,7 @@
 </tr></table>
 </asp:Panel>
 <asp:Label id="lblCopyRight" runat="server">Values are historical valuations, not offers.</asp:Label><br>
-<asp:ImageButton id="ibtnBack" runat="server" ImageUrl="images/blank.gif" AlternateText="Back"></asp:ImageButton>
+<asp:ImageButton id="ibtnBack" runat="server" AlternateText="Back"></asp:ImageButton>
 </form>
 </body>
 </html>

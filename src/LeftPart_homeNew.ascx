@@ -10,11 +10,11 @@
 <asp:TextBox id="txtTYear" runat="server"></asp:TextBox>
 <asp:TextBox id="txtMake" runat="server">Make</asp:TextBox>
 <asp:TextBox id="txtModel" runat="server">Model</asp:TextBox>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Search"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Search"></asp:ImageButton>
 </div>
 <div id="newsletter">
 <asp:TextBox id="txtName" runat="server">Name</asp:TextBox>
 <asp:TextBox id="txtEmail" runat="server">Email</asp:TextBox>
-<asp:ImageButton id="ImgbtnSignup" runat="server" ImageUrl="images/blank.gif" AlternateText="Sign up"></asp:ImageButton>
+<asp:ImageButton id="ImgbtnSignup" runat="server" AlternateText="Sign up"></asp:ImageButton>
 <asp:Label id="lblMessage" runat="server"></asp:Label>
 </div>

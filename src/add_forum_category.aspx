@@ -6,8 +6,8 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Category: <asp:TextBox id="txtCategoryName" runat="server" MaxLength="200"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrCategoryName" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the category name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnAddNew" runat="server" ImageUrl="images/blank.gif" AlternateText="Add"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrCategoryName" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the category name">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnAddNew" runat="server" AlternateText="Add"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -6,12 +6,12 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Category: <asp:DropDownList id="ddlCategory" runat="server" DataTextField="vcCatName" DataValueField="intCatId"></asp:DropDownList>
-<asp:RequiredFieldValidator id="valrCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="0" ErrorMessage="Please select the category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="0" ErrorMessage="Please select the category">*</asp:RequiredFieldValidator><br>
 Title: <asp:TextBox id="txtForumTitle" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrForumTitle" runat="server" ControlToValidate="txtForumTitle" ErrorMessage="Please enter the forum title" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrForumTitle" runat="server" ControlToValidate="txtForumTitle" ErrorMessage="Please enter the forum title">*</asp:RequiredFieldValidator><br>
 Description: <asp:TextBox id="txtDescription" runat="server" MaxLength="200"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Please enter the description" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnAddNew" runat="server" ImageUrl="images/blank.gif" AlternateText="Add"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Please enter the description">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnAddNew" runat="server" AlternateText="Add"></asp:ImageButton>
 </form>
 </body>
 </html>

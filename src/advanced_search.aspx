@@ -11,12 +11,12 @@
 Category: <asp:ListBox id="lstCategory" runat="server" SelectionMode="Multiple"></asp:ListBox><br>
 Years: <asp:DropDownList id="ddlFYear" runat="server"></asp:DropDownList> to <asp:DropDownList id="ddlTYear" runat="server"></asp:DropDownList><br>
 Make: <asp:ListBox id="lstMake" runat="server" SelectionMode="Multiple"></asp:ListBox>
-<asp:ImageButton id="ibtnGetModels" runat="server" ImageUrl="images/blank.gif" AlternateText="Get models" CausesValidation="false"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnGetModels" runat="server" AlternateText="Get models" CausesValidation="false"></asp:ImageButton><br>
 Model: <asp:ListBox id="lstModel" runat="server" SelectionMode="Multiple"></asp:ListBox><br>
 Price from $<asp:TextBox id="txtLPrice" runat="server"></asp:TextBox>
-<asp:CompareValidator id="cmpLPrice" runat="server" ControlToValidate="txtLPrice" Operator="DataTypeCheck" Type="Currency" ErrorMessage="Enter a valid lowest price" EnableClientScript="false">*</asp:CompareValidator>
+<asp:CompareValidator id="cmpLPrice" runat="server" ControlToValidate="txtLPrice" Operator="DataTypeCheck" Type="Currency" ErrorMessage="Enter a valid lowest price">*</asp:CompareValidator>
 to $<asp:TextBox id="txtHPrice" runat="server"></asp:TextBox>
-<asp:CompareValidator id="cmpHPrice" runat="server" ControlToValidate="txtHPrice" Operator="DataTypeCheck" Type="Currency" ErrorMessage="Enter a valid highest price" EnableClientScript="false">*</asp:CompareValidator><br>
+<asp:CompareValidator id="cmpHPrice" runat="server" ControlToValidate="txtHPrice" Operator="DataTypeCheck" Type="Currency" ErrorMessage="Enter a valid highest price">*</asp:CompareValidator><br>
 State: <asp:ListBox id="lstState" runat="server" SelectionMode="Multiple"></asp:ListBox><br>
 Keyword: <asp:TextBox id="txtKeyword" runat="server"></asp:TextBox><br>
 Sort by: <asp:RadioButtonList id="rblSortBy" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow">
@@ -27,7 +27,7 @@ Sort by: <asp:RadioButtonList id="rblSortBy" runat="server" RepeatDirection="Hor
 <asp:ListItem Value="mPrice">Price</asp:ListItem>
 <asp:ListItem Value="vcState1">State</asp:ListItem>
 </asp:RadioButtonList><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Search"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Search"></asp:ImageButton>
 <uc1:rightbannerad id="Rightbannerad1" runat="server"></uc1:rightbannerad>
 </form>
 </body>

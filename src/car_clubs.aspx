@@ -13,7 +13,7 @@ Years: <asp:DropDownList id="drpYears1" runat="server"></asp:DropDownList> to <a
 Country: <asp:DropDownList id="drpCountry" runat="server" AutoPostBack="true"></asp:DropDownList><br>
 State: <asp:DropDownList id="drpState" runat="server"></asp:DropDownList><asp:TextBox id="txtState" runat="server" Visible="false"></asp:TextBox><br>
 Keyword: <asp:TextBox id="txtKeySearch" runat="server"></asp:TextBox><br>
-<asp:ImageButton id="ibtnSearch" runat="server" ImageUrl="images/blank.gif" AlternateText="Search"></asp:ImageButton>
+<asp:ImageButton id="ibtnSearch" runat="server" AlternateText="Search"></asp:ImageButton>
 <h2>Featured club</h2>
 <asp:DataGrid id="dgResults" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
 <Columns>

@@ -6,10 +6,10 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Topic: <asp:TextBox id="txtTopic" runat="server" MaxLength="100"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrTopic" runat="server" ControlToValidate="txtTopic" ErrorMessage="Please enter the topic" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrTopic" runat="server" ControlToValidate="txtTopic" ErrorMessage="Please enter the topic">*</asp:RequiredFieldValidator><br>
 Message: <asp:TextBox id="txtMessage" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrMessage" runat="server" ControlToValidate="txtMessage" ErrorMessage="Please enter the message" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrMessage" runat="server" ControlToValidate="txtMessage" ErrorMessage="Please enter the message">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

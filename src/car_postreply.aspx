@@ -8,8 +8,8 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Reply: <asp:TextBox id="txtReply" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrReply" runat="server" ControlToValidate="txtReply" ErrorMessage="Please enter the reply" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrReply" runat="server" ControlToValidate="txtReply" ErrorMessage="Please enter the reply">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

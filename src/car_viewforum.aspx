@@ -4,7 +4,7 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <a href="car_forum.aspx">Car forum</a>
-<asp:ImageButton id="ibtnNewTopic" runat="server" ImageUrl="images/blank.gif" AlternateText="New topic"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnNewTopic" runat="server" AlternateText="New topic"></asp:ImageButton><br>
 <asp:Label id="lblStatusMessage" runat="server" Visible="false">There are no topics in this forum</asp:Label>
 <asp:DataGrid id="dgForum" runat="server" AutoGenerateColumns="false">
 <Columns>

@@ -4,8 +4,8 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <a href="car_forum.aspx">Car forum</a>
-<asp:ImageButton id="ibtnNewTopic" runat="server" ImageUrl="images/blank.gif" AlternateText="New topic"></asp:ImageButton>
-<asp:ImageButton id="ibtnPostReply" runat="server" ImageUrl="images/blank.gif" AlternateText="Post reply"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnNewTopic" runat="server" AlternateText="New topic"></asp:ImageButton>
+<asp:ImageButton id="ibtnPostReply" runat="server" AlternateText="Post reply"></asp:ImageButton><br>
 <asp:Label id="lblMessage" runat="server"></asp:Label>
 <asp:DataGrid id="dgForumTopic" runat="server" AutoGenerateColumns="false">
 <Columns>

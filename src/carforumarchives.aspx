@@ -8,7 +8,7 @@
 <asp:HyperLink id="hlinkArchives" runat="server" NavigateUrl="carforumarchives.aspx">Archives</asp:HyperLink><br>
 <asp:ValidationSummary id="valscarforumarchives" runat="server"></asp:ValidationSummary>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="valrYear" runat="server" ControlToValidate="ddlYear" InitialValue="0" ErrorMessage="Please select the year" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="valrYear" runat="server" ControlToValidate="ddlYear" InitialValue="0" ErrorMessage="Please select the year">*</asp:RequiredFieldValidator>
 Month: <asp:DropDownList id="ddlMonth" runat="server">
 <asp:ListItem Value="0">Select</asp:ListItem>
 <asp:ListItem Value="1">January</asp:ListItem>
@@ -24,8 +24,8 @@ Month: <asp:DropDownList id="ddlMonth" runat="server">
 <asp:ListItem Value="11">November</asp:ListItem>
 <asp:ListItem Value="12">December</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="valrMonth" runat="server" ControlToValidate="ddlMonth" InitialValue="0" ErrorMessage="Please select the month" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:ImageButton id="ibtnGo" runat="server" ImageUrl="images/blank.gif" AlternateText="Go"></asp:ImageButton><br>
+<asp:RequiredFieldValidator id="valrMonth" runat="server" ControlToValidate="ddlMonth" InitialValue="0" ErrorMessage="Please select the month">*</asp:RequiredFieldValidator>
+<asp:ImageButton id="ibtnGo" runat="server" AlternateText="Go"></asp:ImageButton><br>
 <asp:Label id="lblStatusMessage" runat="server" Visible="false">There are no forum topics in this month</asp:Label>
 <asp:Repeater id="rptForums" runat="server">
 <ItemTemplate>

@@ -18,7 +18,7 @@ Club: <asp:DropDownList id="drpClubs" runat="server"></asp:DropDownList><br>
 Country: <asp:DropDownList id="drpCountry" runat="server" AutoPostBack="true"></asp:DropDownList>
 State: <asp:DropDownList id="drpStates" runat="server"></asp:DropDownList><asp:TextBox id="txtState" runat="server" Visible="false"></asp:TextBox><br>
 Keywords: <asp:TextBox id="txtKeySearch" runat="server"></asp:TextBox><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Search"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Search"></asp:ImageButton>
 <input type="hidden" id="hdnSort" runat="server">
 <input type="hidden" id="hdnSortOrder" runat="server">
 <asp:Panel id="pnlMyFriends" runat="server" Visible="false">

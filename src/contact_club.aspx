@@ -8,12 +8,12 @@
 To: <asp:Label id="lblName" runat="server"></asp:Label>
 <asp:Label id="lblToEmail" runat="server"></asp:Label><asp:Label id="lblToId" runat="server"></asp:Label><asp:Label id="lblFromEmail" runat="server"></asp:Label><br>
 Your name: <asp:TextBox id="txtFName" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter your name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter your name">*</asp:RequiredFieldValidator><br>
 Subject: <asp:TextBox id="txtSubject" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlSubject" runat="server" ControlToValidate="txtSubject" ErrorMessage="Please enter the subject" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlSubject" runat="server" ControlToValidate="txtSubject" ErrorMessage="Please enter the subject">*</asp:RequiredFieldValidator><br>
 Message: <asp:TextBox id="txtMessage" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMessage" runat="server" ControlToValidate="txtMessage" ErrorMessage="Please enter the message" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Send"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlMessage" runat="server" ControlToValidate="txtMessage" ErrorMessage="Please enter the message">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Send"></asp:ImageButton>
 </form>
 </body>
 </html>

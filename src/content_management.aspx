@@ -14,17 +14,17 @@ Page: <asp:DropDownList id="ddlPage" runat="server" AutoPostBack="true">
 <asp:ListItem Value="Contact">Contact</asp:ListItem>
 <asp:ListItem Value="Locate">Locate</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="valrPage" runat="server" ControlToValidate="ddlPage" ErrorMessage="Please select a page" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="valrPage" runat="server" ControlToValidate="ddlPage" ErrorMessage="Please select a page">*</asp:RequiredFieldValidator>
 <table>
 <tr id="trContent" runat="server"><td>
 <FCKeditorV2:FCKeditor id="txtContent" runat="server"></FCKeditorV2:FCKeditor>
-<asp:RequiredFieldValidator id="valrContent" runat="server" ControlToValidate="txtContent" ErrorMessage="Please enter the content" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="valrContent" runat="server" ControlToValidate="txtContent" ErrorMessage="Please enter the content">*</asp:RequiredFieldValidator>
 </td></tr>
 <tr id="trSave" runat="server"><td>
 <asp:CheckBox id="chkPreview" runat="server" Text="Preview in a new window"></asp:CheckBox>
-<asp:RequiredFieldValidator id="RequiredFieldValidator2" runat="server" ControlToValidate="ddlPage" ErrorMessage="Please select a page" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:ImageButton id="ibtnSave" runat="server" ImageUrl="images/blank.gif" AlternateText="Save"></asp:ImageButton>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Save and preview"></asp:ImageButton>
+<asp:RequiredFieldValidator id="RequiredFieldValidator2" runat="server" ControlToValidate="ddlPage" ErrorMessage="Please select a page">*</asp:RequiredFieldValidator>
+<asp:ImageButton id="ibtnSave" runat="server" AlternateText="Save"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Save and preview"></asp:ImageButton>
 </td></tr>
 </table>
 </form>

@@ -8,25 +8,25 @@
 Plan: <asp:Label id="lblPlan" runat="server"></asp:Label><br>
 Monthly cost: $<asp:Label id="lblCost" runat="server"></asp:Label><br>
 Coupon code: <asp:TextBox id="txtCouponCode" runat="server" MaxLength="20"></asp:TextBox>
-<asp:ImageButton id="ibtnCoupon" runat="server" ImageUrl="images/blank.gif" AlternateText="Apply coupon" CausesValidation="false"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnCoupon" runat="server" AlternateText="Apply coupon" CausesValidation="false"></asp:ImageButton><br>
 Total due today: $<asp:Label id="lblTotal" runat="server"></asp:Label><br>
 First name: <asp:TextBox id="txtFName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter the first name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter the first name">*</asp:RequiredFieldValidator><br>
 Last name: <asp:TextBox id="txtLName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlLName" runat="server" ControlToValidate="txtLName" ErrorMessage="Please enter the last name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlLName" runat="server" ControlToValidate="txtLName" ErrorMessage="Please enter the last name">*</asp:RequiredFieldValidator><br>
 Email: <asp:TextBox id="txtEmail" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlEmail" runat="server" ControlToValidate="txtEmail" ErrorMessage="Please enter the email address" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regEmail" runat="server" ControlToValidate="txtEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="Please enter a valid email address" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlEmail" runat="server" ControlToValidate="txtEmail" ErrorMessage="Please enter the email address">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regEmail" runat="server" ControlToValidate="txtEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="Please enter a valid email address">*</asp:RegularExpressionValidator><br>
 Address: <asp:TextBox id="txtAddress" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlAddress" runat="server" ControlToValidate="txtAddress" ErrorMessage="Please enter the address" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlAddress" runat="server" ControlToValidate="txtAddress" ErrorMessage="Please enter the address">*</asp:RequiredFieldValidator><br>
 City: <asp:TextBox id="txtCity" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Please enter the city" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Please enter the city">*</asp:RequiredFieldValidator><br>
 Country: <asp:DropDownList id="ddlCountry" runat="server" AutoPostBack="true">
 <asp:ListItem Value="">Select...</asp:ListItem>
 <asp:ListItem Value="233" Selected="true">United States</asp:ListItem>
 <asp:ListItem Value="43">Canada</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCountry" runat="server" ControlToValidate="ddlCountry" ErrorMessage="Please select the country" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCountry" runat="server" ControlToValidate="ddlCountry" ErrorMessage="Please select the country">*</asp:RequiredFieldValidator><br>
 State: <asp:DropDownList id="ddlState" runat="server">
 <asp:ListItem Value="">Select...</asp:ListItem>
 <asp:ListItem Value="AL">Alabama</asp:ListItem>
@@ -81,12 +81,12 @@ State: <asp:DropDownList id="ddlState" runat="server">
 <asp:ListItem Value="WI">Wisconsin</asp:ListItem>
 <asp:ListItem Value="WY">Wyoming</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" ErrorMessage="Please select the state" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" ErrorMessage="Please select the state">*</asp:RequiredFieldValidator><br>
 Zip: <asp:TextBox id="txtZip" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlZip" runat="server" ControlToValidate="txtZip" ErrorMessage="Please enter the zip code" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlZip" runat="server" ControlToValidate="txtZip" ErrorMessage="Please enter the zip code">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code">*</asp:RegularExpressionValidator><br>
 Name on card: <asp:TextBox id="txtCreditName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCreditName" runat="server" ControlToValidate="txtCreditName" ErrorMessage="Please enter the name on the card" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCreditName" runat="server" ControlToValidate="txtCreditName" ErrorMessage="Please enter the name on the card">*</asp:RequiredFieldValidator><br>
 Card type: <asp:DropDownList id="ddlCardType" runat="server" AutoPostBack="true">
 <asp:ListItem Value="">Select...</asp:ListItem>
 <asp:ListItem Value="1">Visa</asp:ListItem>
@@ -94,10 +94,10 @@ Card type: <asp:DropDownList id="ddlCardType" runat="server" AutoPostBack="true"
 <asp:ListItem Value="3">American Express</asp:ListItem>
 <asp:ListItem Value="4">Discover</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCardType" runat="server" ControlToValidate="ddlCardType" ErrorMessage="Please select the card type" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCardType" runat="server" ControlToValidate="ddlCardType" ErrorMessage="Please select the card type">*</asp:RequiredFieldValidator><br>
 Card number: <asp:TextBox id="txtCardNo" runat="server" MaxLength="16"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCardNo" runat="server" ControlToValidate="txtCardNo" ErrorMessage="Please enter the card number" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regCardNumber" runat="server" ControlToValidate="txtCardNo" ValidationExpression="\d{13,16}" ErrorMessage="Please enter a valid card number" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlCardNo" runat="server" ControlToValidate="txtCardNo" ErrorMessage="Please enter the card number">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regCardNumber" runat="server" ControlToValidate="txtCardNo" ValidationExpression="\d{13,16}" ErrorMessage="Please enter a valid card number">*</asp:RegularExpressionValidator><br>
 Expires: <asp:DropDownList id="ddlMonth" runat="server">
 <asp:ListItem Value="">MM</asp:ListItem>
 <asp:ListItem Value="01">01</asp:ListItem>
@@ -113,13 +113,13 @@ Expires: <asp:DropDownList id="ddlMonth" runat="server">
 <asp:ListItem Value="11">11</asp:ListItem>
 <asp:ListItem Value="12">12</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlMonth" runat="server" ControlToValidate="ddlMonth" ErrorMessage="Please select the expiry month" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlMonth" runat="server" ControlToValidate="ddlMonth" ErrorMessage="Please select the expiry month">*</asp:RequiredFieldValidator>
 <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlYear" runat="server" ControlToValidate="ddlYear" ErrorMessage="Please select the expiry year" EnableClientScript="false" InitialValue="YYYY">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlYear" runat="server" ControlToValidate="ddlYear" ErrorMessage="Please select the expiry year" InitialValue="YYYY">*</asp:RequiredFieldValidator><br>
 Card verification number: <asp:TextBox id="txtVerify" runat="server" MaxLength="4"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlVerify" runat="server" ControlToValidate="txtVerify" ErrorMessage="Please enter the card verification number" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regVerify" runat="server" ControlToValidate="txtVerify" ValidationExpression="\d{3,4}" ErrorMessage="Please enter a valid card verification number" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlVerify" runat="server" ControlToValidate="txtVerify" ErrorMessage="Please enter the card verification number">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regVerify" runat="server" ControlToValidate="txtVerify" ValidationExpression="\d{3,4}" ErrorMessage="Please enter a valid card verification number">*</asp:RegularExpressionValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

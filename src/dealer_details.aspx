@@ -17,7 +17,7 @@ Phone: <asp:Label id="lblPhone" runat="server"></asp:Label><br>
 Fax: <asp:Label id="lblFax" runat="server"></asp:Label><br>
 Web site: <asp:HyperLink id="hlnkWebsite" runat="server"></asp:HyperLink><br>
 About us: <asp:Label id="lblAbout" runat="server"></asp:Label><br>
-<asp:ImageButton id="ibtnSMessage" runat="server" ImageUrl="images/blank.gif" AlternateText="Send a message"></asp:ImageButton>
+<asp:ImageButton id="ibtnSMessage" runat="server" AlternateText="Send a message"></asp:ImageButton>
 <asp:Panel id="pnlImages" runat="server"><div id="conveyor" runat="server"></div></asp:Panel>
 <asp:Label id="lblDispImages" runat="server"></asp:Label>
 <asp:Repeater id="repVehicles" runat="server"></asp:Repeater>

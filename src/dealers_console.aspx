@@ -26,8 +26,8 @@
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnSold" runat="server" ImageUrl="images/blank.gif" AlternateText="Mark as sold"></asp:ImageButton>
-<asp:ImageButton id="ibtnRemove" runat="server" ImageUrl="images/blank.gif" AlternateText="Remove"></asp:ImageButton>
+<asp:ImageButton id="ibtnSold" runat="server" AlternateText="Mark as sold"></asp:ImageButton>
+<asp:ImageButton id="ibtnRemove" runat="server" AlternateText="Remove"></asp:ImageButton>
 <h2>My garage</h2>
 <asp:DataGrid id="dgMyGarage" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
 <Columns>
@@ -40,7 +40,7 @@
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnRemoveGarage" runat="server" ImageUrl="images/blank.gif" AlternateText="Remove from garage"></asp:ImageButton>
+<asp:ImageButton id="ibtnRemoveGarage" runat="server" AlternateText="Remove from garage"></asp:ImageButton>
 <uc1:rightbannerad id="Rightbannerad1" runat="server"></uc1:rightbannerad>
 </form>
 </body>

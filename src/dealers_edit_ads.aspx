@@ -8,22 +8,22 @@
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 <asp:Label id="lblInfo" runat="server">Vehicle Information</asp:Label><br>
 Ad title: <asp:TextBox id="txtAdtitle" runat="server" MaxLength="100"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlAdtitle" runat="server" ControlToValidate="txtAdtitle" ErrorMessage="Ad Title" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlAdtitle" runat="server" ControlToValidate="txtAdtitle" ErrorMessage="Ad Title">*</asp:RequiredFieldValidator><br>
 <asp:Label id="lblPrice" runat="server" Visible="false">Price: Wanted</asp:Label>
 Price: <asp:TextBox id="txtPrice" runat="server"></asp:TextBox><input type="hidden" id="hidPrice" runat="server">
-<asp:RequiredFieldValidator id="rqlPrice" runat="server" ControlToValidate="txtPrice" ErrorMessage="Price" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:CompareValidator id="cmpPrice" runat="server" ControlToValidate="txtPrice" Operator="DataTypeCheck" Type="Double" ErrorMessage="Valid price" EnableClientScript="false">*</asp:CompareValidator>
+<asp:RequiredFieldValidator id="rqlPrice" runat="server" ControlToValidate="txtPrice" ErrorMessage="Price">*</asp:RequiredFieldValidator>
+<asp:CompareValidator id="cmpPrice" runat="server" ControlToValidate="txtPrice" Operator="DataTypeCheck" Type="Double" ErrorMessage="Valid price">*</asp:CompareValidator>
 <input type="checkbox" id="cbPrice" runat="server"><asp:Label id="lblCall" runat="server">Call for price</asp:Label>
 <asp:CheckBox id="chkPrice" runat="server" AutoPostBack="true" Text="No price"></asp:CheckBox><br>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make">*</asp:RequiredFieldValidator><br>
 Model: <asp:DropDownList id="ddlModel" runat="server"></asp:DropDownList> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
 <asp:Label id="lblCategory" runat="server">Vehicle Category</asp:Label>: <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Vehicle Category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Vehicle Category">*</asp:RequiredFieldValidator><br>
 <asp:Panel id="pnlPartType" runat="server">
 <asp:Label id="lblPartType" runat="server">Part type</asp:Label>: <asp:DropDownList id="ddlPartType" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlPartType" runat="server" ControlToValidate="ddlPartType" InitialValue="Select..." ErrorMessage="Part Type" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlPartType" runat="server" ControlToValidate="ddlPartType" InitialValue="Select..." ErrorMessage="Part Type">*</asp:RequiredFieldValidator><br>
 </asp:Panel>
 <asp:Panel id="pnlVehicle" runat="server">
 Engine: <asp:TextBox id="txtEngine" runat="server" MaxLength="50"></asp:TextBox><br>
@@ -33,19 +33,19 @@ Exterior color: <asp:TextBox id="txtExterior" runat="server" MaxLength="50"></as
 Mileage: <asp:TextBox id="txtMileage" runat="server" MaxLength="50"></asp:TextBox><br>
 </asp:Panel>
 Description: <asp:TextBox id="txtDescription" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Description" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Description">*</asp:RequiredFieldValidator><br>
 <asp:Panel id="pnlVhlLocation" runat="server">
 <asp:Label id="lblLocation" runat="server">Vehicle Location</asp:Label><br>
 City: <asp:TextBox id="txtCity" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="City" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="City">*</asp:RequiredFieldValidator><br>
 State: <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="State" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="State">*</asp:RequiredFieldValidator><br>
 </asp:Panel>
 <asp:Label id="lblCInfo" runat="server">Contact Information to Display</asp:Label><br>
 Name: <asp:TextBox id="txtName" runat="server" MaxLength="50"></asp:TextBox><br>
 Phone: <asp:TextBox id="txtPhone" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPhone" runat="server" ControlToValidate="txtPhone" ErrorMessage="Phone" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlPhone" runat="server" ControlToValidate="txtPhone" ErrorMessage="Phone">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -13,7 +13,7 @@
 </asp:DataList>
 Add a photo: <input type="file" id="vehiclePhoto" runat="server"><br>
 Caption: <asp:TextBox id="txtCaption" runat="server" MaxLength="100"></asp:TextBox><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Update"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Update"></asp:ImageButton>
 </form>
 </body>
 </html>

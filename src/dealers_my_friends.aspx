@@ -26,7 +26,7 @@ Sort by: <asp:LinkButton id="lnkName" runat="server" OnClick="Sort_Name">Name</a
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnDelFrd" runat="server" ImageUrl="images/blank.gif" AlternateText="Delete selected friends"></asp:ImageButton>
+<asp:ImageButton id="ibtnDelFrd" runat="server" AlternateText="Delete selected friends"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -12,35 +12,35 @@ List my business:
 <asp:ListItem Value="0">No</asp:ListItem>
 </asp:RadioButtonList>
 Company name: <asp:TextBox id="txtBCompany" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBCompany" runat="server" ControlToValidate="txtBCompany" ErrorMessage="Company name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBCompany" runat="server" ControlToValidate="txtBCompany" ErrorMessage="Company name">*</asp:RequiredFieldValidator><br>
 Specialty: <asp:DropDownList id="ddlBCategory" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlBCategory" runat="server" ControlToValidate="ddlBCategory" InitialValue="Select..." ErrorMessage="Business category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBCategory" runat="server" ControlToValidate="ddlBCategory" InitialValue="Select..." ErrorMessage="Business category">*</asp:RequiredFieldValidator><br>
 Phone: <asp:TextBox id="txtBPhone" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBPhone" runat="server" ControlToValidate="txtBPhone" ErrorMessage="Phone" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBPhone" runat="server" ControlToValidate="txtBPhone" ErrorMessage="Phone">*</asp:RequiredFieldValidator><br>
 Fax: <asp:TextBox id="txtBFax" runat="server" MaxLength="50"></asp:TextBox><br>
 Web site: <asp:TextBox id="txtBURL" runat="server" MaxLength="100"></asp:TextBox><br>
 Business e-mail: <asp:TextBox id="txtBEmail" runat="server" MaxLength="50"></asp:TextBox><br>
 Street address: <asp:TextBox id="txtBStreet1" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBStreet1" runat="server" ControlToValidate="txtBStreet1" ErrorMessage="Street address" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBStreet1" runat="server" ControlToValidate="txtBStreet1" ErrorMessage="Street address">*</asp:RequiredFieldValidator><br>
 Street address line 2: <asp:TextBox id="txtBStreet2" runat="server" MaxLength="50"></asp:TextBox><br>
 City: <asp:TextBox id="txtBCity" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBCity" runat="server" ControlToValidate="txtBCity" ErrorMessage="City" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBCity" runat="server" ControlToValidate="txtBCity" ErrorMessage="City">*</asp:RequiredFieldValidator><br>
 Country: <asp:DropDownList id="ddlBCountry" runat="server" AutoPostBack="true"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlBCoutry" runat="server" ControlToValidate="ddlBCountry" InitialValue="Select..." ErrorMessage="Country" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBCoutry" runat="server" ControlToValidate="ddlBCountry" InitialValue="Select..." ErrorMessage="Country">*</asp:RequiredFieldValidator><br>
 State: <span id="spStar" runat="server">*</span>
 <asp:DropDownList id="ddlBState" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlBState" runat="server" ControlToValidate="ddlBState" InitialValue="Select..." ErrorMessage="State" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlBState" runat="server" ControlToValidate="ddlBState" InitialValue="Select..." ErrorMessage="State">*</asp:RequiredFieldValidator>
 <asp:TextBox id="txtBState" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBStatetxt" runat="server" ControlToValidate="txtBState" ErrorMessage="State" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBStatetxt" runat="server" ControlToValidate="txtBState" ErrorMessage="State">*</asp:RequiredFieldValidator><br>
 Zip: <asp:TextBox id="txtBZip" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBZip" runat="server" ControlToValidate="txtBZip" ErrorMessage="Zip" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtBZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlBZip" runat="server" ControlToValidate="txtBZip" ErrorMessage="Zip">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtBZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code">*</asp:RegularExpressionValidator><br>
 About us: <asp:TextBox id="txtBAboutus" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlBAboutus" runat="server" ControlToValidate="txtBAboutus" ErrorMessage="About us" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlBAboutus" runat="server" ControlToValidate="txtBAboutus" ErrorMessage="About us">*</asp:RequiredFieldValidator><br>
 Photo: <input type="file" id="busiPhoto" runat="server"> <asp:Label id="lblView" runat="server" Visible="false"></asp:Label><br>
 <input type="checkbox" id="chk1" runat="server"> I agree to the terms of use
-<asp:CustomValidator id="vldPrivacyCheck" runat="server" ErrorMessage="Please agree to the terms of use" EnableClientScript="false">*</asp:CustomValidator><br>
-<asp:ImageButton id="ibtnUpdate" runat="server" ImageUrl="images/blank.gif" AlternateText="Update"></asp:ImageButton>
+<asp:CustomValidator id="vldPrivacyCheck" runat="server" ErrorMessage="Please agree to the terms of use">*</asp:CustomValidator><br>
+<asp:ImageButton id="ibtnUpdate" runat="server" AlternateText="Update"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -12,14 +12,14 @@ Show my community profile:
 <asp:ListItem Value="0">No</asp:ListItem>
 </asp:RadioButtonList>
 Favorite category: <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Category">*</asp:RequiredFieldValidator><br>
 Years: <asp:DropDownList id="ddlFYear" runat="server"></asp:DropDownList> to <asp:DropDownList id="ddlTYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox><br>
 Models: <asp:ListBox id="lstModel" runat="server" SelectionMode="Multiple"></asp:ListBox> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
 Club: <asp:DropDownList id="ddlClub" runat="server"></asp:DropDownList> or <asp:TextBox id="txtClub" runat="server" MaxLength="50"></asp:TextBox><br>
 Interests and experience: <asp:TextBox id="txtIandE" runat="server" TextMode="MultiLine"></asp:TextBox><br>
 Photo: <input type="file" id="commPhoto" runat="server"> <asp:Label id="lblView" runat="server" Visible="false"></asp:Label><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Continue"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Continue"></asp:ImageButton>
 </form>
 </body>
 </html>

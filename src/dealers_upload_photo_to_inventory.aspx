@@ -16,7 +16,7 @@ Caption: <asp:TextBox id="txtCaption" runat="server" MaxLength="100"></asp:TextB
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Upload"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Upload"></asp:ImageButton>
 <uc1:rightbannerad id="Rightbannerad1" runat="server"></uc1:rightbannerad>
 </form>
 </body>

@@ -3,7 +3,7 @@
 <head><title>Edit event</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

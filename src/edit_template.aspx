@@ -7,14 +7,14 @@
 <asp:ValidationSummary id="valsEditTemplate" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Site title: <asp:TextBox id="txtTitle" runat="server" MaxLength="100"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrTitle" runat="server" ControlToValidate="txtTitle" ErrorMessage="Please enter the site title" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrTitle" runat="server" ControlToValidate="txtTitle" ErrorMessage="Please enter the site title">*</asp:RequiredFieldValidator><br>
 Color:
 <asp:RadioButton id="radColor1" runat="server" GroupName="color" Text="Color 1"></asp:RadioButton>
 <asp:RadioButton id="radColor2" runat="server" GroupName="color" Text="Color 2"></asp:RadioButton>
 <asp:RadioButton id="radColor3" runat="server" GroupName="color" Text="Color 3"></asp:RadioButton>
 <asp:RadioButton id="radColor4" runat="server" GroupName="color" Text="Color 4"></asp:RadioButton>
 <asp:RadioButton id="radColor5" runat="server" GroupName="color" Text="Color 5"></asp:RadioButton><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Continue"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Continue"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -30,8 +30,8 @@ Month: <asp:DropDownList id="ddlMonth" runat="server">
 </asp:DropDownList>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList>
 State: <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList>
-<asp:ImageButton id="ibtnGo" runat="server" ImageUrl="images/blank.gif" AlternateText="Go"></asp:ImageButton><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit an event"></asp:ImageButton>
+<asp:ImageButton id="ibtnGo" runat="server" AlternateText="Go"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit an event"></asp:ImageButton>
 <asp:HyperLink id="hlkImg" runat="server" NavigateUrl="submit_event.aspx">Submit an event</asp:HyperLink><br>
 <asp:Label id="lblMsg" runat="server"></asp:Label>
 <asp:DataGrid id="dgEvents" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">

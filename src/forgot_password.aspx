@@ -6,9 +6,9 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 User name: <asp:TextBox id="txtName" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlUsername" runat="server" ControlToValidate="txtName" ErrorMessage="Please enter the user name" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="Regularexpressionvalidator1" runat="server" ControlToValidate="txtName" ValidationExpression="[^<>]{1,20}" ErrorMessage="Please enter a valid user name" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlUsername" runat="server" ControlToValidate="txtName" ErrorMessage="Please enter the user name">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="Regularexpressionvalidator1" runat="server" ControlToValidate="txtName" ValidationExpression="[^<>]{1,20}" ErrorMessage="Please enter a valid user name">*</asp:RegularExpressionValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

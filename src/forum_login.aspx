@@ -6,10 +6,10 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 User name: <asp:TextBox id="txtUserName" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlUsername" runat="server" ControlToValidate="txtUserName" ErrorMessage="Please enter the user name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlUsername" runat="server" ControlToValidate="txtUserName" ErrorMessage="Please enter the user name">*</asp:RequiredFieldValidator><br>
 Password: <asp:TextBox id="txtPassword" runat="server" TextMode="Password" MaxLength="10"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPassword" runat="server" ControlToValidate="txtPassword" ErrorMessage="Please enter the password" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnLogin" runat="server" ImageUrl="images/blank.gif" AlternateText="Sign in"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlPassword" runat="server" ControlToValidate="txtPassword" ErrorMessage="Please enter the password">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnLogin" runat="server" AlternateText="Sign in"></asp:ImageButton>
 <a href="forum_forgot_password.aspx">Forgot password</a>
 <a href="forum_registration.aspx">Register</a>
 </form>

@@ -8,7 +8,7 @@ Keyword: <asp:TextBox id="txtKeyword" runat="server" MaxLength="100"></asp:TextB
 Member: <asp:TextBox id="txtMember" runat="server" MaxLength="100"></asp:TextBox><br>
 Category: <asp:DropDownList id="ddlCategory" runat="server" AutoPostBack="true" DataTextField="vcCatName" DataValueField="intCatId"></asp:DropDownList><br>
 Forum: <asp:DropDownList id="ddlForum" runat="server" DataTextField="vcPostTitle" DataValueField="intForumPostId"></asp:DropDownList><br>
-<asp:ImageButton id="ibtnSearch" runat="server" ImageUrl="images/blank.gif" AlternateText="Search"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnSearch" runat="server" AlternateText="Search"></asp:ImageButton><br>
 <asp:Label id="lblStatusMessage" runat="server" Visible="false">No topics found</asp:Label>
 <asp:DataGrid id="dgSearchResults" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
 <Columns>

@@ -17,8 +17,8 @@ Condition: <asp:DropDownList id="drpCondition" runat="server">
 <asp:ListItem Value="Good">Good</asp:ListItem>
 <asp:ListItem Value="Fair">Fair</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="valrCondition" runat="server" ControlToValidate="drpCondition" InitialValue="0" ErrorMessage="Please select the condition" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:ImageButton id="ibtnViewResults" runat="server" ImageUrl="images/blank.gif" AlternateText="View results"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrCondition" runat="server" ControlToValidate="drpCondition" InitialValue="0" ErrorMessage="Please select the condition">*</asp:RequiredFieldValidator>
+<asp:ImageButton id="ibtnViewResults" runat="server" AlternateText="View results"></asp:ImageButton>
 <asp:Panel id="pnlHVT" runat="server" Visible="false">
 <table><tr>
 <td valign="top">
@@ -45,7 +45,7 @@ Condition: <asp:DropDownList id="drpCondition" runat="server">
 </tr></table>
 </asp:Panel>
 <asp:Panel id="pnlPlaceAd" runat="server">
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Continue" CausesValidation="false"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Continue" CausesValidation="false"></asp:ImageButton>
 </asp:Panel>
 </form>
 </body>

@@ -11,9 +11,9 @@
 <asp:Label id="lblMsg" runat="server"></asp:Label>
 <asp:Panel id="pnlPlaceAd" runat="server">
 Add the historical valuation subscription to your ad?
-<asp:ImageButton id="ibtnYes" runat="server" ImageUrl="images/blank.gif" AlternateText="Yes"></asp:ImageButton>
-<asp:ImageButton id="ibtnNo" runat="server" ImageUrl="images/blank.gif" AlternateText="No"></asp:ImageButton>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Continue"></asp:ImageButton>
+<asp:ImageButton id="ibtnYes" runat="server" AlternateText="Yes"></asp:ImageButton>
+<asp:ImageButton id="ibtnNo" runat="server" AlternateText="No"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Continue"></asp:ImageButton>
 </asp:Panel>
 </form>
 </body>

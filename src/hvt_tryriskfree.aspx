@@ -4,7 +4,7 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:Label id="lblMessage" runat="server"></asp:Label>
-<asp:ImageButton id="ibtntry" runat="server" ImageUrl="images/blank.gif" AlternateText="Try it risk free"></asp:ImageButton>
+<asp:ImageButton id="ibtntry" runat="server" AlternateText="Try it risk free"></asp:ImageButton>
 <asp:LinkButton id="lnktry" runat="server">Try it risk free</asp:LinkButton>
 </form>
 </body>

@@ -22,7 +22,7 @@ Caption: <asp:TextBox id="txtCaption" runat="server" MaxLength="50"></asp:TextBo
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Update"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Update"></asp:ImageButton>
 </form>
 </body>
 </html>

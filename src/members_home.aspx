@@ -24,7 +24,7 @@
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnRemove" runat="server" ImageUrl="images/blank.gif" AlternateText="Remove ads"></asp:ImageButton>
+<asp:ImageButton id="ibtnRemove" runat="server" AlternateText="Remove ads"></asp:ImageButton>
 <h2>My garage</h2>
 <asp:DataGrid id="dgMyGarage" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="5">
 <Columns>
@@ -35,7 +35,7 @@
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnRemoveGarage" runat="server" ImageUrl="images/blank.gif" AlternateText="Remove vehicles"></asp:ImageButton>
+<asp:ImageButton id="ibtnRemoveGarage" runat="server" AlternateText="Remove vehicles"></asp:ImageButton>
 <h2>My friends</h2>
 <asp:DataGrid id="dgMyFriends" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="5">
 <Columns>
@@ -46,7 +46,7 @@
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
-<asp:ImageButton id="ibtnDelFrd" runat="server" ImageUrl="images/blank.gif" AlternateText="Remove friends"></asp:ImageButton>
+<asp:ImageButton id="ibtnDelFrd" runat="server" AlternateText="Remove friends"></asp:ImageButton>
 <uc1:rightbannerad id="Rightbannerad1" runat="server"></uc1:rightbannerad>
 </form>
 </body>

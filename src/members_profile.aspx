@@ -15,10 +15,10 @@ Years: <asp:Label id="lblYears" runat="server"></asp:Label><br>
 Makes: <asp:Label id="lblMakes" runat="server"></asp:Label><br>
 Models: <asp:Label id="lblModels" runat="server"></asp:Label><br>
 Interests: <asp:Label id="lblIntrests" runat="server"></asp:Label><br>
-<asp:ImageButton id="ibtnATFL" runat="server" ImageUrl="images/blank.gif" AlternateText="Add to friends list"></asp:ImageButton>
-<asp:ImageButton id="ibtnContactme" runat="server" ImageUrl="images/blank.gif" AlternateText="Contact me"></asp:ImageButton>
-<asp:ImageButton id="ibtnSMF" runat="server" ImageUrl="images/blank.gif" AlternateText="Show my friends"></asp:ImageButton>
-<asp:ImageButton id="ibtnSMG" runat="server" ImageUrl="images/blank.gif" AlternateText="Show my garage"></asp:ImageButton>
+<asp:ImageButton id="ibtnATFL" runat="server" AlternateText="Add to friends list"></asp:ImageButton>
+<asp:ImageButton id="ibtnContactme" runat="server" AlternateText="Contact me"></asp:ImageButton>
+<asp:ImageButton id="ibtnSMF" runat="server" AlternateText="Show my friends"></asp:ImageButton>
+<asp:ImageButton id="ibtnSMG" runat="server" AlternateText="Show my garage"></asp:ImageButton>
 <asp:Panel id="pnlFriends" runat="server">
 Sort by:
 <asp:LinkButton runat="server" OnClick="SortUser_Click">Member</asp:LinkButton>

@@ -6,38 +6,38 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 User name: <asp:TextBox id="txtUsername" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlUsername" runat="server" ControlToValidate="txtUsername" ErrorMessage="Please enter the user name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlUsername" runat="server" ControlToValidate="txtUsername" ErrorMessage="Please enter the user name">*</asp:RequiredFieldValidator><br>
 Password: <asp:TextBox id="txtPassword" runat="server" TextMode="Password" MaxLength="10"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPassword" runat="server" ControlToValidate="txtPassword" ErrorMessage="Please enter the password" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regPassword" runat="server" ControlToValidate="txtPassword" ValidationExpression="\S{6,10}" ErrorMessage="The password must be 6 to 10 characters" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlPassword" runat="server" ControlToValidate="txtPassword" ErrorMessage="Please enter the password">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regPassword" runat="server" ControlToValidate="txtPassword" ValidationExpression="\S{6,10}" ErrorMessage="The password must be 6 to 10 characters">*</asp:RegularExpressionValidator><br>
 Retype password: <asp:TextBox id="txtRPassword" runat="server" TextMode="Password" MaxLength="10"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlRPassword" runat="server" ControlToValidate="txtRPassword" ErrorMessage="Please retype the password" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:CompareValidator id="cmpRpassword" runat="server" ControlToValidate="txtRPassword" ControlToCompare="txtPassword" ErrorMessage="The passwords do not match" EnableClientScript="false">*</asp:CompareValidator><br>
+<asp:RequiredFieldValidator id="rqlRPassword" runat="server" ControlToValidate="txtRPassword" ErrorMessage="Please retype the password">*</asp:RequiredFieldValidator>
+<asp:CompareValidator id="cmpRpassword" runat="server" ControlToValidate="txtRPassword" ControlToCompare="txtPassword" ErrorMessage="The passwords do not match">*</asp:CompareValidator><br>
 First name: <asp:TextBox id="txtFName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter the first name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlFName" runat="server" ControlToValidate="txtFName" ErrorMessage="Please enter the first name">*</asp:RequiredFieldValidator><br>
 Last name: <asp:TextBox id="txtLName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlLName" runat="server" ControlToValidate="txtLName" ErrorMessage="Please enter the last name" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlLName" runat="server" ControlToValidate="txtLName" ErrorMessage="Please enter the last name">*</asp:RequiredFieldValidator><br>
 Email: <asp:TextBox id="txtEmail" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlEmail" runat="server" ControlToValidate="txtEmail" ErrorMessage="Please enter the email address" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regEmail" runat="server" ControlToValidate="txtEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="Please enter a valid email address" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlEmail" runat="server" ControlToValidate="txtEmail" ErrorMessage="Please enter the email address">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regEmail" runat="server" ControlToValidate="txtEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="Please enter a valid email address">*</asp:RegularExpressionValidator><br>
 Street address: <asp:TextBox id="txtSAddress1" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlSAddress1" runat="server" ControlToValidate="txtSAddress1" ErrorMessage="Please enter the street address" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlSAddress1" runat="server" ControlToValidate="txtSAddress1" ErrorMessage="Please enter the street address">*</asp:RequiredFieldValidator><br>
 Street address line 2: <asp:TextBox id="txtSAddress2" runat="server" MaxLength="50"></asp:TextBox><br>
 City: <asp:TextBox id="txtCity" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Please enter the city" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Please enter the city">*</asp:RequiredFieldValidator><br>
 Country: <asp:DropDownList id="ddlCountry" runat="server" AutoPostBack="true"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCountry" runat="server" ControlToValidate="ddlCountry" InitialValue="Select..." ErrorMessage="Please select the country" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCountry" runat="server" ControlToValidate="ddlCountry" InitialValue="Select..." ErrorMessage="Please select the country">*</asp:RequiredFieldValidator><br>
 State: <span id="spStar" runat="server">*</span>
 <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Please select the state" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Please select the state">*</asp:RequiredFieldValidator>
 <asp:TextBox id="txtState" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlStatetxt" runat="server" ControlToValidate="txtState" ErrorMessage="Please enter the state" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlStatetxt" runat="server" ControlToValidate="txtState" ErrorMessage="Please enter the state">*</asp:RequiredFieldValidator><br>
 Zip: <asp:TextBox id="txtZip" runat="server" MaxLength="20"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlZip" runat="server" ControlToValidate="txtZip" ErrorMessage="Please enter the zip code" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code" EnableClientScript="false">*</asp:RegularExpressionValidator><br>
+<asp:RequiredFieldValidator id="rqlZip" runat="server" ControlToValidate="txtZip" ErrorMessage="Please enter the zip code">*</asp:RequiredFieldValidator>
+<asp:RegularExpressionValidator id="regZip" runat="server" ControlToValidate="txtZip" ValidationExpression="[A-Za-z0-9 \-]{3,20}" ErrorMessage="Please enter a valid zip code">*</asp:RegularExpressionValidator><br>
 <input type="checkbox" id="chk1" runat="server"> I agree to the terms of use and the privacy policy
-<asp:CustomValidator id="vldPrivacyCheck" runat="server" ErrorMessage="Please agree to the terms of use and the privacy policy" EnableClientScript="false">*</asp:CustomValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:CustomValidator id="vldPrivacyCheck" runat="server" ErrorMessage="Please agree to the terms of use and the privacy policy">*</asp:CustomValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -21,7 +21,7 @@ Sort by: <asp:RadioButtonList id="rblSortBy" runat="server" RepeatDirection="Hor
 <asp:ListItem Value="vcModel2">Model</asp:ListItem>
 <asp:ListItem Value="mPrice">Price</asp:ListItem>
 </asp:RadioButtonList><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Search"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Search"></asp:ImageButton>
 <uc1:rightbannerad id="Rightbannerad1" runat="server"></uc1:rightbannerad>
 </form>
 </body>

@@ -22,12 +22,12 @@ Location: <asp:Label id="lblLocation" runat="server"></asp:Label><br>
 Phone: <asp:Label id="lblPhone" runat="server"></asp:Label><br>
 Description: <asp:Label id="lblDesc" runat="server"></asp:Label><br>
 <asp:Label id="lblDealerDetails" runat="server"></asp:Label><br>
-<asp:ImageButton id="ibtnAskSeller" runat="server" ImageUrl="images/blank.gif" AlternateText="Ask the seller"></asp:ImageButton>
+<asp:ImageButton id="ibtnAskSeller" runat="server" AlternateText="Ask the seller"></asp:ImageButton>
 <asp:Panel id="pnlGarage" runat="server"><asp:LinkButton id="lbnAddGarage" runat="server">Add to my garage</asp:LinkButton></asp:Panel>
 <asp:LinkButton id="lbnEmailaFrieind" runat="server">E-mail a friend</asp:LinkButton>
 <asp:LinkButton id="lbnParts" runat="server">More parts for this vehicle</asp:LinkButton>
 <asp:Label id="lblView" runat="server" Visible="false"></asp:Label>
-<asp:ImageButton id="ibtnBack" runat="server" ImageUrl="images/blank.gif" AlternateText="Back to the results" PostBackUrl="parts_search_results.aspx"></asp:ImageButton>
+<asp:ImageButton id="ibtnBack" runat="server" AlternateText="Back to the results" PostBackUrl="parts_search_results.aspx"></asp:ImageButton>
 <asp:DataGrid id="dgPhotos" runat="server" AutoGenerateColumns="false" ShowHeader="false">
 <Columns>
 <asp:TemplateColumn>

@@ -7,10 +7,10 @@
 <form id="Form1" method="post" runat="server">
 <h1>Post an ad</h1>
 <asp:Label id="lblMessage" runat="server" Visible="false"></asp:Label><br>
-<asp:ImageButton id="iBtnAd1" runat="server" ImageUrl="images/blank.gif" AlternateText="Vehicle for sale"></asp:ImageButton>
-<asp:ImageButton id="iBtnAd2" runat="server" ImageUrl="images/blank.gif" AlternateText="Part for sale"></asp:ImageButton>
-<asp:ImageButton id="iBtnAd3" runat="server" ImageUrl="images/blank.gif" AlternateText="Vehicle wanted"></asp:ImageButton>
-<asp:ImageButton id="iBtnAd4" runat="server" ImageUrl="images/blank.gif" AlternateText="Part wanted"></asp:ImageButton>
+<asp:ImageButton id="iBtnAd1" runat="server" AlternateText="Vehicle for sale"></asp:ImageButton>
+<asp:ImageButton id="iBtnAd2" runat="server" AlternateText="Part for sale"></asp:ImageButton>
+<asp:ImageButton id="iBtnAd3" runat="server" AlternateText="Vehicle wanted"></asp:ImageButton>
+<asp:ImageButton id="iBtnAd4" runat="server" AlternateText="Part wanted"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -10,7 +10,7 @@
 </tr></table>
 <h1>Your ad is posted</h1>
 Thank you, your photos have been uploaded.
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Home"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Home"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -12,18 +12,18 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server" Visible="false"></asp:Label><br>
 Ad title: <asp:TextBox id="txtAdtitle" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlAdtitle" runat="server" ControlToValidate="txtAdtitle" ErrorMessage="Enter the ad title" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlAdtitle" runat="server" ControlToValidate="txtAdtitle" ErrorMessage="Enter the ad title">*</asp:RequiredFieldValidator><br>
 <asp:Label id="lblCategory" runat="server">Vehicle Category</asp:Label>:
 <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Vehicle Category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Vehicle Category">*</asp:RequiredFieldValidator><br>
 <asp:Panel id="pnlPartType" runat="server">
 <asp:Label id="lblPartType" runat="server">Part type</asp:Label>:
 <asp:DropDownList id="ddlPartType" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlPartType" runat="server" ControlToValidate="ddlPartType" InitialValue="Select..." ErrorMessage="Part Type" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlPartType" runat="server" ControlToValidate="ddlPartType" InitialValue="Select..." ErrorMessage="Part Type">*</asp:RequiredFieldValidator>
 </asp:Panel>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make">*</asp:RequiredFieldValidator><br>
 Model: <asp:DropDownList id="ddlModel" runat="server"></asp:DropDownList> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
 <asp:Panel id="pnlVehicle" runat="server">
 Engine: <asp:TextBox id="txtEngine" runat="server" MaxLength="50"></asp:TextBox><br>
@@ -33,25 +33,25 @@ Exterior color: <asp:TextBox id="txtExterior" runat="server" MaxLength="50"></as
 Mileage: <asp:TextBox id="txtMileage" runat="server" MaxLength="50"></asp:TextBox><br>
 </asp:Panel>
 Price: $<asp:TextBox id="txtPrice" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPrice" runat="server" ControlToValidate="txtPrice" ErrorMessage="Enter the price" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:CompareValidator id="cmpPrice" runat="server" ControlToValidate="txtPrice" Operator="DataTypeCheck" Type="Currency" ErrorMessage="Enter a valid price" EnableClientScript="false">*</asp:CompareValidator>
+<asp:RequiredFieldValidator id="rqlPrice" runat="server" ControlToValidate="txtPrice" ErrorMessage="Enter the price">*</asp:RequiredFieldValidator>
+<asp:CompareValidator id="cmpPrice" runat="server" ControlToValidate="txtPrice" Operator="DataTypeCheck" Type="Currency" ErrorMessage="Enter a valid price">*</asp:CompareValidator>
 <input type="checkbox" id="cbPrice" runat="server"><asp:Label id="lblCall" runat="server">Call for price</asp:Label>
 <asp:Label id="lblPrice" runat="server" Visible="false">Wanted</asp:Label>
 <input type="hidden" id="hidPrice" runat="server"><br>
 Description: <asp:TextBox id="txtDescription" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Enter the description" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Enter the description">*</asp:RequiredFieldValidator><br>
 <asp:Panel id="pnlVhlLocation" runat="server">
 <asp:Label id="lblLocation" runat="server">Vehicle Location</asp:Label><br>
 City: <asp:TextBox id="txtCity" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Enter the city" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Enter the city">*</asp:RequiredFieldValidator><br>
 State: <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Select the state" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Select the state">*</asp:RequiredFieldValidator><br>
 </asp:Panel>
 <asp:Label id="lblCInfo" runat="server">Contact Information to Display</asp:Label><br>
 Name: <asp:TextBox id="txtName" runat="server" MaxLength="50"></asp:TextBox><br>
 Phone: <asp:TextBox id="txtPhone" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPhone" runat="server" ControlToValidate="txtPhone" ErrorMessage="Enter the phone" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Continue"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlPhone" runat="server" ControlToValidate="txtPhone" ErrorMessage="Enter the phone">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Continue"></asp:ImageButton>
 </form>
 </body>
 </html>

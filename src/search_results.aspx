@@ -35,9 +35,9 @@ Sort by: <asp:LinkButton id="lnkYear" runat="server" CausesValidation="false">Ye
 </Columns>
 </asp:DataGrid>
 Save this search as: <asp:TextBox id="txtSearchName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlSearchName" runat="server" ControlToValidate="txtSearchName" ErrorMessage="Enter a name for the search" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="images/blank.gif" AlternateText="Save search"></asp:ImageButton>
-<asp:ImageButton id="ibtnUpdate" runat="server" ImageUrl="images/blank.gif" AlternateText="Update search"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlSearchName" runat="server" ControlToValidate="txtSearchName" ErrorMessage="Enter a name for the search">*</asp:RequiredFieldValidator>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Save search"></asp:ImageButton>
+<asp:ImageButton id="ibtnUpdate" runat="server" AlternateText="Update search"></asp:ImageButton>
 </form>
 </body>
 </html>

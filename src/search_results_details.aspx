@@ -31,7 +31,7 @@ Location: <asp:Label id="lblLocation" runat="server"></asp:Label><br>
 Phone: <asp:Label id="lblPhone" runat="server"></asp:Label><br>
 <asp:Label id="lblDesctype" runat="server">Description</asp:Label>: <asp:Label id="lblDesc" runat="server"></asp:Label><br>
 <asp:Label id="lblDealerDetails" runat="server"></asp:Label><asp:Label id="lblDealerDeatails" runat="server"></asp:Label><br>
-<asp:ImageButton id="ibtnContact" runat="server" ImageUrl="images/blank.gif" AlternateText="Contact the seller"></asp:ImageButton>
+<asp:ImageButton id="ibtnContact" runat="server" AlternateText="Contact the seller"></asp:ImageButton>
 <asp:Panel id="pnlGarage" runat="server"><asp:LinkButton id="lbnAddGarage" runat="server">Add to my garage</asp:LinkButton></asp:Panel>
 <asp:LinkButton id="lbnEmailaFrieind" runat="server">E-mail a friend</asp:LinkButton>
 <asp:LinkButton id="lbnParts" runat="server">Parts for this vehicle</asp:LinkButton>

@@ -4,7 +4,7 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <h1>Historical valuation guide</h1>
-<asp:ImageButton id="ibtnSubscribe" runat="server" ImageUrl="images/blank.gif" AlternateText="Subscribe"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubscribe" runat="server" AlternateText="Subscribe"></asp:ImageButton>
 </form>
 </body>
 </html>

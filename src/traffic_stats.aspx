@@ -25,9 +25,9 @@ From: <asp:DropDownList id="ddlFMonth" runat="server">
 <asp:ListItem Value="11">Nov</asp:ListItem>
 <asp:ListItem Value="12">Dec</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="valrFMonth" runat="server" ControlToValidate="ddlFMonth" InitialValue="0" ErrorMessage="Please select the from month" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="valrFMonth" runat="server" ControlToValidate="ddlFMonth" InitialValue="0" ErrorMessage="Please select the from month">*</asp:RequiredFieldValidator>
 <asp:DropDownList id="ddlFYear" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="valrFYear" runat="server" ControlToValidate="ddlFYear" InitialValue="0" ErrorMessage="Please select the from year" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="valrFYear" runat="server" ControlToValidate="ddlFYear" InitialValue="0" ErrorMessage="Please select the from year">*</asp:RequiredFieldValidator>
 To: <asp:DropDownList id="ddlTMonth" runat="server">
 <asp:ListItem Value="0">Select</asp:ListItem>
 <asp:ListItem Value="1">Jan</asp:ListItem>
@@ -43,10 +43,10 @@ To: <asp:DropDownList id="ddlTMonth" runat="server">
 <asp:ListItem Value="11">Nov</asp:ListItem>
 <asp:ListItem Value="12">Dec</asp:ListItem>
 </asp:DropDownList>
-<asp:RequiredFieldValidator id="valrTMonth" runat="server" ControlToValidate="ddlTMonth" InitialValue="0" ErrorMessage="Please select the to month" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="valrTMonth" runat="server" ControlToValidate="ddlTMonth" InitialValue="0" ErrorMessage="Please select the to month">*</asp:RequiredFieldValidator>
 <asp:DropDownList id="ddlTYear" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="valrTYear" runat="server" ControlToValidate="ddlTYear" InitialValue="0" ErrorMessage="Please select the to year" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:ImageButton id="ibtnGo" runat="server" ImageUrl="images/blank.gif" AlternateText="Go"></asp:ImageButton><br>
+<asp:RequiredFieldValidator id="valrTYear" runat="server" ControlToValidate="ddlTYear" InitialValue="0" ErrorMessage="Please select the to year">*</asp:RequiredFieldValidator>
+<asp:ImageButton id="ibtnGo" runat="server" AlternateText="Go"></asp:ImageButton><br>
 <asp:Label id="lblStatusMessage" runat="server" Visible="false">There are no statistics for this period.</asp:Label>
 <table><tr>
 <td valign="top"><div id="Div1" runat="server">

@@ -29,7 +29,7 @@ Address: <asp:Label id="lblCAddress1" runat="server"></asp:Label> <asp:Label id=
 <asp:Label id="lblCity" runat="server"></asp:Label> <asp:Label id="lblState" runat="server"></asp:Label> <asp:Label id="lblZip" runat="server"></asp:Label> <asp:Label id="lblCountry" runat="server"></asp:Label><br>
 Phone: <asp:Label id="lblCPhone" runat="server"></asp:Label> Fax: <asp:Label id="lblCFax" runat="server"></asp:Label><br>
 Website: <asp:HyperLink id="hypWebsite" runat="server"></asp:HyperLink><br>
-<asp:ImageButton id="hlnkContactUs" runat="server" ImageUrl="images/blank.gif" AlternateText="Contact this club"></asp:ImageButton>
+<asp:ImageButton id="hlnkContactUs" runat="server" AlternateText="Contact this club"></asp:ImageButton>
 <asp:HyperLink id="hlnkMeetMembers" runat="server" NavigateUrl="community.aspx">Meet the members</asp:HyperLink>
 <asp:Label id="lblDispImages" runat="server"></asp:Label>
 <div id="conveyor" runat="server"></div>

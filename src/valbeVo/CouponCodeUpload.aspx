@@ -5,7 +5,7 @@
 <form id="Form1" method="post" runat="server" enctype="multipart/form-data">
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Excel file (.xls): <input id="uploadCoupons" type="file" runat="server"><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Upload"></asp:ImageButton>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Upload"></asp:ImageButton>
 <asp:DataGrid id="dgCouponCodes" runat="server" AutoGenerateColumns="true"></asp:DataGrid>
 </form>
 </body>

@@ -5,10 +5,10 @@
 <form id="Form1" method="post" runat="server">
 Member: <asp:DropDownList id="ddlMember" runat="server"></asp:DropDownList><br>
 Expires from: <asp:TextBox id="txtFrmDate" runat="server"></asp:TextBox>
-<asp:ImageButton id="ibtnFrmDate" runat="server" ImageUrl="../images/blank.gif" AlternateText="Calendar"></asp:ImageButton>
+<asp:ImageButton id="ibtnFrmDate" runat="server" AlternateText="Calendar"></asp:ImageButton>
 <asp:Calendar id="idFrmDate" runat="server" Visible="false"></asp:Calendar>
 to: <asp:TextBox id="txtToDate" runat="server"></asp:TextBox>
-<asp:ImageButton id="ibtnToDate" runat="server" ImageUrl="../images/blank.gif" AlternateText="Calendar"></asp:ImageButton>
+<asp:ImageButton id="ibtnToDate" runat="server" AlternateText="Calendar"></asp:ImageButton>
 <asp:Calendar id="idToDate" runat="server" Visible="false"></asp:Calendar>
 <asp:Button id="ibtnSubmit" runat="server" Text="Submit"></asp:Button>
 <asp:Label id="lblDtMsg" runat="server"></asp:Label><br>

@@ -11,7 +11,7 @@ To year: <asp:DropDownList id="ddlTYear" runat="server"></asp:DropDownList><br>
 Link image: <asp:ListBox id="lstFiles" runat="server"></asp:ListBox><br>
 Upload image: <input id="upload" type="file" runat="server">
 <asp:Button id="btnUpload" runat="server" Text="Upload"></asp:Button><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Create link"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Create link"></asp:ImageButton><br>
 <asp:Label id="lblLink" runat="server"></asp:Label><br>
 <textarea id="txtaLinkCode" runat="server"></textarea><br>
 <asp:Label id="lblLinkImg" runat="server"></asp:Label><br>

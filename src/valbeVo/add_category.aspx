@@ -10,9 +10,9 @@ Type: <asp:DropDownList id="ddlType" runat="server">
 <asp:ListItem Value="2">Parts</asp:ListItem>
 </asp:DropDownList><br>
 Category: <asp:TextBox id="txtCategoryName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the category">*</asp:RequiredFieldValidator><br>
 Image: <input id="imgPhoto" type="file" runat="server"><br>
-<asp:ImageButton id="ibtnAdd" runat="server" ImageUrl="../images/blank.gif" AlternateText="Add"></asp:ImageButton>
+<asp:ImageButton id="ibtnAdd" runat="server" AlternateText="Add"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -8,7 +8,7 @@ Make: <asp:DropDownList id="drpMake" runat="server" AutoPostBack="true"></asp:Dr
 Model: <asp:DropDownList id="drpModel" runat="server"></asp:DropDownList><br>
 From year: <asp:DropDownList id="ddlFYear" runat="server"></asp:DropDownList>
 To year: <asp:DropDownList id="ddlTYear" runat="server"></asp:DropDownList>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Create link"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Create link"></asp:ImageButton><br>
 <asp:Label id="lblLink" runat="server"></asp:Label>
 <asp:HyperLink id="hlkSearch" runat="server"></asp:HyperLink>
 </form>

@@ -6,8 +6,8 @@
 <asp:ValidationSummary id="valsMake" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMsg" runat="server"></asp:Label><br>
 Make: <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Please enter the make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Submit"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Please enter the make">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -7,7 +7,7 @@
 Page: <asp:DropDownList id="ddlPage" runat="server"></asp:DropDownList>
 Advertiser: <asp:DropDownList id="ddlMember" runat="server"></asp:DropDownList>
 Banner: <asp:DropDownList id="ddlBannerName" runat="server"></asp:DropDownList>
-<asp:ImageButton id="ibtnSearch" runat="server" ImageUrl="../images/blank.gif" AlternateText="Search"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnSearch" runat="server" AlternateText="Search"></asp:ImageButton><br>
 <asp:Label id="lblMessage" runat="server"></asp:Label>
 <asp:DataGrid id="dgBannerAds" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
 <Columns>

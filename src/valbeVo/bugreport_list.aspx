@@ -16,7 +16,7 @@
 <ItemTemplate><asp:ImageButton id="ibtnFeatured" runat="server" CommandName="BugReported" ImageUrl="../images/blank.gif" AlternateText="Close"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

@@ -5,7 +5,7 @@
 <form id="Form1" method="post" runat="server">
 <a href="add_category.aspx?nav=CAM">Add category</a><br>
 Search: <asp:TextBox id="txtSearch" runat="server" MaxLength="8"></asp:TextBox>
-<asp:ImageButton id="ibtnSearch" runat="server" ImageUrl="../images/blank.gif" AlternateText="Search"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnSearch" runat="server" AlternateText="Search"></asp:ImageButton><br>
 <asp:Label id="lblMessage" runat="server"></asp:Label>
 <asp:DataGrid id="dgCategories" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
 <Columns>

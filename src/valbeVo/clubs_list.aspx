@@ -16,7 +16,7 @@
 <asp:TemplateColumn HeaderText="Actions">
 <ItemTemplate><asp:HyperLink id="hlnkEdit" runat="server" NavigateUrl='<%# "edit_club.aspx?clid=" + DataBinder.Eval(Container.DataItem, "intClub") %>'>Edit</asp:HyperLink>
 <asp:ImageButton id="ibtnFeatured" runat="server" CommandName="Featured" AlternateText="Featured"></asp:ImageButton>
-<asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

@@ -6,9 +6,9 @@
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Next payout: <asp:Label id="lblNextPayout" runat="server"></asp:Label>
 <asp:TextBox id="txtNextPayout" runat="server"></asp:TextBox>
-<asp:ImageButton id="ibtnUpdate" runat="server" ImageUrl="../images/blank.gif" AlternateText="Update"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnUpdate" runat="server" AlternateText="Update"></asp:ImageButton><br>
 Keyword: <asp:TextBox id="txtKeyWord" runat="server" MaxLength="25"></asp:TextBox>
-<asp:ImageButton id="ibtnGo" runat="server" ImageUrl="../images/blank.gif" AlternateText="Go"></asp:ImageButton>
+<asp:ImageButton id="ibtnGo" runat="server" AlternateText="Go"></asp:ImageButton>
 <asp:DataGrid id="dgMembers" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" AllowSorting="true">
 <Columns>
 <asp:BoundColumn DataField="vcUsername" HeaderText="User name" SortExpression="vcUsername"></asp:BoundColumn>

@@ -6,8 +6,8 @@
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 Business category: <asp:TextBox id="txtCategoryName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the business category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnEdit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Save"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the business category">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnEdit" runat="server" AlternateText="Save"></asp:ImageButton>
 </form>
 </body>
 </html>

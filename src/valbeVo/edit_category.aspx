@@ -10,9 +10,9 @@ Type: <asp:DropDownList id="ddlType" runat="server">
 <asp:ListItem Value="2">Parts</asp:ListItem>
 </asp:DropDownList><br>
 Category: <asp:TextBox id="txtCategoryName" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="txtCategoryName" ErrorMessage="Please enter the category">*</asp:RequiredFieldValidator><br>
 Image: <asp:Label id="lblImage" runat="server"></asp:Label> <input id="imgPhoto" type="file" runat="server"><br>
-<asp:ImageButton id="ibtnEdit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Save"></asp:ImageButton>
+<asp:ImageButton id="ibtnEdit" runat="server" AlternateText="Save"></asp:ImageButton>
 </form>
 </body>
 </html>

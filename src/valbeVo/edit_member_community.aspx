@@ -12,7 +12,7 @@ Community profile:
 <asp:ListItem Value="0" Selected="True">No</asp:ListItem>
 </asp:RadioButtonList><br>
 Category: <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Please select the category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Please select the category">*</asp:RequiredFieldValidator><br>
 Years: <asp:DropDownList id="ddlFYear" runat="server"></asp:DropDownList> to <asp:DropDownList id="ddlTYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox><br>
 Model: <asp:ListBox id="lstModel" runat="server" SelectionMode="Multiple"></asp:ListBox> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
@@ -20,8 +20,8 @@ Club: <asp:DropDownList id="ddlClub" runat="server"></asp:DropDownList> or <asp:
 Interests: <asp:TextBox id="txtIandE" runat="server" TextMode="MultiLine"></asp:TextBox><br>
 Photo: <asp:Label id="lblImageName" runat="server"></asp:Label> <asp:Label id="lblView" runat="server" Visible="false"></asp:Label> <input id="commPhoto" type="file" runat="server"><br>
 Go on to the business profile:
-<asp:ImageButton id="ibtnYesContinue" runat="server" ImageUrl="../images/blank.gif" AlternateText="Yes, continue"></asp:ImageButton>
-<asp:ImageButton id="ibtnNoContinue" runat="server" ImageUrl="../images/blank.gif" AlternateText="No, save"></asp:ImageButton>
+<asp:ImageButton id="ibtnYesContinue" runat="server" AlternateText="Yes, continue"></asp:ImageButton>
+<asp:ImageButton id="ibtnNoContinue" runat="server" AlternateText="No, save"></asp:ImageButton>
 </form>
 </body>
 </html>

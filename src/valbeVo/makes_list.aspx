@@ -11,7 +11,7 @@
 <asp:BoundColumn DataField="vcMake" HeaderText="Make"></asp:BoundColumn>
 <asp:HyperLinkColumn Text="Edit" DataNavigateUrlField="intMake" DataNavigateUrlFormatString="edit_Make.aspx?nav=MAM&amp;mid={0}"></asp:HyperLinkColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

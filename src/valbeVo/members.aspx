@@ -5,7 +5,7 @@
 <form id="Form1" method="post" runat="server">
 <a href="add_member.aspx?nav=UML&amp;type=m">Add member</a><br>
 Search: <asp:TextBox id="txtKeyWord" runat="server" MaxLength="25"></asp:TextBox>
-<asp:ImageButton id="ibtnGo" runat="server" ImageUrl="../images/blank.gif" AlternateText="Go"></asp:ImageButton><br>
+<asp:ImageButton id="ibtnGo" runat="server" AlternateText="Go"></asp:ImageButton><br>
 <asp:Label id="lblMessage" runat="server"></asp:Label>
 <asp:DataGrid id="dgMembers" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" AllowSorting="true">
 <Columns>

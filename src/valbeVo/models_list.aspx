@@ -12,7 +12,7 @@
 <asp:BoundColumn DataField="vcModel" HeaderText="Model"></asp:BoundColumn>
 <asp:HyperLinkColumn Text="Edit" DataNavigateUrlField="intModel" DataNavigateUrlFormatString="edit_model.aspx?nav=MOM&amp;mid={0}"></asp:HyperLinkColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

@@ -11,15 +11,15 @@ Subscribers: <asp:ListBox id="lstEmail1" runat="server"></asp:ListBox>
 <asp:Button id="btnRemove" runat="server" Text="Remove" CausesValidation="false"></asp:Button>
 Send to: <asp:ListBox id="lstEmail2" runat="server"></asp:ListBox><br>
 Subject: <asp:TextBox id="txtSubject" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrSubject" runat="server" ControlToValidate="txtSubject" ErrorMessage="Enter the subject" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrSubject" runat="server" ControlToValidate="txtSubject" ErrorMessage="Enter the subject">*</asp:RequiredFieldValidator><br>
 <asp:RadioButton id="rdoNewsLetter" runat="server" GroupName="grpSend" Text="Newsletter" AutoPostBack="true"></asp:RadioButton>
 <asp:RadioButton id="rdoMessage" runat="server" GroupName="grpSend" Text="Message" AutoPostBack="true"></asp:RadioButton>
 <asp:RadioButton id="rdoNewsMsg" runat="server" GroupName="grpSend" Text="Newsletter and message" AutoPostBack="true"></asp:RadioButton><br>
 <asp:Label id="lblTitle" runat="server" Visible="false">Text:</asp:Label>
 <asp:TextBox id="txtDescription" runat="server" TextMode="MultiLine" Visible="false"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Enter the newsletter" Enabled="false" EnableClientScript="false">*</asp:RequiredFieldValidator>
+<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Enter the newsletter" Enabled="false">*</asp:RequiredFieldValidator>
 <asp:TextBox id="txtMessage" runat="server" TextMode="MultiLine" Visible="false"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMessage" runat="server" ControlToValidate="txtMessage" ErrorMessage="Enter the message" Enabled="false" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlMessage" runat="server" ControlToValidate="txtMessage" ErrorMessage="Enter the message" Enabled="false">*</asp:RequiredFieldValidator><br>
 <asp:Button id="btnSend" runat="server" Text="Send" Visible="false"></asp:Button>
 </form>
 </body>

@@ -8,23 +8,23 @@
 Member: <asp:Label id="lblMid" runat="server"></asp:Label> Plan: <asp:Label id="lblPlan" runat="server"></asp:Label> Expires: <asp:Label id="lblExDate" runat="server"></asp:Label><br>
 <asp:Label id="lblInfo" runat="server"></asp:Label><br>
 Ad title: <asp:TextBox id="txtAdtitle" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlAdtitle" runat="server" ControlToValidate="txtAdtitle" ErrorMessage="Enter Ad Title" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlAdtitle" runat="server" ControlToValidate="txtAdtitle" ErrorMessage="Enter Ad Title">*</asp:RequiredFieldValidator><br>
 Price: <asp:TextBox id="txtPrice" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPrice" runat="server" ControlToValidate="txtPrice" ErrorMessage="Enter Price" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:CompareValidator id="cmpPrice" runat="server" ControlToValidate="txtPrice" Operator="DataTypeCheck" Type="Double" ErrorMessage="Enter a valid Price" EnableClientScript="false">*</asp:CompareValidator>
+<asp:RequiredFieldValidator id="rqlPrice" runat="server" ControlToValidate="txtPrice" ErrorMessage="Enter Price">*</asp:RequiredFieldValidator>
+<asp:CompareValidator id="cmpPrice" runat="server" ControlToValidate="txtPrice" Operator="DataTypeCheck" Type="Double" ErrorMessage="Enter a valid Price">*</asp:CompareValidator>
 <input id="cbPrice" type="checkbox" runat="server"><asp:Label id="lblCall" runat="server">Call for price</asp:Label>
 <asp:Label id="lblPrice" runat="server" Visible="false">Wanted</asp:Label>
 <asp:CheckBox id="chkPrice" runat="server" Visible="false"></asp:CheckBox>
 <input id="hidPrice" type="hidden" runat="server"><br>
 Year: <asp:DropDownList id="ddlYear" runat="server"></asp:DropDownList><br>
 Make: <asp:DropDownList id="ddlMake" runat="server" AutoPostBack="true"></asp:DropDownList> or <asp:TextBox id="txtMake" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlMake" runat="server" ControlToValidate="txtMake" ErrorMessage="Enter Make">*</asp:RequiredFieldValidator><br>
 Model: <asp:DropDownList id="ddlModel" runat="server"></asp:DropDownList> or <asp:TextBox id="txtModel" runat="server" MaxLength="50"></asp:TextBox><br>
 <asp:Label id="lblCategory" runat="server"></asp:Label>: <asp:DropDownList id="ddlCategory" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Select Category" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCategory" runat="server" ControlToValidate="ddlCategory" InitialValue="Select..." ErrorMessage="Select Category">*</asp:RequiredFieldValidator><br>
 <asp:Panel id="pnlPartType" runat="server">
 <asp:Label id="lblPartType" runat="server">Part type</asp:Label>: <asp:DropDownList id="ddlPartType" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlPartType" runat="server" ControlToValidate="ddlPartType" InitialValue="Select..." ErrorMessage="Select Part Type" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlPartType" runat="server" ControlToValidate="ddlPartType" InitialValue="Select..." ErrorMessage="Select Part Type">*</asp:RequiredFieldValidator><br>
 </asp:Panel>
 <asp:Panel id="pnlVehicle" runat="server">
 Engine: <asp:TextBox id="txtEngine" runat="server" MaxLength="50"></asp:TextBox><br>
@@ -34,20 +34,20 @@ Exterior colour: <asp:TextBox id="txtExterior" runat="server" MaxLength="50"></a
 Mileage: <asp:TextBox id="txtMileage" runat="server" MaxLength="50"></asp:TextBox><br>
 </asp:Panel>
 Description: <asp:TextBox id="txtDescription" runat="server" TextMode="MultiLine"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Enter Description" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Enter Description">*</asp:RequiredFieldValidator><br>
 <asp:Panel id="pnlVhlLocation" runat="server">
 <asp:Label id="lblLocation" runat="server"></asp:Label><br>
 City: <asp:TextBox id="txtCity" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Enter City" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlCity" runat="server" ControlToValidate="txtCity" ErrorMessage="Enter City">*</asp:RequiredFieldValidator><br>
 State: <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList>
-<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Select State" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="rqlState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Select State">*</asp:RequiredFieldValidator><br>
 </asp:Panel>
 <asp:Label id="lblCInfo" runat="server"></asp:Label><br>
 Name: <asp:TextBox id="txtName" runat="server" MaxLength="50"></asp:TextBox><br>
 Phone: <asp:TextBox id="txtPhone" runat="server" MaxLength="50"></asp:TextBox>
-<asp:RequiredFieldValidator id="rqlPhone" runat="server" ControlToValidate="txtPhone" ErrorMessage="Enter Phone" EnableClientScript="false">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnSubmit" runat="server" ImageUrl="../images/blank.gif" AlternateText="Submit"></asp:ImageButton>
-<asp:ImageButton id="ibtnUploadPhotos" runat="server" ImageUrl="../images/blank.gif" AlternateText="Upload photos"></asp:ImageButton>
+<asp:RequiredFieldValidator id="rqlPhone" runat="server" ControlToValidate="txtPhone" ErrorMessage="Enter Phone">*</asp:RequiredFieldValidator><br>
+<asp:ImageButton id="ibtnSubmit" runat="server" AlternateText="Submit"></asp:ImageButton>
+<asp:ImageButton id="ibtnUploadPhotos" runat="server" AlternateText="Upload photos"></asp:ImageButton>
 </form>
 </body>
 </html>

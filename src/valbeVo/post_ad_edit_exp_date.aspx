@@ -7,8 +7,8 @@
 <asp:Label id="lblMsg" runat="server"></asp:Label><br>
 <asp:Label id="lblHead" runat="server"></asp:Label>
 <asp:TextBox id="txtDate" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrEdate" runat="server" ControlToValidate="txtDate" ErrorMessage="Enter the expiry date" EnableClientScript="false">*</asp:RequiredFieldValidator>
-<asp:ImageButton id="ibtnUpdate" runat="server" ImageUrl="../images/blank.gif" AlternateText="Update"></asp:ImageButton>
+<asp:RequiredFieldValidator id="valrEdate" runat="server" ControlToValidate="txtDate" ErrorMessage="Enter the expiry date">*</asp:RequiredFieldValidator>
+<asp:ImageButton id="ibtnUpdate" runat="server" AlternateText="Update"></asp:ImageButton>
 </form>
 </body>
 </html>

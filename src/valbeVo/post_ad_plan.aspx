@@ -15,9 +15,9 @@ Plan costs: 1 photo <asp:Label id="lblCost3" runat="server"></asp:Label>,
 12 photos <asp:Label id="lblCost2" runat="server"></asp:Label>,
 24 photos <asp:Label id="lblCost1" runat="server"></asp:Label>
 </asp:Panel>
-<asp:ImageButton id="ibtnType1" runat="server" ImageUrl="../images/blank.gif" AlternateText="1 photo"></asp:ImageButton>
-<asp:ImageButton id="ibtnType2" runat="server" ImageUrl="../images/blank.gif" AlternateText="12 photos"></asp:ImageButton>
-<asp:ImageButton id="ibtnType3" runat="server" ImageUrl="../images/blank.gif" AlternateText="24 photos"></asp:ImageButton>
+<asp:ImageButton id="ibtnType1" runat="server" AlternateText="1 photo"></asp:ImageButton>
+<asp:ImageButton id="ibtnType2" runat="server" AlternateText="12 photos"></asp:ImageButton>
+<asp:ImageButton id="ibtnType3" runat="server" AlternateText="24 photos"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -14,7 +14,7 @@
 <asp:HyperLinkColumn Text="View" DataNavigateUrlField="intTestmonialid" DataNavigateUrlFormatString="view_testimonial.aspx?tid={0}"></asp:HyperLinkColumn>
 <asp:HyperLinkColumn Text="Edit" DataNavigateUrlField="intTestmonialid" DataNavigateUrlFormatString="edit_testimonial.aspx?nav=TSM&amp;tid={0}"></asp:HyperLinkColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

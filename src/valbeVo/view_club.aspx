@@ -16,10 +16,10 @@ Members: <asp:Label id="lblNoMembers" runat="server"></asp:Label><br>
 Restrictions: <asp:Label id="lblRestrictions" runat="server"></asp:Label><br>
 Newsletter: <asp:Label id="lblNewsletter" runat="server"></asp:Label>
 <asp:DropDownList id="drpNewsLetter" runat="server" Visible="false"></asp:DropDownList>
-<asp:RequiredFieldValidator id="RedrpNewsLetter" runat="server" ControlToValidate="drpNewsLetter" Enabled="false" EnableClientScript="false"></asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="RedrpNewsLetter" runat="server" ControlToValidate="drpNewsLetter" Enabled="false"></asp:RequiredFieldValidator><br>
 Dues: <asp:Label id="lblDues" runat="server"></asp:Label>
 <asp:TextBox id="txtDues" runat="server" Visible="false"></asp:TextBox>
-<asp:RequiredFieldValidator id="RetxtDues" runat="server" ControlToValidate="txtDues" Enabled="false" EnableClientScript="false"></asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="RetxtDues" runat="server" ControlToValidate="txtDues" Enabled="false"></asp:RequiredFieldValidator><br>
 Referral code: <asp:Label id="lblRefCode" runat="server"></asp:Label><br>
 About: <asp:Label id="lblAbout" runat="server"></asp:Label><br>
 Contact: <asp:Label id="lblCFirstName" runat="server"></asp:Label> <asp:Label id="lblCLastName" runat="server"></asp:Label><br>
