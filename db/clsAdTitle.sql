@@ -290,7 +290,8 @@ BEGIN
 END //
 DELIMITER ;
 
--- GetMyAds: a member's (or dealer's) ads, not deleted; @vcCriteria, when given, is one ad id
+-- GetMyAds: a member's (or dealer's) placed ads (with a plan: an ad whose charge was declined has
+-- none), not deleted; @vcCriteria, when given, is one ad id
 -- (dealers_our_ads). Sort columns dtDate2, exDate2, vcMake2, vcModel2, vcYear, mPrice.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetMyAds(IN p_intMemberId INT, IN p_vcCriteria VARCHAR(10))
@@ -301,7 +302,7 @@ BEGIN
     FROM tblAdTitle a
     LEFT JOIN tblMake mk ON mk.intMake = a.intMake
     LEFT JOIN tblModel md ON md.intModel = a.intModel
-   WHERE a.intMemberId = p_intMemberId AND a.intStatus <> 3 AND IFNULL(a.bInventory, 0) = 0
+   WHERE a.intMemberId = p_intMemberId AND a.intStatus <> 3 AND IFNULL(a.bInventory, 0) = 0 AND a.intAdPlan IS NOT NULL
      AND (IFNULL(p_vcCriteria, '') = '' OR a.intAdTitle = p_vcCriteria);
 END //
 DELIMITER ;
@@ -603,7 +604,9 @@ BEGIN
     ' LEFT JOIN tblCategory e ON e.intCategoryID = A.intCategoryID',
     ' WHERE IFNULL(A.bInventory, 0) = 0 AND ((A.intStatus IN (2, 4) AND A.exDate >= NOW())',
     '   OR (A.intMemberId = ? AND A.intStatus <> 3)) ',
-    REPLACE(REPLACE(IFNULL(p_vcSearch, ''), ' as varchar)', ' as char)'), ' AS varchar)', ' as char)'),
+    -- SQL Server reads "1968order by" as 1968 and then order by: give MariaDB the space
+    REGEXP_REPLACE(REPLACE(REPLACE(IFNULL(p_vcSearch, ''), ' as varchar)', ' as char)'), ' AS varchar)', ' as char)'),
+                   '(?i)([0-9])(order\\s+by)', '\\1 \\2'),
     IF(IFNULL(p_vcorderby, '') <> '' AND LOCATE('order by', LOWER(IFNULL(p_vcSearch, ''))) = 0,
        CONCAT(' order by ', p_vcorderby), ''));
   SET @searchMember = p_vcMemberID;

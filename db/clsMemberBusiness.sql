@@ -62,14 +62,17 @@ DELIMITER ;
 
 -- ---------------------------------------------------------------- issue 8: dealers
 -- MemberBuisnessFeatured: a paid dealer's business is featured; a dealer who has no business
--- profile yet gets an empty one (filled in later by MemberBuisnessInsert).
+-- profile yet gets an empty one in the dealer's country (the pages bind the State list from it),
+-- filled in later by MemberBuisnessInsert.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE MemberBuisnessFeatured(IN p_intMemberId INT, IN p_bFeatured TINYINT)
 BEGIN
   IF EXISTS (SELECT 1 FROM tblMemberBusiness WHERE intMemberId = p_intMemberId) THEN
     UPDATE tblMemberBusiness SET bFeatured = IFNULL(p_bFeatured, 0) WHERE intMemberId = p_intMemberId;
   ELSE
-    INSERT INTO tblMemberBusiness (intMemberId, bCater, bFeatured) VALUES (p_intMemberId, 0, IFNULL(p_bFeatured, 0));
+    INSERT INTO tblMemberBusiness (intMemberId, bCater, bFeatured, intCountry)
+      VALUES (p_intMemberId, 0, IFNULL(p_bFeatured, 0),
+              IFNULL((SELECT intCountry FROM tblMember WHERE intMemberId = p_intMemberId), 233));
   END IF;
 END //
 DELIMITER ;

@@ -27,9 +27,9 @@ namespace Classic
 					// "a.jpg" becomes "<path>/a.jpg". With any other type, only the label is
 					// filled.
 					if (Request.QueryString["type"] == "c")
-						imgView.ImageUrl = System.Configuration.ConfigurationSettings.AppSettings["CommunityPath"] + "/" + Request.Cookies["vcImage"].Value;
+						imgView.ImageUrl = "~/" + System.Configuration.ConfigurationSettings.AppSettings["CommunityPath"] + "/" + Request.Cookies["vcImage"].Value;
 					if (Request.QueryString["type"] == "b")
-						imgView.ImageUrl = System.Configuration.ConfigurationSettings.AppSettings["BusinessPath"] + "/" + Request.Cookies["vcImage"].Value;
+						imgView.ImageUrl = "~/" + System.Configuration.ConfigurationSettings.AppSettings["BusinessPath"] + "/" + Request.Cookies["vcImage"].Value;
 
 				}
 			}

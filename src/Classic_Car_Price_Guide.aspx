@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.Classic_Car_Price_Guide" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>Classic car price guide</title>
 <script>
@@ -38,6 +39,7 @@ function fnValidateForm() {
 </head>
 <body onload="loadYears()">
 <form id="Form1" method="post" runat="server">
+<asp:LoginView id="lvMember" runat="server"><LoggedInTemplate><uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members></LoggedInTemplate></asp:LoginView>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblSummary" runat="server"></asp:Label>
 <asp:Label id="lblMessage" runat="server"></asp:Label>

@@ -1,7 +1,10 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="Classic.LeftPart_homeNew" %>
+<script type="text/javascript">
+function Clear(id) { var t = document.getElementById(id); if (t.value == t.defaultValue) t.value = ''; }
+</script>
 <div id="featuredMember">
 <asp:Repeater id="rptMember" runat="server">
-<ItemTemplate><a href="members_profile.aspx?mid=<%# DataBinder.Eval(Container.DataItem, "intMemberId") %>"><%# DataBinder.Eval(Container.DataItem, "vcUserName") %></a></ItemTemplate>
+<ItemTemplate><a href="members_profile.aspx?prfid=<%# DataBinder.Eval(Container.DataItem, "intMemberId") %>"><%# DataBinder.Eval(Container.DataItem, "vcUserName") %></a></ItemTemplate>
 </asp:Repeater>
 <asp:Label id="lblUserName" runat="server"></asp:Label>
 </div>

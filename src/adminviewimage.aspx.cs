@@ -45,9 +45,9 @@ namespace Classic
 						logoImg.Visible=true;
 						lblTitle.Visible=true;
 						if(Request.QueryString["type"].ToString()=="c")
-							imgView.ImageUrl=ConfigurationSettings.AppSettings["CommunityPath"] + "/" + imgc;
+							imgView.ImageUrl="~/" + ConfigurationSettings.AppSettings["CommunityPath"] + "/" + imgc;
 						if(Request.QueryString["type"].ToString()=="b")
-							imgView.ImageUrl=ConfigurationSettings.AppSettings["BusinessPath"] + "/" + imgc;
+							imgView.ImageUrl="~/" + ConfigurationSettings.AppSettings["BusinessPath"] + "/" + imgc;
 					}
 					Request.Cookies.Remove("vcImage");
 				}
@@ -66,11 +66,11 @@ namespace Classic
 							lblImage.Text=Server.HtmlEncode(Server.UrlDecode(Request.QueryString["title"].ToString()));
 						else
 							lblImage.Text="";
-						imgView.ImageUrl=ConfigurationSettings.AppSettings["AdImagesPath"] + "/" + Request.QueryString["id"] + "/" + imgname;
+						imgView.ImageUrl="~/" + ConfigurationSettings.AppSettings["AdImagesPath"] + "/" + Request.QueryString["id"] + "/" + imgname;
 					}
 					else
 					{
-						imgView.ImageUrl="images\\no-photo.jpg";
+						imgView.ImageUrl="~/images\\no-photo.jpg";
 						lblImage.Text="";
 					}
 				}
@@ -86,10 +86,10 @@ namespace Classic
 						lnkCloseWin.Visible=true;
 						logoImg.Visible=true;
 						lblTitle.Visible=true;
-						imgView.ImageUrl=ConfigurationSettings.AppSettings["CommunityPath"] + "//" + imgname;
+						imgView.ImageUrl="~/" + ConfigurationSettings.AppSettings["CommunityPath"] + "//" + imgname;
 					}
 					else
-						imgView.ImageUrl="images\\no-photo.jpg";
+						imgView.ImageUrl="~/images\\no-photo.jpg";
 				}
 				
 				if (Request.QueryString["imageb"]!=null)
@@ -103,10 +103,10 @@ namespace Classic
 						string imgname=Request.QueryString["imageb"];
 						imgname=imgname.Replace("_imgcrop","");
 						lblImage.Text=Server.HtmlEncode(imgname);
-						imgView.ImageUrl=ConfigurationSettings.AppSettings["BusinessPath"] + "//" + imgname;
+						imgView.ImageUrl="~/" + ConfigurationSettings.AppSettings["BusinessPath"] + "//" + imgname;
 					}
 					else
-						imgView.ImageUrl="images\\no-photo.jpg";
+						imgView.ImageUrl="~/images\\no-photo.jpg";
 				}
 
 				if (Request.QueryString["imagecl"]!=null)
@@ -120,10 +120,10 @@ namespace Classic
 						lnkCloseWin.Visible=true;
 						logoImg.Visible=true;
 						lblTitle.Visible=true;
-						imgView.ImageUrl=ConfigurationSettings.AppSettings["ClubPath"] + "//" + imgname;
+						imgView.ImageUrl="~/" + ConfigurationSettings.AppSettings["ClubPath"] + "//" + imgname;
 					}
 					else
-						imgView.ImageUrl="images\\no-photo.jpg";
+						imgView.ImageUrl="~/images\\no-photo.jpg";
 				}
 
 				if (Request.QueryString["imagehvt"]!=null)
@@ -192,10 +192,10 @@ namespace Classic
 							PageCaption.InnerText="Antique Car Values";
 						}
 						else
-							imgView.ImageUrl="images\\no-photo.jpg";
+							imgView.ImageUrl="~/images\\no-photo.jpg";
 					}
 					else
-						imgView.ImageUrl="images\\no-photo.jpg";
+						imgView.ImageUrl="~/images\\no-photo.jpg";
 				}
 			}
 		}		

@@ -1,6 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.car_newtopic" %>
 <html>
-<head><title>New topic</title></head>
+<head><title>New topic</title>
+<script type="text/javascript">
+function validateMessage() { var t = document.getElementById('txtMessage'); t.value = t.value.replace(/^\s+|\s+$/g, ''); return true; }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>

@@ -1,6 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.car_postreply" %>
 <html>
-<head><title>Post reply</title></head>
+<head><title>Post reply</title>
+<script type="text/javascript">
+function validateReply() { var t = document.getElementById('txtReply'); t.value = t.value.replace(/^\s+|\s+$/g, ''); return true; }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <h2><asp:Label id="lblTopic" runat="server"></asp:Label></h2>

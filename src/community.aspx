@@ -1,6 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.community" %>
 <html>
-<head><title>Community</title></head>
+<head><title>Community</title>
+<script language="javascript">function fillup(){ var c=document.getElementById('conveyor'); if(c && typeof leftrightslide!='undefined') c.innerHTML=leftrightslide.join(' '); }</script>
+</head>
 <body>
 <form id="Form1" method="post" runat="server">
 <h1>Community</h1>

@@ -400,7 +400,7 @@ namespace Classic
 				{
 					string hover = "";
 					strJsArray+="leftrightslide["+intMembers+"] = '<a href=members_profile.aspx?prfid="+dt.Rows[intMembers%count]["intMemberId"]+
-						"><img id=\"imgPhoto" + intMembers  + "\" src=\"MakeThumbNail.aspx?h=120&w=90&&prof="+ System.Configuration.ConfigurationSettings.AppSettings["CommunityPath"].ToString() + dt.Rows[intMembers%count]["vcImage"].ToString().Replace("'","\\'") +
+						"><img id=\"imgPhoto" + intMembers  + "\" src=\"MakeThumbNail.aspx?h=120&w=90&&prof="+ System.Configuration.ConfigurationSettings.AppSettings["CommunityPath"].ToString() + "/" + dt.Rows[intMembers%count]["vcImage"].ToString().Replace("'","\\'") +
 						"&img="+dt.Rows[intMembers%count]["vcImage"].ToString().Replace("'","\\'") +"\" border=\"1\" Title=\"" + dt.Rows[intMembers%count]["vcImage"].ToString().Replace("'","\\'") + "\" " +
 						"onmouseover=\"" +  hover +	"\";></a>'\n";
 				}
@@ -412,7 +412,7 @@ namespace Classic
 				{
 					string hover = "";
 					strJsArray+="leftrightslide["+intMembers+"] = '<a href=members_profile.aspx?prfid="+dt.Rows[intMembers]["intMemberId"]+
-						"><img id=\"imgPhoto" + intMembers  + "\" src=\"MakeThumbNail.aspx?h=120&w=90&&prof="+ System.Configuration.ConfigurationSettings.AppSettings["CommunityPath"].ToString() + dt.Rows[intMembers]["vcImage"].ToString().Replace("'","\\'") +
+						"><img id=\"imgPhoto" + intMembers  + "\" src=\"MakeThumbNail.aspx?h=120&w=90&&prof="+ System.Configuration.ConfigurationSettings.AppSettings["CommunityPath"].ToString() + "/" + dt.Rows[intMembers]["vcImage"].ToString().Replace("'","\\'") +
 						"&img="+dt.Rows[intMembers]["vcImage"].ToString().Replace("'","\\'") +"\" border=\"1\" Title=\"" + dt.Rows[intMembers]["vcImage"].ToString().Replace("'","\\'") + "\" " +
 						"onmouseover=\"" +  hover +	"\";></a>'\n";
 				}

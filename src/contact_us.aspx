@@ -1,6 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.contact_us" %>
 <html>
-<head><title>Contact us</title></head>
+<head><title>Contact us</title>
+<script type="text/javascript">
+function fun() { var t = document.getElementById('txtAddress'); t.value = t.value.substring(0, 50); }
+function fun1() { var t = document.getElementById('txtComments'); t.value = t.value.substring(0, 7000); }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <h1>Contact us</h1>

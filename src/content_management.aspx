@@ -1,9 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.content_management" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="Classic" %>
 <html>
 <head><title>My web site: content</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>My web site: content</h1>
 <asp:ValidationSummary id="valsContentmgmt" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>

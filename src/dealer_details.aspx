@@ -1,6 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealer_details" %>
 <html>
-<head><title>Dealer details</title></head>
+<head><title>Dealer details</title>
+<script language="javascript">function fillup(){ var c=document.getElementById('conveyor'); if(c && typeof leftrightslide!='undefined') c.innerHTML=leftrightslide.join(' '); }
+function fnwinPopup(id) { window.open('search_results_details.aspx?aid=' + id, 'window', 'scrollbars=1,resizable=1,width=900,height=600'); }</script>
+</head>
 <body>
 <form id="Form1" method="post" runat="server">
 <span id="PageCaption" runat="server"></span>

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_add_vehicle_to_inventory" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title>Add vehicle to inventory</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Add vehicle to inventory</h1>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>

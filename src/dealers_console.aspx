@@ -1,9 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_console" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="rightbannerad" Src="rightbannerad.ascx" %>
 <html>
 <head><title>Dealer console</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Dealer console</h1>
 <asp:Label id="lblUsername" runat="server"></asp:Label><br>
 <asp:Label id="lblEmail" runat="server"></asp:Label><br>

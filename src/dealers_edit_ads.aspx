@@ -1,8 +1,13 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_edit_ads" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
-<head><title>Edit ad</title></head>
+<head><title>Edit ad</title>
+<script type="text/javascript">
+function fnPriceChange() { var c = document.getElementById('cbPrice'); if (c) c.checked = false; }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Edit ad</h1>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_edit_ads_photos" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title>Edit ad photos</title></head>
 <body>
 <form id="Form1" method="post" runat="server" enctype="multipart/form-data">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Edit ad photos</h1>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMsg" runat="server"></asp:Label><br>

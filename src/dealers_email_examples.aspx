@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_email_examples" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title><%= strTitle %></title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1><%= strHead %></h1>
 <asp:Label id="lblBrief" runat="server"></asp:Label><br>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>

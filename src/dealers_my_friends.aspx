@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_my_friends" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title>My friends</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>My friends</h1>
 <input type="hidden" id="hdnSort" runat="server"><input type="hidden" id="hdnSortOrder" runat="server">
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
@@ -13,7 +15,7 @@ Sort by: <asp:LinkButton id="lnkName" runat="server" OnClick="Sort_Name">Name</a
 <Columns>
 <asp:BoundColumn DataField="intMemberId" HeaderText="Friend"></asp:BoundColumn>
 <asp:TemplateColumn HeaderText="Name">
-<ItemTemplate><a href='members_profile.aspx?mid=<%# DataBinder.Eval(Container.DataItem, "intMemberId") %>'><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem, "vcUsername").ToString()) %></a></ItemTemplate>
+<ItemTemplate><a href='members_profile.aspx?prfid=<%# DataBinder.Eval(Container.DataItem, "intMemberId") %>'><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem, "vcUsername").ToString()) %></a></ItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="Location">
 <ItemTemplate><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem, "vcState").ToString()) %></ItemTemplate>

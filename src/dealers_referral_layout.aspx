@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_referral_layout" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title>Our referrals</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Our referrals</h1>
 Referral amount: $<asp:Label id="lblRefAmt" runat="server"></asp:Label><br>
 Next payout: <asp:Label id="lblNextPayout" runat="server"></asp:Label><br>

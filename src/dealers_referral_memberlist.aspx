@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_referral_memberlist" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title>Members who used our referral</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Members who used our referral</h1>
 <asp:Label id="lblMsg" runat="server"></asp:Label><br>
 <input type="hidden" id="hdnSort" runat="server">

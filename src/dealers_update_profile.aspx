@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_update_profile" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <html>
 <head><title>My profile</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Profile of <asp:Label id="lblName" runat="server"></asp:Label></h1>
 Plan: <asp:Label id="lblPlan" runat="server"></asp:Label> <a id="lnkUpgrade" runat="server" href="dealer_upgrade_plan.aspx">Upgrade</a><br>
 Last payment: <asp:Label id="lblLastPaymentDt" runat="server"></asp:Label><br>

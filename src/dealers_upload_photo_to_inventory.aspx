@@ -1,9 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.dealers_upload_photo_to_inventory" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_dealers" Src="toppart_dealers.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="rightbannerad" Src="rightbannerad.ascx" %>
 <html>
 <head><title>Upload vehicle photos</title></head>
 <body>
 <form id="Form1" method="post" runat="server" enctype="multipart/form-data">
+<uc1:toppart_dealers id="toppart_dealers1" runat="server"></uc1:toppart_dealers>
 <h1>Upload vehicle photos</h1>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label>

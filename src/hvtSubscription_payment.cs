@@ -627,6 +627,7 @@ namespace Classic
 					objAd = null;
 				}
 				// After that Redirect The User to the valuation guide page
+				Session["hvtSubscribed"]="true";
 				Response.Redirect("members_my_valuation_guide.aspx");
 			}
 			else

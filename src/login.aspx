@@ -10,7 +10,7 @@ User name: <asp:TextBox id="txtUserName" runat="server" MaxLength="20"></asp:Tex
 Password: <asp:TextBox id="txtPassword" runat="server" TextMode="Password" MaxLength="12"></asp:TextBox>
 <asp:RequiredFieldValidator id="RetxtPassword" runat="server" ControlToValidate="txtPassword" ErrorMessage="Please enter the password">*</asp:RequiredFieldValidator><br>
 <asp:ImageButton id="ibtnLogin" runat="server" AlternateText="Login"></asp:ImageButton>
-<a href="forgot_password.aspx">Forgot password</a>
+<a href="Admin/forgot_password.aspx">Forgot password</a>
 </form>
 </body>
 </html>

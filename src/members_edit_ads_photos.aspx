@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_edit_ads_photos" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>Edit ad photos</title></head>
 <body>
 <form id="Form1" method="post" runat="server" enctype="multipart/form-data">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1>Edit ad photos</h1>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server" Visible="false"></asp:Label>

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_email_examples" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title><%= strTitle %></title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1><%= strHead %></h1>
 <asp:Label id="lblBrief" runat="server"></asp:Label><br>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>

@@ -1,9 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_home" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="rightbannerad" Src="rightbannerad.ascx" %>
 <html>
 <head><title>Member console</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1>Member console</h1>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 <asp:Label id="lblUsername" runat="server"></asp:Label><br>

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_my_ads" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>My ads</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1>My ads</h1>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 <input type="hidden" id="hdnSort" runat="server">

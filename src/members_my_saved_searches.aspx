@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_my_saved_searches" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>My saved searches</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1>My saved searches</h1>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
 <asp:DataGrid id="dgSavedSearch" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_my_valuation_guide" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>My valuation guide</title><script src="valuation_guide.js"></script></head>
 <body onload="initGuide()">
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <asp:Label id="lblMsg" runat="server"></asp:Label>
 <input id="hidYear" type="hidden" runat="server"><input id="hidQYear" type="hidden" runat="server"><input id="hidYearFrm" type="hidden" runat="server">
 <input id="hidMakeStr" type="hidden" runat="server"><input id="hidModelStr" type="hidden" runat="server">

@@ -151,7 +151,7 @@ namespace Classic
                     {
                         Email = reader["vcMEmail"].ToString();
                     }
-                    this.imgPhoto.ImageUrl = "MakeThumbNail.aspx?h=366&w=275&prof=" + ConfigurationSettings.AppSettings["CommunityPath"] + str.ToString().Trim() + "&img=" + str.ToString().Trim();
+                    this.imgPhoto.ImageUrl = "MakeThumbNail.aspx?h=366&w=275&prof=" + ConfigurationSettings.AppSettings["CommunityPath"] + "/" + str.ToString().Trim() + "&img=" + str.ToString().Trim();
                 }
                 reader.Close();
             }

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_referral_memberlist" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>Members who used my referral</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1>Members who used my referral</h1>
 <asp:Label id="lblMsg" runat="server"></asp:Label><br>
 <input type="hidden" id="hdnSort" runat="server">

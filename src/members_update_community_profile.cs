@@ -45,9 +45,7 @@ namespace Classic
                 clsCommunity objComm = new clsCommunity();
                 objComm.IntMemberId = Convert.ToInt32(Request.Cookies["mid"].Value);
                 SqlDataReader dr = objComm.CommunitySelectByIntMemberId();
-                // vcImage is shared with the business profile page: start it empty so that only the
-                // community photo (read below) is kept as the photo the update saves.
-                Response.Cookies["vcImage"].Value = "";
+                Response.Cookies["vcCommImage"].Value = "";
                 while (dr.Read())
                 {
                     if (dr["bProfile"] != DBNull.Value)
@@ -97,6 +95,7 @@ namespace Classic
                     if (dr["vcImage"] != DBNull.Value)
                     {
                         Response.Cookies["vcImage"].Value = (string)dr["vcImage"];
+                        Response.Cookies["vcCommImage"].Value = (string)dr["vcImage"];
                         if (Response.Cookies["vcImage"].Value.Length > 0)
                         {
                             lblView.Text = "<a href='#' onclick=Javascript:window.open('viewimage.aspx?type=c','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')>View</a>";
@@ -306,8 +305,8 @@ namespace Classic
                             objComm.VcInterest = parsetext(txtIandE.Text, false);
                             if (strImageName.Length > 0)
                                 objComm.VcImage = strImageName;
-                            else if (Request.Cookies["vcImage"] != null)
-                                objComm.VcImage = Request.Cookies["vcImage"].Value;
+                            else if (Request.Cookies["vcCommImage"] != null)
+                                objComm.VcImage = Request.Cookies["vcCommImage"].Value;
                             else
                                 objComm.VcImage = "";
                             if (ddlMake.SelectedIndex > 0)

@@ -1,6 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.post_ad_vehicle_info" %>
 <html>
-<head><title>Ad information</title></head>
+<head><title>Ad information</title>
+<script type="text/javascript">
+function fnPriceChange() { var c = document.getElementById('cbPrice'); if (c) c.checked = false; }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <table><tr>

@@ -1,8 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.members_reply_message" %>
+<%@ Register TagPrefix="uc1" TagName="toppart_members" Src="toppart_members.ascx" %>
 <html>
 <head><title>Reply to a message</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
+<uc1:toppart_members id="toppart_members1" runat="server"></uc1:toppart_members>
 <h1>Reply to a message</h1>
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>

@@ -15,14 +15,17 @@ Event type: <asp:DropDownList id="drpType" runat="server">
 </asp:DropDownList>
 <asp:RequiredFieldValidator id="valrType" runat="server" ControlToValidate="drpType" InitialValue="" ErrorMessage="Please select the event type">*</asp:RequiredFieldValidator><br>
 Start date: <asp:TextBox id="txtSDate" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrSDate" runat="server" ControlToValidate="txtSDate" ErrorMessage="Please enter the start date">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrSDate" runat="server" ControlToValidate="txtSDate" ErrorMessage="Please enter the start date">*</asp:RequiredFieldValidator>
+<asp:CompareValidator id="valcSDate" runat="server" ControlToValidate="txtSDate" Operator="DataTypeCheck" Type="Date" ErrorMessage="Please enter a valid start date">*</asp:CompareValidator><br>
 End date: <asp:TextBox id="txtEdate" runat="server"></asp:TextBox>
-<asp:RequiredFieldValidator id="valrEDate" runat="server" ControlToValidate="txtEdate" ErrorMessage="Please enter the end date">*</asp:RequiredFieldValidator><br>
+<asp:RequiredFieldValidator id="valrEDate" runat="server" ControlToValidate="txtEdate" ErrorMessage="Please enter the end date">*</asp:RequiredFieldValidator>
+<asp:CompareValidator id="valcEDate" runat="server" ControlToValidate="txtEdate" Operator="DataTypeCheck" Type="Date" ErrorMessage="Please enter a valid end date">*</asp:CompareValidator><br>
 Venue address: <asp:TextBox id="txtVaddress" runat="server" MaxLength="50"></asp:TextBox>
 <asp:RequiredFieldValidator id="valrVaddress" runat="server" ControlToValidate="txtVaddress" ErrorMessage="Please enter the venue address">*</asp:RequiredFieldValidator><br>
 City: <asp:TextBox id="txtVCity" runat="server" MaxLength="50"></asp:TextBox>
 <asp:RequiredFieldValidator id="valrCity" runat="server" ControlToValidate="txtVCity" ErrorMessage="Please enter the city">*</asp:RequiredFieldValidator><br>
-State: <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList><br>
+State: <asp:DropDownList id="ddlState" runat="server"></asp:DropDownList>
+<asp:RequiredFieldValidator id="valrState" runat="server" ControlToValidate="ddlState" InitialValue="Select..." ErrorMessage="Please select the state">*</asp:RequiredFieldValidator><br>
 Zip: <asp:TextBox id="txtZipCode" runat="server" MaxLength="10"></asp:TextBox>
 <asp:RequiredFieldValidator id="valrZip" runat="server" ControlToValidate="txtZipCode" ErrorMessage="Please enter the zip code">*</asp:RequiredFieldValidator>
 <asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="txtZipCode" ValidationExpression="[A-Za-z0-9 \-]{3,10}" ErrorMessage="Please enter a valid zip code">*</asp:RegularExpressionValidator><br>

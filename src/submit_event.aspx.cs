@@ -257,7 +257,7 @@ namespace Classic
 							}
 							catch(Exception ex)
 							{
-								lblMessage.Text=ex.Message + "Permission to upload file denied";
+								strMsg=ex.Message + "Permission to upload file denied";
 								return false;
 							}
 							lblMessage.Text="File Uploaded  successfully";

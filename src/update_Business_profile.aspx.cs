@@ -67,9 +67,7 @@ namespace Classic
 				clsMemberBusiness bal = new clsMemberBusiness();
 				bal.IntMemberId = Convert.ToInt32(Request.Cookies["mid"].Value);
 				SqlDataReader dr = bal.MemberBuisnessSelectByIntMemberId();
-				// vcImage is shared with the community profile page: start it empty so that only this
-				// member's business photo (read below) is kept as the photo the update saves.
-				Response.Cookies["vcImage"].Value = "";
+				Response.Cookies["vcBusiImage"].Value = "";
 				while(dr.Read())
 				{
 					if(dr["bCater"]!=System.DBNull.Value)
@@ -137,6 +135,7 @@ namespace Classic
 					if(dr["vcImage"]!=System.DBNull.Value)
 					{
 						Response.Cookies["vcImage"].Value= (string)dr["vcImage"];
+						Response.Cookies["vcBusiImage"].Value= (string)dr["vcImage"];
 						if((Response.Cookies["vcImage"].Value).Length>0)
 						{
 							lblView.Text = ("<a href='#' onclick=Javascript:window.open('viewimage.aspx?type=b','window','toolbar=0,statusbar=0,scrollbars=1,resizable=1,location=0,menubar=0,width=900,height=600,top=50,left=50')>View</a>");
@@ -310,8 +309,8 @@ namespace Classic
 						bal.VcAboutUs = parsetext(txtBAboutus.Text,false);
 						if(strFile.Length>0)
 							bal.VcImage = strFile;
-						else if(Request.Cookies["vcImage"]!=null)
-							bal.VcImage = Request.Cookies["vcImage"].Value;
+						else if(Request.Cookies["vcBusiImage"]!=null)
+							bal.VcImage = Request.Cookies["vcBusiImage"].Value;
 						else
 							bal.VcImage ="";
 						bal.VcMiniSiteName="";

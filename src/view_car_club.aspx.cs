@@ -176,7 +176,7 @@ public class view_car_club		: System.Web.UI.Page
 			// Slot i uses row i % Rows.Count, so 2 members fill 6 slots as rows 0,1,0,1,0,1.
 			for (i = 0; i < Images; i++)
 			{
-				script+= "leftrightslide["+ i + "] = '<a href=members_profile.aspx?prfid="+JsAttribute(originalDataTable.Rows[i% originalDataTable.Rows.Count]["intMemberId"].ToString())+"><img id=\"imgPhoto"+i+"\" src=\"MakeThumbNail.aspx?h=120&w=90&prof="+JsAttribute(HttpUtility.UrlEncode(ConfigurationSettings.AppSettings["CommunityPath"]+originalDataTable.Rows[i% originalDataTable.Rows.Count]["vcImage"].ToString()))+"&img="+JsAttribute(HttpUtility.UrlEncode(originalDataTable.Rows[i% originalDataTable.Rows.Count]["vcImage"].ToString()))+"\" border=\"1\" Title=\""+JsAttribute(originalDataTable.Rows[i% originalDataTable.Rows.Count]["vcImage"].ToString())+"\" ;></a>'\n";					
+				script+= "leftrightslide["+ i + "] = '<a href=members_profile.aspx?prfid="+JsAttribute(originalDataTable.Rows[i% originalDataTable.Rows.Count]["intMemberId"].ToString())+"><img id=\"imgPhoto"+i+"\" src=\"MakeThumbNail.aspx?h=120&w=90&prof="+JsAttribute(HttpUtility.UrlEncode(ConfigurationSettings.AppSettings["CommunityPath"]+"/"+originalDataTable.Rows[i% originalDataTable.Rows.Count]["vcImage"].ToString()))+"&img="+JsAttribute(HttpUtility.UrlEncode(originalDataTable.Rows[i% originalDataTable.Rows.Count]["vcImage"].ToString()))+"\" border=\"1\" Title=\""+JsAttribute(originalDataTable.Rows[i% originalDataTable.Rows.Count]["vcImage"].ToString())+"\" ;></a>'\n";					
 			}
 		}
 		else
@@ -187,7 +187,7 @@ public class view_car_club		: System.Web.UI.Page
 
 			for (i = 0; i < originalDataTable.Rows.Count; i++)
 			{
-				script += "leftrightslide["+ i + "] = '<a href=members_profile.aspx?prfid="+JsAttribute(originalDataTable.Rows[i]["intMemberId"].ToString())+"><img id=\"imgPhoto"+i+"\" src=\"MakeThumbNail.aspx?h=120&w=90&prof="+JsAttribute(HttpUtility.UrlEncode(ConfigurationSettings.AppSettings["CommunityPath"]+originalDataTable.Rows[i]["vcImage"].ToString()))+"&img="+JsAttribute(HttpUtility.UrlEncode(originalDataTable.Rows[i]["vcImage"].ToString()))+"\" border=\"1\" Title=\""+JsAttribute(originalDataTable.Rows[i]["vcImage"].ToString())+"\" ;></a>'\n";					
+				script += "leftrightslide["+ i + "] = '<a href=members_profile.aspx?prfid="+JsAttribute(originalDataTable.Rows[i]["intMemberId"].ToString())+"><img id=\"imgPhoto"+i+"\" src=\"MakeThumbNail.aspx?h=120&w=90&prof="+JsAttribute(HttpUtility.UrlEncode(ConfigurationSettings.AppSettings["CommunityPath"]+"/"+originalDataTable.Rows[i]["vcImage"].ToString()))+"&img="+JsAttribute(HttpUtility.UrlEncode(originalDataTable.Rows[i]["vcImage"].ToString()))+"\" border=\"1\" Title=\""+JsAttribute(originalDataTable.Rows[i]["vcImage"].ToString())+"\" ;></a>'\n";					
 			}
 
 		}

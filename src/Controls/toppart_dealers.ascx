@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="Classic.toppart_dealers" %>
+<a href="dealers_my_account.aspx">My account</a> | <a href="dealers_console.aspx">Dealer console</a> | <a href="dealers_our_ads.aspx">Our ads</a> | <a href="dealers_my_inventory.aspx">My inventory</a> | <a href="manage_website.aspx">My web site</a> | <a href="dealers_my_messagecenter.aspx">Message center</a> | <a href="dealers_my_friends.aspx">My friends</a> | <a href="dealers_our_saved_searches.aspx">Saved searches</a> | <a href="dealers_referral_layout.aspx">Referral</a> | <a href="traffic_stats.aspx">Traffic stats</a> | <a href="dealers_inventory_valuation_guide.aspx">Valuation console</a> | <a href="dealers_update_profile.aspx?type=nav">Dealer profile</a> | <a href="logout.aspx">Log out</a><br>
 <asp:Panel id="pnlProfile" runat="server">
-<a href="dealers_console.aspx">Dealer console</a> | <a href="dealers_update_profile.aspx">Update dealer profile</a>
+<a href="dealers_update_profile.aspx?type=nav">Update dealer profile</a> | <a href="dealers_update_business_profile.aspx?type=nav">Business profile</a> | <a href="dealers_update_community_profile.aspx?type=nav">Community profile</a>
 </asp:Panel>

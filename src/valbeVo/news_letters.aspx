@@ -5,11 +5,11 @@
 <form id="Form1" method="post" runat="server">
 <asp:ValidationSummary id="Validationsummary2" runat="server"></asp:ValidationSummary>
 <asp:Label id="lblMessage" runat="server"></asp:Label><br>
-Subscribers: <asp:ListBox id="lstEmail1" runat="server"></asp:ListBox>
+Subscribers: <asp:ListBox id="lstEmail1" runat="server" SelectionMode="Multiple"></asp:ListBox>
 <asp:Button id="btnAdd" runat="server" Text="Add" CausesValidation="false"></asp:Button>
 <asp:Button id="btnAddall" runat="server" Text="Add all" CausesValidation="false"></asp:Button>
 <asp:Button id="btnRemove" runat="server" Text="Remove" CausesValidation="false"></asp:Button>
-Send to: <asp:ListBox id="lstEmail2" runat="server"></asp:ListBox><br>
+Send to: <asp:ListBox id="lstEmail2" runat="server" SelectionMode="Multiple"></asp:ListBox><br>
 Subject: <asp:TextBox id="txtSubject" runat="server"></asp:TextBox>
 <asp:RequiredFieldValidator id="valrSubject" runat="server" ControlToValidate="txtSubject" ErrorMessage="Enter the subject">*</asp:RequiredFieldValidator><br>
 <asp:RadioButton id="rdoNewsLetter" runat="server" GroupName="grpSend" Text="Newsletter" AutoPostBack="true"></asp:RadioButton>

@@ -1,6 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.post_ad_new" %>
 <html>
-<head><title>Post an ad for a member</title></head>
+<head><title>Post an ad for a member</title>
+<script type="text/javascript">
+function fnPriceChange() { var c = document.getElementById('cbPrice'); if (c) c.checked = false; }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>

@@ -289,9 +289,10 @@ public class AdminContentTests
     [Fact]
     public void A_message_goes_to_a_subscriber_the_home_page_signed_up()
     {
-        string email = Uniq("news") + "@example.test";
+        string email = Uniq("news") + "@example.test", second = Uniq("news") + "@example.test";
         var v = new Browser();
         v.Post(v.Get("home.aspx"), "ImgbtnSignup", ("txtName", "Reader"), ("txtEmail", email));
+        v.Post(v.Get("home.aspx"), "ImgbtnSignup", ("txtName", "Reader"), ("txtEmail", second));
         Assert.Equal(1L, Convert.ToInt64(SiteFixture.Scalar("select count(*) from tblNewsLetterSignUp where vcEmail=@e", ("@e", email))));
 
         var b = Admin();
@@ -299,6 +300,9 @@ public class AdminContentTests
         Assert.Contains(email, p.ById("lstEmail1").TextContent);
         p = b.Post(p, "btnAdd", ("lstEmail1", email));
         Assert.Contains(email, p.ById("lstEmail2").TextContent);
+        // the second Add posts the first address back selected in the send list, as a browser does
+        p = b.Post(p, "btnAdd", ("lstEmail1", second), ("lstEmail2", email));
+        Assert.Contains(second, p.ById("lstEmail2").TextContent);
         var radio = p.Doc.QuerySelectorAll("input[type=radio]").First(e => e.Id.EndsWith("rdoMessage"));
         p = b.Post(p, null, (radio.GetAttribute("name"), radio.GetAttribute("value")));
         string subject = Uniq("Spring meet ");
@@ -449,6 +453,10 @@ public class AdminContentTests
         var b = Admin();
         var p = b.PostFiles(b.Get("valbeVo/CouponCodeUpload.aspx"), "ibtnSubmit", new() { ["uploadCoupons"] = ("codes.csv", Encoding.ASCII.GetBytes("A,1,1/1/2030")) });
         Assert.Equal("Invalid file type", Msg(p, "lblMessage"));
+        // an .xls reaches the Jet provider, which Mono lacks; the connection's finalizer throws later and the host lives on
+        p = b.PostFiles(b.Get("valbeVo/CouponCodeUpload.aspx"), "ibtnSubmit", new() { ["uploadCoupons"] = ("codes.xls", Encoding.ASCII.GetBytes("A,1,1/1/2030")) });
+        Assert.Contains("OleDb is not implemented.", Msg(p, "lblMessage"));
+        for (int i = 0; i < 30; i++) Assert.Equal(System.Net.HttpStatusCode.OK, b.Get("valbeVo/CouponCodeUpload.aspx?gc=" + i).Status);
 
         p = b.PostFiles(b.Get("valbeVo/FileRead.aspx"), "btnUpload", new() { ["fileupload"] = ("values.txt", Encoding.ASCII.GetBytes("x")) });
         Assert.Equal("Invalid File Type", Msg(p, "lblMessage"));

@@ -200,6 +200,10 @@ public class AdsTests
 
         Assert.Equal(1L, Count("select intStatus from tblAdTitle where intAdTitle=@a", ("@a", ad)));
         Assert.Equal(0L, Count("select count(*) from tblAdPayment where intAdTitle=@a", ("@a", ad)));
+        // the console offers no Renew for the unpaid ad (it has no plan to renew)
+        var console = b.Get("members_home.aspx");
+        Assert.Equal(System.Net.HttpStatusCode.OK, console.Status);
+        Assert.DoesNotContain(console.Doc.QuerySelectorAll("td"), td => td.TextContent.Trim() == ad.ToString());
     }
 
     [Fact]

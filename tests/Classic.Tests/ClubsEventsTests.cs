@@ -351,6 +351,14 @@ public class ClubsEventsTests
             ("txtEmail", "bo@event.test"), ("txtPhone", "555-0100"));
         Assert.Contains("Please select a picture of the event", p.Text);
         Assert.Equal(0, Count("select count(*) from tblEvents where vcTitle = @t", ("@t", title)));
+        // no state picked and a date that is not one: the validators refuse them
+        p = b.PostFiles(b.Get("submit_event.aspx"), "ibtnSubmit", new() { ["file"] = (title + ".png", Png) },
+            ("txtTitle", title), ("drpType", "1"), ("txtSDate", "someday"), ("txtEdate", "2030-01-02"), ("txtVaddress", "1 Fair Rd"),
+            ("txtVCity", "Mobile"), ("ddlState", "Select..."), ("txtZipCode", "36601"), ("txtDescription", "Old cars"), ("txtCPerson", "Bo"),
+            ("txtEmail", "bo@event.test"), ("txtPhone", "555-0100"));
+        Assert.Contains("Please select the state", p.Text);
+        Assert.Contains("Please enter a valid start date", p.Text);
+        Assert.Equal(0, Count("select count(*) from tblEvents where vcTitle = @t", ("@t", title)));
 
         p = b.Post(b.Get("edit_event.aspx"), "ibtnSubmit");
         Assert.Equal("/edit_event_confirmation.aspx", p.Url.AbsolutePath);

@@ -297,7 +297,9 @@ public class DealersTests
         var b = new Browser();
         string user = NewDealer(b, "rblPlan1");          // this session's plan is 1
         int mid = Id(user);
-        var p = b.Get("upgrade_dealer_payment.aspx?mid=" + mid + "&uname=" + user);
+        b = new Browser();                               // the admin upgrades the dealer from the admin dealer grid
+        b.Post(b.Get("login.aspx"), "ibtnLogin", ("txtUserName", "admin"), ("txtPassword", "admin123"));
+        var p = b.Get("valbeVo/upgrade_dealer_payment.aspx?mid=" + mid + "&uname=" + user);
         Assert.Equal("75.00", p.ById("lblCost").TextContent);
         var plan4 = b.Post(p, null, ("plan", "rblPlan4"));
         Assert.Equal("150.00", plan4.ById("lblCost").TextContent);
@@ -308,7 +310,7 @@ public class DealersTests
         Assert.Equal(" for 1 Month(s) and 10 Day(s) ", coupon.ById("lblFreeMsg").TextContent);
         ApproveNext();
         var done = Pay(b, coupon);
-        At(done, "dealers.aspx");
+        At(done, "valbeVo/dealers.aspx");
         Assert.Contains("OPTIONALTRX=A", LastCharge());
         Assert.Equal(4L, Count("select intPlanType from tblMember where intMemberId=@m", ("@m", mid)));
         Assert.Equal(1L, Count("select count(*) from tblMemberBilling where intMemberId=@m and intPlanType=4 and vcCouponCode=@c",
@@ -467,6 +469,7 @@ public class DealersTests
         var edit = Click(b, list, "lbnEdit");
         Assert.Equal("/dealers_edit_ads.aspx?aid=" + ad, edit.Url.PathAndQuery);
         Assert.Equal("Old title", edit.ById("txtAdtitle").GetAttribute("value"));
+        Assert.Contains("New York", edit.ById("ddlState").TextContent);   // the business row made at payment has a country
 
         var photos = b.Post(edit, "ibtnSubmit", ("txtAdtitle", "New title"), ("txtPrice", "6000"), ("ddlModel", mk.model.ToString()),
             ("ddlCategory", mk.category.ToString()), ("ddlState", "33"));
@@ -680,9 +683,10 @@ public class DealersTests
         string user = NewDealer(b);
         int mid = Id(user);
         int sid = Insert("insert into tblSavedSearch (intMemberId, vcName, vcSearch, vcCriteria, bAlert, intType) values" +
-            " (@m, 'Early Mustangs', ' and a.vcYear >= 1964', 'Year:1964,1968:''Ford'':''Mustang'':5000,30000', 0, 1)", ("@m", mid));
+            " (@m, 'Early Mustangs', 'Year:1964,1968:''Ford'':''Mustang'':5000,30000', ' and a.vcYear >= 1964', 0, 1)", ("@m", mid));
 
         var list = b.Get("dealers_our_saved_searches.aspx");
+        Assert.DoesNotContain("a.vcYear", list.Text);
         Assert.Equal("1964 - 1968", list.Doc.QuerySelector("span[id*=lblYear]")!.TextContent);
         Assert.Equal("Ford", list.Doc.QuerySelector("span[id*=lblMake]")!.TextContent);
         Assert.Equal("$ 5000 - $ 30000", list.Doc.QuerySelector("span[id*=lblPrice]")!.TextContent);
@@ -800,6 +804,7 @@ public class DealersTests
         var site = b.Get("dealer_website.aspx");
         Assert.Contains("Bob's classic cars", site.ById("lblTopPart").TextContent);
         Assert.Contains("Controls/color3_ style_sheet.css", site.Html);
+        Assert.Equal(System.Net.HttpStatusCode.OK, b.Get("Controls/color3_ style_sheet.css").Status);
         var inventory = b.Get("dealer_website_inventory.aspx");
         Assert.Contains("Website Camaro", inventory.ById("dgMyInventory").TextContent);
         Assert.Equal("05/17/2031", inventory.Doc.QuerySelector("span[id*=lblExDate]")!.TextContent);

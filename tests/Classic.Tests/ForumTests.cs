@@ -311,15 +311,15 @@ public class ForumTests
         string name = Uniq("Cat "), renamed = Uniq("Renamed ");
         var b = Admin();
 
-        var p = b.Get("forum_category.aspx");
-        p = b.Get(Link(p, "Add category"));
+        var p = b.Get("valbeVo/forum_category.aspx");
+        p = b.Get("valbeVo/" + Link(p, "Add category"));
         p = b.Post(p, "ibtnAddNew", ("txtCategoryName", name));
         Assert.EndsWith("forum_category.aspx", p.Url.ToString());
         Assert.Equal("Category Added Succesfully.", Msg(p, "lblMessage"));
         long c = Convert.ToInt64(Scalar("select intCatId from tblForumCategory where vcCatName=@n", ("@n", name)));
 
         var row = p.Doc.QuerySelectorAll("tr").Last(r => r.TextContent.Contains(name));
-        p = b.Get(row.QuerySelectorAll("a").First(a => a.TextContent == "Edit").GetAttribute("href"));
+        p = b.Get("valbeVo/" + row.QuerySelectorAll("a").First(a => a.TextContent == "Edit").GetAttribute("href"));
         Assert.EndsWith("edit_forum_category.aspx?intCatId=" + c, p.Url.ToString());
         Assert.Equal(name, p.ById("txtCategoryName").GetAttribute("value"));
         p = b.Post(p, "ibtnEdit", ("txtCategoryName", renamed));
@@ -340,8 +340,8 @@ public class ForumTests
         long c = Insert("insert into tblForumCategory (vcCatName) values (@n)", ("@n", cat));
         var b = Admin();
 
-        var p = b.Get("forum_moderation.aspx?nav=FMS");
-        p = b.Get(Link(p, "Add forum"));
+        var p = b.Get("valbeVo/forum_moderation.aspx?nav=FMS");
+        p = b.Get("valbeVo/" + Link(p, "Add forum"));
         var missing = b.Post(p, "ibtnAddNew", ("txtForumTitle", title), ("txtDescription", "About engines"));
         Assert.Contains("Please select the category", Msg(missing, "ValidationSummary"));
         p = b.Post(p, "ibtnAddNew", ("ddlCategory", c.ToString()), ("txtForumTitle", title), ("txtDescription", "About engines"));
@@ -351,7 +351,7 @@ public class ForumTests
             ("@c", c), ("@t", title)));
 
         var row = p.Doc.QuerySelectorAll("tr").Last(r => r.TextContent.Contains(title));
-        p = b.Get(row.QuerySelectorAll("a").First(a => a.TextContent == "Edit").GetAttribute("href"));
+        p = b.Get("valbeVo/" + row.QuerySelectorAll("a").First(a => a.TextContent == "Edit").GetAttribute("href"));
         Assert.EndsWith("edit_forum.aspx?intforumid=" + f, p.Url.ToString());
         Assert.Equal(title, p.ById("txtForumTitle").GetAttribute("value"));
         p = b.Post(p, "ibtnEdit", ("txtForumTitle", renamed));
@@ -383,8 +383,8 @@ public class ForumTests
         long d = Topic(f, "alice", drop, "Body two");
         var b = Admin();
 
-        var p = b.Get("forum_moderation.aspx?nav=FMS");
-        p = b.Get(Link(p, forum));
+        var p = b.Get("valbeVo/forum_moderation.aspx?nav=FMS");
+        p = b.Get("valbeVo/" + Link(p, forum));
         Assert.EndsWith("viewforum.aspx?forumid=" + f, p.Url.ToString());
         p = b.Post(p, InRow(p, keep, "btnEdit"));
         p = b.Post(p, "btnUpdate", ("txtTopic", edited));
@@ -396,7 +396,7 @@ public class ForumTests
         Assert.Equal(0L, Scalar("select count(*) from tblForumTopic where intForumTopicId=@t", ("@t", d)));
         Assert.Equal(0L, Scalar("select count(*) from tblForumReply where intForumTopicId=@t", ("@t", d)));
 
-        p = b.Get(Link(p, edited));
+        p = b.Get("valbeVo/" + Link(p, edited));
         Assert.EndsWith("viewtopic.aspx?topicid=" + t, p.Url.ToString());
         p = b.Post(p, InRow(p, "Body one", "btnEdit"));
         p = b.Post(p, "btnUpdate", ("txtReply", "Body one, corrected"));

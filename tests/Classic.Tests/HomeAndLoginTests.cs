@@ -86,9 +86,12 @@ public class HomeAndLoginTests
         Assert.Equal(System.Net.HttpStatusCode.OK, home.Status);
         Assert.EndsWith("BannerAds/footer-left.gif", home.ById("ibtnFooterBannerAdLeft").GetAttribute("src"));
         Assert.EndsWith("images/banner_bot.gif", home.ById("ibtnFooterBannerAdRight").GetAttribute("src"));
-        Assert.NotNull(home.Doc.QuerySelector("#featuredMember a[href*='members_profile.aspx']"));
-        var page = b.Post(home, "ibtnSubmit", ("txtMake", "Ford"), ("txtModel", "Model"), ("txtFYear", "1950"), ("txtTYear", ""));
+        Assert.Equal(System.Net.HttpStatusCode.OK, b.Get(home.ById("ibtnFooterBannerAdRight").GetAttribute("src")).Status);
+        var profile = b.Get(home.Doc.QuerySelector("#featuredMember a[href*='members_profile.aspx']").GetAttribute("href"));
+        Assert.Equal(System.Net.HttpStatusCode.OK, profile.Status);
+        var page = b.Post(home, "ibtnSubmit", ("txtMake", "Ford"), ("txtModel", "Model"), ("txtFYear", "1950"), ("txtTYear", "1968"));
         Assert.Equal("/search_results.aspx", page.Url.AbsolutePath);
+        Assert.Equal(System.Net.HttpStatusCode.OK, page.Status);
     }
 
     [Fact]

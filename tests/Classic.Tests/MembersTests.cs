@@ -238,16 +238,20 @@ public class MembersTests
         p = b.PostFiles(p, "ibtnSubmit", new() { ["commPhoto"] = ("car.png", Png) },
             ("rblDProfile", "1"), ("ddlCategory", cat.ToString()), ("txtMake", "Packard"), ("txtIandE", "Tailfins"));
         Assert.EndsWith("members_update_business_profile.aspx?type=nav", p.Url.ToString());
-        // The community profile page is opened again (its photo goes into the vcImage cookie) before the
-        // business profile, which is saved with no photo of its own.
-        p = b.Post(b.Get("members_update_community_profile.aspx?type=nav"), "ibtnSubmit");
-        p = b.PostFiles(b.Get("members_update_business_profile.aspx?type=nav"), "ibtnUpdate", new(),
+        // Both profile pages are open at once; each is saved with no new photo and keeps its own.
+        var community = b.Get("members_update_community_profile.aspx?type=nav");
+        var business = b.Get("members_update_business_profile.aspx?type=nav");
+        b.Post(community, "ibtnSubmit");
+        p = b.PostFiles(business, "ibtnUpdate", new(),
             ("rblBusiness", "1"), ("txtBCompany", "Acme"), ("ddlBCategory", biz.ToString()), ("txtBPhone", "555"),
             ("txtBStreet1", "2 Main"), ("txtBCity", "Mobile"), ("ddlBState", "1"), ("txtBZip", "12345"), ("txtBAboutus", "We fix"));
         Assert.Contains("thankyou.aspx?type=MUR", p.Url.ToString());
         Assert.Equal("Packard", SiteFixture.Scalar("select vcMake from tblCommunity where intMemberId=@m and bProfile=1", ("@m", mid)));
         Assert.EndsWith("car_imgcrop.png", (string)SiteFixture.Scalar("select vcImage from tblCommunity where intMemberId=@m", ("@m", mid)));
         Assert.Equal("", SiteFixture.Scalar("select vcImage from tblMemberBusiness where intMemberId=@m and vcCompanyName='Acme'", ("@m", mid)));
+        // the profile page shows the photo
+        var photo = new Browser().Get(b.Get("members_profile.aspx?prfid=" + mid).ById("imgPhoto").GetAttribute("src"));
+        Assert.NotEmpty(photo.Html);
     }
 
     // ------------------------------------------------------------------ 5. my ads

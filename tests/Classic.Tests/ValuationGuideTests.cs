@@ -223,6 +223,7 @@ public class ValuationGuideTests
         p = c.Post(p, "ibtnSubmitPg");
         Assert.EndsWith("/members_my_valuation_guide.aspx", p.Url.AbsolutePath);
         Assert.Equal("return Validate();", p.ById("ibtnSubmit").GetAttribute("onclick"));
+        Assert.EndsWith("/members_my_saved_searches.aspx", c.Get("index.aspx").Url.AbsolutePath);   // a subscriber now
         Assert.Equal(1L, Convert.ToInt64(SiteFixture.Scalar("select count(*) from tblHVTSubscribers where intMemberId=@m and mAmount=0 and vcCouponCode=@c", ("@m", cid), ("@c", coupon))));
         Assert.Equal(1L, Convert.ToInt64(SiteFixture.Scalar("select count(*) from tblRefferal where vcCouponCode=@c and intRefUsedMemberId=@m and intHVT=1", ("@m", cid), ("@c", coupon))));
     }

@@ -37,9 +37,10 @@ public class VisitorPagesTests
         Assert.Single(SiteFixture.Mails("admin@classic.test", "Contact Us", name));
 
         // the admin's list links to the message; its page shows it; delete removes it
-        var list = b.Get("Contactus.aspx");
+        b.Post(b.Get("login.aspx"), "ibtnLogin", ("txtUserName", "admin"), ("txtPassword", "admin123"));
+        var list = b.Get("valbeVo/Contactus.aspx");
         Assert.Contains(name, list.Text);
-        var view = b.Get($"view_contactus.aspx?id={id}");
+        var view = b.Get($"valbeVo/view_contactus.aspx?id={id}");
         Assert.Equal(name, view.ById("lblName").TextContent);
         Assert.Contains("Please call me " + name, view.ById("lblComments").TextContent);
         string delete = list.Doc.QuerySelectorAll("tr").First(r => r.TextContent.Contains(name))
@@ -248,9 +249,9 @@ public class VisitorPagesTests
         p = a.Get("adminviewimage.aspx?id=7&file=5car_imgcrop.jpg&title=Front%20view");
         Assert.Equal("AdImages/7/5car.jpg", p.ById("imgView").GetAttribute("src"));
         Assert.Equal("Front view", p.ById("lblImage").TextContent);
-        Assert.Equal("CommunityImages//a.jpg", a.Get("adminviewimage.aspx?imagec=a_imgcrop.jpg").ById("imgView").GetAttribute("src"));
-        Assert.Equal("BusinessImages//b.jpg", a.Get("adminviewimage.aspx?imageb=b.jpg").ById("imgView").GetAttribute("src"));
-        Assert.Equal("ClubImages//c.jpg", a.Get("adminviewimage.aspx?imagecl=c_imgcrop.jpg").ById("imgView").GetAttribute("src"));
+        Assert.Equal("CommunityImages/a.jpg", a.Get("adminviewimage.aspx?imagec=a_imgcrop.jpg").ById("imgView").GetAttribute("src"));
+        Assert.Equal("BusinessImages/b.jpg", a.Get("adminviewimage.aspx?imageb=b.jpg").ById("imgView").GetAttribute("src"));
+        Assert.Equal("ClubImages/c.jpg", a.Get("adminviewimage.aspx?imagecl=c_imgcrop.jpg").ById("imgView").GetAttribute("src"));
         p = a.Get("adminviewimage.aspx?imagehvt=1");
         Assert.Contains("Member-Console-Screen.jpg", p.ById("imgView").GetAttribute("src"));
         Assert.Equal("Classic Car Price Guide", p.ById("PageCaption").TextContent);

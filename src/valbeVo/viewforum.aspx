@@ -20,7 +20,7 @@
 <asp:Button id="btnCancel" runat="server" CommandName="Cancel" Text="Cancel"></asp:Button></EditItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intForumTopicId") %>' ImageUrl="images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intForumTopicId") %>' ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

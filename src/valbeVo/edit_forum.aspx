@@ -1,6 +1,9 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.addforum" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Classic.edit_forum" %>
 <html>
-<head><title>Add forum</title></head>
+<head><title>Edit forum</title>
+<script type="text/javascript">
+function validateDescription() { var t = document.getElementById('txtDescription'); if (t.value.length <= 200) return true; alert('The description may have at most 200 characters.'); t.value = t.value.substring(0, 200); return false; }
+</script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:ValidationSummary id="ValidationSummary" runat="server"></asp:ValidationSummary>
@@ -11,7 +14,7 @@ Title: <asp:TextBox id="txtForumTitle" runat="server" MaxLength="50"></asp:TextB
 <asp:RequiredFieldValidator id="valrForumTitle" runat="server" ControlToValidate="txtForumTitle" ErrorMessage="Please enter the forum title">*</asp:RequiredFieldValidator><br>
 Description: <asp:TextBox id="txtDescription" runat="server" MaxLength="200"></asp:TextBox>
 <asp:RequiredFieldValidator id="valrDescription" runat="server" ControlToValidate="txtDescription" ErrorMessage="Please enter the description">*</asp:RequiredFieldValidator><br>
-<asp:ImageButton id="ibtnAddNew" runat="server" AlternateText="Add"></asp:ImageButton>
+<asp:ImageButton id="ibtnEdit" runat="server" AlternateText="Update"></asp:ImageButton>
 </form>
 </body>
 </html>

@@ -11,7 +11,7 @@
 <asp:BoundColumn DataField="vcCatName" HeaderText="Category"></asp:BoundColumn>
 <asp:HyperLinkColumn Text="Edit" DataNavigateUrlField="intCatId" DataNavigateUrlFormatString="edit_forum_category.aspx?intCatId={0}"></asp:HyperLinkColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intCatId") %>' ImageUrl="images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intCatId") %>' ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

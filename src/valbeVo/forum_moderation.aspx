@@ -14,7 +14,7 @@ Category: <asp:DropDownList id="ddlCategory" runat="server" AutoPostBack="true" 
 <asp:BoundColumn DataField="vcPostDesc" HeaderText="Description"></asp:BoundColumn>
 <asp:HyperLinkColumn Text="Edit" DataNavigateUrlField="intForumPostId" DataNavigateUrlFormatString="edit_forum.aspx?intforumid={0}"></asp:HyperLinkColumn>
 <asp:TemplateColumn HeaderText="Delete">
-<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intForumPostId") %>' ImageUrl="images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
+<ItemTemplate><asp:ImageButton id="ibtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "intForumPostId") %>' ImageUrl="../images/blank.gif" AlternateText="Delete"></asp:ImageButton></ItemTemplate>
 </asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
