@@ -634,6 +634,8 @@ public class DealersTests
         var list = b.Get("dealers_my_friends.aspx");
         Assert.Contains(f1, list.ById("dgFriends").TextContent);
         Assert.Contains(f2, list.ById("dgFriends").TextContent);
+        var profile = b.Get(list.ById("dgFriends").QuerySelectorAll("a").First(a => a.TextContent == f1).GetAttribute("href"));
+        Assert.Equal(f1, profile.ById("lblName").TextContent);
         var rows = list.ById("dgFriends").QuerySelectorAll("tr").Skip(1).ToList();
         int row = rows.FindIndex(r => r.TextContent.Contains(f1));
         var one = b.Post(list, "ibtnDelFrd", (Name(list, "chkDelFrd", row), "on"));

@@ -249,9 +249,11 @@ public class MembersTests
         Assert.Equal("Packard", SiteFixture.Scalar("select vcMake from tblCommunity where intMemberId=@m and bProfile=1", ("@m", mid)));
         Assert.EndsWith("car_imgcrop.png", (string)SiteFixture.Scalar("select vcImage from tblCommunity where intMemberId=@m", ("@m", mid)));
         Assert.Equal("", SiteFixture.Scalar("select vcImage from tblMemberBusiness where intMemberId=@m and vcCompanyName='Acme'", ("@m", mid)));
-        // the profile page shows the photo
+        // the profile page and the community's photo strip show the photo
         var photo = new Browser().Get(b.Get("members_profile.aspx?prfid=" + mid).ById("imgPhoto").GetAttribute("src"));
         Assert.NotEmpty(photo.Html);
+        string image = (string)SiteFixture.Scalar("select vcImage from tblCommunity where intMemberId=@m", ("@m", mid));
+        Assert.Contains("prof=CommunityImages/" + image, b.Get("community.aspx").Html);
     }
 
     // ------------------------------------------------------------------ 5. my ads
