@@ -60,6 +60,8 @@ public class NavigationTests
             "car_clubs.aspx", "featured_clubs.aspx", "1CAR_Clubs.aspx", "submit_car_club.aspx", "events_calendar.aspx?type=1",
             "submit_event.aspx", "members.aspx", "members_registration.aspx", "dealer_registration.aspx", "contact_us.aspx",
             "report_a_bug.aspx", "testimonials.aspx", "tell_a_friend.aspx");
+        // the price guide, where a member lands, shows the member's page top to members only
+        Assert.DoesNotContain("/members_home.aspx", Links(b.Get("Classic_Car_Price_Guide.aspx")));
     }
 
     [Fact]
