@@ -19,7 +19,7 @@ namespace Classic.Admin
 		private DataView dv;
 
 		private static int Featured=0;
-		private static int intBugReport=0;
+		private int intBugReport=0;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
