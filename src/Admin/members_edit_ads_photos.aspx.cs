@@ -189,7 +189,14 @@ namespace Classic.Admin
 						if(!IsInsideFolder(strBasePath,Request.QueryString["mid"]))
 							return "";
 						string strPath=CreateFolder(strBasePath,Request.QueryString["mid"]);
-						string strNewFile = System.DateTime.Now.Minute.ToString() + fileName;
+						string strPrefix = System.DateTime.Now.Minute.ToString();
+						string strNewFile = strPrefix + fileName;
+						int intCopy = 1;
+						while(System.IO.File.Exists(strPath+"\\"+strNewFile))
+						{
+							strNewFile = strPrefix + "_" + intCopy.ToString() + fileName;
+							intCopy = intCopy + 1;
+						}
 						imgUpload.PostedFile.SaveAs(strPath+"\\"+strNewFile);
 						return strNewFile;
 					}
