@@ -163,6 +163,8 @@ namespace Classic.Admin
 								return "";
 							}
 							string filename= DateTime.Now.Minute.ToString()+fileName;
+							for(int intCopy=1;System.IO.File.Exists(CreateFolder(Server.MapPath(folderName),Request.QueryString["mid"]) + "\\" + filename);intCopy++)
+								filename= DateTime.Now.Minute.ToString()+"_"+intCopy.ToString()+fileName;
 							imgUpload.PostedFile.SaveAs(CreateFolder(Server.MapPath(folderName),Request.QueryString["mid"]) + "\\" + filename);
 							return filename;
 						}
