@@ -16,7 +16,7 @@ namespace Classic.Admin
 	{
 		protected System.Web.UI.WebControls.DataGrid dgTestimonials;
 		protected System.Web.UI.WebControls.Label lblMessage;
-		private static int intTestimonialID=0;
+		private int intTestimonialID=0;
 
 		#region Page Load
 		private void Page_Load(object sender, System.EventArgs e)
