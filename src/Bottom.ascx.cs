@@ -72,7 +72,7 @@ namespace Classic {
 					ibtnFooterBannerAdLeft.CommandName = "";
 				}
 			}
-			dtrBannerAds.NextResult();
+			if(dtrBannerAds != null) dtrBannerAds.NextResult();
 			if(dtrBannerAds != null) {
 				if(dtrBannerAds.Read()) {
 					ibtnFooterBannerAdRight.ImageUrl = "../" + ConfigurationSettings.AppSettings["BannerAds"] + "/" + dtrBannerAds["vcFileName"].ToString();
@@ -87,7 +87,7 @@ namespace Classic {
 			}
 			// The reader is closed before dbclose so both the reader and the banner object's
 			// connection are released.
-			dtrBannerAds.Close();
+			if(dtrBannerAds != null) dtrBannerAds.Close();
 			objBannerAds.dbclose();
 			objBannerAds = null;
 		}
