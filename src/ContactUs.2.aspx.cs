@@ -153,7 +153,7 @@ namespace Classic
 			if(txtState.Visible)
 				Body=Body+"<br>State : "+txtState.Text.Trim();
 			else
-				Body=Body+"<br>State : "+ddlState.SelectedItem.Value;
+				Body=Body+"<br>State : "+ddlState.SelectedItem.Text;
 			Body=Body+"<br>Phone : "+txtPhone.Text.Trim();
 			if(txtFax.Text.Trim().Length>0)
 			Body=Body+"<br>Fax : "+txtFax.Text.Trim();
