@@ -23,8 +23,14 @@ namespace Classic
 		{
 			if(!Page.IsPostBack)
 			{
+				HttpCookie dealerCookie=Request.Cookies["mid"];
+				int dealerId;
+				if(dealerCookie==null || !int.TryParse(dealerCookie.Value, out dealerId))
+				{
+					return;
+				}
 				clsWebsite objWebsite=new clsWebsite();
-				objWebsite.IntDealerId=int.Parse(Request.Cookies["mid"].Value);
+				objWebsite.IntDealerId=dealerId;
 				SqlDataReader sdr=objWebsite.SelectDealerSiteDetailsByDealerId();
 				if(sdr.Read())
 				{
