@@ -175,7 +175,7 @@ namespace Classic
 					dtChartData.Rows.Add(drChartData);
 					Session["dtChart"] = dtChartData;
 					String strScript = "<script language=\"javascript\">";
-					strScript = strScript + "openWinchart('chart.aspx?title=" + label + "')</script>";
+					strScript = strScript + "openWinchart('chart.aspx?title=" + HttpUtility.UrlEncode(label).Replace("'", "%27") + "')</script>";
 					if (!IsClientScriptBlockRegistered("chart"))
 						RegisterClientScriptBlock("chart", strScript);
 
@@ -484,7 +484,7 @@ namespace Classic
 			}
 
 			//Check User Type
-			if(Request.Cookies["cUserType"].Value == "member")
+			if(Request.Cookies["cUserType"] != null && Request.Cookies["cUserType"].Value == "member")
 			{
 				Control controlTop1  = LoadControl("Controls/toppart_members.ascx");
 				Toppart_members2.Controls.Add(controlTop1);
