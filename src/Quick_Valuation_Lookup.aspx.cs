@@ -73,7 +73,7 @@ namespace Classic
 					member = null;
 				}
 			}		
-			if (Request.Cookies["cUserType"].Value == "member")
+			if (Request.Cookies["cUserType"] != null && Request.Cookies["cUserType"].Value == "member")
 			{
 				Control ctrlToploginInfo=LoadControl("Controls/toppart_members.ascx");
 				Toppart_members2.Controls.Add(ctrlToploginInfo);
@@ -439,7 +439,7 @@ namespace Classic
 
 					#region "Java code for opening <chart.aspx?title=strvehicleType>"
 							string srtVal = "<script language=\"javascript\">";
-							srtVal = srtVal + "openWinchart('chart.aspx?title="+ strvehicleType+"')" +"</script>";
+							srtVal = srtVal + "openWinchart('chart.aspx?title="+ HttpUtility.UrlEncode(strvehicleType).Replace("'", "%27")+"')" +"</script>";
 							
 							if (!IsClientScriptBlockRegistered("chart"))
 								RegisterClientScriptBlock("chart", srtVal);

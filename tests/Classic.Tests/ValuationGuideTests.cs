@@ -493,8 +493,8 @@ public class ValuationGuideTests
             var p = QuickValuation(b, b.Get("members_my_valuation_guide.aspx"), make);
             p = Click(b, p, InRow(p, "dgQuickValuation3", 0, "lbtnChart"));
             string title = $"1960 {make} Coupe";
-            Assert.Contains($"openWinchart('chart.aspx?title={title}')", p.Html);
-            var chart = b.Get("chart.aspx?title=" + Uri.EscapeDataString(title));
+            Assert.Contains($"openWinchart('chart.aspx?title={title.Replace(' ', '+')}')", p.Html);
+            var chart = b.Get("chart.aspx?title=" + title.Replace(' ', '+'));
             Assert.Equal(title, chart.Doc.QuerySelector("h1")!.TextContent);
             string table = chart.ById("tblChart").TextContent;
             Assert.Contains("Jan 2025", table);
