@@ -18,21 +18,27 @@ namespace Classic.Result
         {
             _getCurrentTime = getCurrentTime;
             // The callback runs on a thread-pool thread, while RegisterList adds from the caller's
-            // thread without a lock.
+            // thread; both lock the list.
             _timer = new Timer(CheckListsExpiry, null, TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(5));
         }
 
         public ManagedList<T> RegisterList<T>(List<T> list)
         {
             var managedList = new ManagedList<T>(list, _getCurrentTime);
-            _managedLists.Add(managedList);
+            lock (_managedLists)
+            {
+                _managedLists.Add(managedList);
+            }
             return managedList;
         }
 
         private void CheckListsExpiry(object state)
         {
             // بررسی و حذف لیست‌های منقضی شده
-            _managedLists.RemoveAll(managedList => managedList.IsExpired());
+            lock (_managedLists)
+            {
+                _managedLists.RemoveAll(managedList => managedList.IsExpired());
+            }
         }
     }
 }
