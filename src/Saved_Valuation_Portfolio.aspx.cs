@@ -46,7 +46,7 @@ namespace Classic {
 																				cMem=null;
 																}
 												}
-												if (Request.Cookies["cUserType"].Value == "member") {
+												if (Request.Cookies["cUserType"] != null && Request.Cookies["cUserType"].Value == "member") {
 																System.Web.UI.Control topPart;
 																topPart = LoadControl("Controls/toppart_members.ascx");
 																Toppart_members2.Controls.Add(topPart);
@@ -193,7 +193,7 @@ namespace Classic {
 
 																				string strCmdLine="";
 																				strCmdLine="<script language=\"javascript\">";
-																				strCmdLine=strCmdLine + "openWinchart('chart.aspx?title=" + strTemp + "')</script>";
+																				strCmdLine=strCmdLine + "openWinchart('chart.aspx?title=" + HttpUtility.UrlEncode(strTemp).Replace("'", "%27") + "')</script>";
 																				if(!IsClientScriptBlockRegistered("chart"))
 																								RegisterClientScriptBlock("chart",strCmdLine);						
 																}

@@ -506,7 +506,7 @@ public class ValuationGuideTests
             Click(b, p, InRow(p, "dgQuickValuation3", 0, "lbtnAdd"));
             p = b.Post(b.Get("members_my_valuation_guide.aspx"), "ibtnShowValues", ("ddlVProFYear", "0"), ("ddlVProTYear", "0"));
             p = Click(b, p, InRow(p, "dgValuationPortfolio3", 0, "lbtnChart"));
-            Assert.Contains($"openWinchart('chart.aspx?title={title} Good')", p.Html);
+            Assert.Contains($"openWinchart('chart.aspx?title={title.Replace(' ', '+')}+Good')", p.Html);
             Assert.Contains("$25,000", b.Get("chart.aspx?title=x").ById("tblChart").TextContent);
         }
         finally { Unload(make); }
