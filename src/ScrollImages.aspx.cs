@@ -48,13 +48,18 @@ namespace Classic {
 												string imagesJs = "";
 												imagesJs += "<script language=JavaScript>\nvar leftrightslide=new Array();\nvar finalslide='';\nvar dvWidth=975;\nvar dvHeight=85;\n";
 												for (int i = 0; i < dt.Rows.Count; i++) {
-																imagesJs += "leftrightslide[" + i + "] = '<a href=\"#\"><img id=\"imgPhoto" + i + "\" src=\"MakeThumbNail.aspx?h=118&w=81&id=" + ds.Tables[0].Rows[i]["intMemberId"] + "&file="+dt.Rows[i]["vcImageName"]+"\" border=\"1\" Title=\""+dt.Rows[i]["vcTitle"]+"\"/></a>';\n";
+																imagesJs += "leftrightslide[" + i + "] = '<a href=\"#\"><img id=\"imgPhoto" + i + "\" src=\"MakeThumbNail.aspx?h=118&w=81&id=" + ds.Tables[0].Rows[i]["intMemberId"] + "&file="+JsHtml(HttpUtility.UrlEncode(Convert.ToString(dt.Rows[i]["vcImageName"])))+"\" border=\"1\" Title=\""+JsHtml(dt.Rows[i]["vcTitle"])+"\"/></a>';\n";
 												}
 												imagesJs += "</script>";
 												lblDispImages.Text = imagesJs;
 
 												cFeatAd.dbclose();
 												cFeatAd=null;
+								}
+
+								private static string JsHtml(object value) {
+												string s = HttpUtility.HtmlEncode(Convert.ToString(value));
+												return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
 								}
 				
 
