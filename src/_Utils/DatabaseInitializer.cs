@@ -65,7 +65,7 @@ BEGIN
 
             -- قفل رکورد برای جلوگیری از همزمانی
             SELECT @CurrentId = LastId
-            FROM CentralIds WITH (UPDLOCK, ROWLOCK)
+            FROM CentralIds WITH (UPDLOCK, HOLDLOCK, ROWLOCK)
             WHERE TableName = @TableName;
 
             IF @CurrentId IS NULL
