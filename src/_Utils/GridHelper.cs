@@ -109,7 +109,7 @@ namespace Classic._Utils
         {
             if (e.CellElement.ColumnInfo.Name == "RowNumber" && e.CellElement.RowInfo is GridViewDataRowInfo)
             {
-                e.CellElement.Text = (e.CellElement.RowInfo.Index + 1).ToString();
+                e.CellElement.Text = e.CellElement.Value?.ToString() ?? string.Empty;
                 e.CellElement.TextAlignment = ContentAlignment.MiddleCenter;
             }
         }
