@@ -20,7 +20,7 @@ namespace Classic._Utils
                 string folderPath = Path.GetDirectoryName(outputPath);
                 // GetDirectoryName is null or empty for a bare file name, and Directory.Exists
                 // then returns false.
-                if (!Directory.Exists(folderPath))
+                if (!string.IsNullOrEmpty(folderPath) && !Directory.Exists(folderPath))
                     Directory.CreateDirectory(folderPath);
 
 
