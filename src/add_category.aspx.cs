@@ -149,11 +149,13 @@ using System.Web.UI.HtmlControls;
 
 					if(IsValidImage)
 					{
-						// The current minute (0 to 59) is put before the name to lessen clashes,
-						// so files uploaded in the same minute under the same name overwrite each
-						// other. For car.png at minute 7 the upload is 7car.png and the crop is
-						// 7car_imgcrop.png.
+						// The current minute (0 to 59) is put before the name, and a count after it
+						// while a file of that name exists, so that uploads do not overwrite each
+						// other. For car.png at minute 7 the upload is 7car.png (7_1car.png if that
+						// exists) and the crop is 7car_imgcrop.png.
 						string minute =DateTime.Now.Minute.ToString();
+						for(int intCopy=1;System.IO.File.Exists(Server.MapPath(folderName) + "\\" + minute+fileName);intCopy++)
+							minute =DateTime.Now.Minute.ToString()+"_"+intCopy.ToString();
 						string newFileName = minute.ToString()+fileName;
 						string vcFileName = minute.ToString()+ System.IO.Path.GetFileNameWithoutExtension(fileName)+"_imgcrop"+ System.IO.Path.GetExtension(fileName);
 

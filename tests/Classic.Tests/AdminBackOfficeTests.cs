@@ -186,6 +186,11 @@ public class AdminBackOfficeTests
         Assert.EndsWith("car_imgcrop.png", image);
         var repo = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
         Assert.True(File.Exists(Path.Combine(repo, "src/CategoryImages", image)));
+        // another category's car.png in the same minute gets a file of its own
+        string cat2 = Uniq("Ct");
+        b.PostFiles(b.Get("valbeVo/add_category.aspx"), "ibtnAdd", new() { ["imgPhoto"] = ("car.png", Png) },
+            ("ddlType", "2"), ("txtCategoryName", cat2));
+        Assert.NotEqual(image, Scalar("select vcImage from tblCategory where vcCategory=@c", ("@c", cat2)));
 
         page = b.Post(page, "ibtnSearch", ("txtSearch", cat[2..]));
         Assert.Single(page.ById("dgCategories").QuerySelectorAll("[name$=ibtnDelete]"));
