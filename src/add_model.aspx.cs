@@ -46,6 +46,8 @@ namespace Classic
 		/// </summary>
 		private void ibtnSubmit_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid)
+				return;
 			clsAdmin cls_Admin = new clsAdmin();
 			cls_Admin.IntMake = int.Parse(drpMake.SelectedItem.Value);
 			cls_Admin.VcModel = txtModel.Text;
