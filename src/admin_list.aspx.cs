@@ -12,10 +12,10 @@ namespace Classic
 	public class admin_list : System.Web.UI.Page
 	{
 		/// <summary>
-		/// Static, so one value is shared by every request in the application, not per user.
+		/// Instance field, so each request has its own value.
 		/// dgAdmins_ItemCommand sets it just before DeleteAdmin reads it.
 		/// </summary>
-		private static int intAdmin=0;
+		private int intAdmin=0;
 
 		/// <summary>
 		/// Calls the function delete admin of clsAdmin
@@ -29,6 +29,8 @@ namespace Classic
 			if(objAdmin.DeleteAdmin() == 0)
 			{
 				lblMessage.Text = "Admin User Deleted Successfully  ";
+				if(dgAdmins.Items.Count == 1 && dgAdmins.CurrentPageIndex > 0)
+					dgAdmins.CurrentPageIndex--;
 				GetAdminList();
 			}
 			else
