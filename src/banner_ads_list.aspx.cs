@@ -305,6 +305,7 @@ namespace Classic
 		private void ibtnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			lblMessage.Text = "";
+			dgBannerAds.CurrentPageIndex = 0;
 			BindDataTodgBannerAds();
 		}
 		#endregion
