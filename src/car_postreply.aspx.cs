@@ -31,11 +31,11 @@ namespace Classic {
         }
 
         private void ibtnSubmit_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
-            if (Page.IsValid) {
+            if (Page.IsValid && User.Identity.IsAuthenticated) {
                 clsForum objForum = new clsForum();
 
                 objForum.IntForumTopicId = int.Parse(Request.QueryString["topicid"]);
-                objForum.VcName = Request.Cookies["Username"].Value;
+                objForum.VcName = User.Identity.Name;
                 objForum.VcReply = txtReply.Text.Trim();
                 objForum.DtLastDate = DateTime.Now;
 
