@@ -340,6 +340,7 @@ namespace Classic
 				}
 				finally
 				{
+					myConn.Close();
 					myCommand.Dispose();
 				}
 		}
