@@ -253,7 +253,7 @@ namespace Classic
 			{
 
 				// The connection is opened first, so Fill keeps it open and does not close it
-				// afterwards. The connection stays open after the return until dbclose is called.
+				// afterwards. The finally block closes it before the method returns.
 				myConn.Open();
 				myCommand.ExecuteNonQuery();
 
@@ -267,7 +267,7 @@ namespace Classic
 			catch (Exception ex)
 			{
 				// On failure only the adapter and data set are released here. The connection is
-				// left to dbclose.
+				// closed in finally.
 				myAdapter.Dispose();
 				myDataSet.Dispose();
 				vcErrorMsg = ex.Message;
@@ -275,6 +275,7 @@ namespace Classic
 			}
 			finally
 			{
+				myConn.Close();
 				myCommand.Dispose();
 			}
 			
@@ -344,6 +345,7 @@ namespace Classic
 			}
 			finally
 			{
+				myConn.Close();
 				myCommand.Dispose();
 			}
 			
@@ -384,6 +386,7 @@ namespace Classic
 			}
 			finally
 			{
+				myConn.Close();
 				myCommand.Dispose();
 			}
 			
@@ -424,6 +427,7 @@ namespace Classic
 			}
 			finally
 			{
+				myConn.Close();
 				myCommand.Dispose();
 			}
 			
@@ -464,6 +468,7 @@ namespace Classic
 			}
 			finally
 			{
+				myConn.Close();
 				myCommand.Dispose();
 			}
 			
