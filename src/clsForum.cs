@@ -950,20 +950,19 @@ namespace Classic
 				
 			if ( intForumPostId != 0 )
 			{
-				// The id is sent as text in a VarChar parameter of size 3, not as an Int. For
-				// example, 42 is sent as "42".
-				SqlParameter prmintForumPostId = new SqlParameter( "@intForumPostId", SqlDbType.VarChar, 3 );
-				prmintForumPostId.Value = intForumPostId.ToString();
+				// The id is sent as an Int, matching the int type listed above.
+				SqlParameter prmintForumPostId = new SqlParameter( "@intForumPostId", SqlDbType.Int, 4 );
+				prmintForumPostId.Value = intForumPostId;
 				prmintForumPostId.Direction = ParameterDirection.Input;
 				myCmd.Parameters.Add( prmintForumPostId );
 			}
 
 			if ( intCatId != 0 )
 			{
-				// Same handling as the post id: text, size 3, and added only when the id is
+				// Same handling as the post id: sent as an Int, and added only when the id is
 				// non-zero.
-				SqlParameter prmintCatId = new SqlParameter( "@intCatId", SqlDbType.VarChar, 3 );
-				prmintCatId.Value = intCatId.ToString();
+				SqlParameter prmintCatId = new SqlParameter( "@intCatId", SqlDbType.Int, 4 );
+				prmintCatId.Value = intCatId;
 				prmintCatId.Direction = ParameterDirection.Input;
 				myCmd.Parameters.Add( prmintCatId );
 			}
