@@ -21,6 +21,7 @@ namespace Classic
         private SqlConnection myConn;
         private string vcErrorMsg;
         private string vcMake;
+        private string vcToYear;
         private string vcYear;
 
         public clsMake()
@@ -134,7 +135,7 @@ namespace Classic
             myCommand.Parameters.Add(parFromYear);
 
             SqlParameter parToYear = new SqlParameter("@vcToYear", SqlDbType.NVarChar, 50);
-            parToYear.Value = vcErrorMsg;
+            parToYear.Value = vcToYear;
             parToYear.Direction = ParameterDirection.Input;
             myCommand.Parameters.Add(parToYear);
 
@@ -204,10 +205,10 @@ namespace Classic
                 myCommand.Parameters.Add(parFromYear);
             }
 
-            if (vcErrorMsg != null)
+            if (vcToYear != null)
             {
                 SqlParameter parToYear = new SqlParameter("@vcToYear", SqlDbType.NVarChar, 50);
-                parToYear.Value = vcErrorMsg;
+                parToYear.Value = vcToYear;
                 parToYear.Direction = ParameterDirection.Input;
                 myCommand.Parameters.Add(parToYear);
             }
@@ -419,7 +420,7 @@ namespace Classic
             myCommand.Parameters.Add(parFromYear);
 
             SqlParameter parToYear = new SqlParameter("@vcToYear", SqlDbType.NVarChar, 50);
-            parToYear.Value = vcErrorMsg;
+            parToYear.Value = vcToYear;
             parToYear.Direction = ParameterDirection.Input;
             myCommand.Parameters.Add(parToYear);
 
@@ -537,10 +538,10 @@ namespace Classic
                 parFromYear.Direction = ParameterDirection.Input;
                 myCommand.Parameters.Add(parFromYear);
             }
-            if (vcErrorMsg != null)
+            if (vcToYear != null)
             {
                 SqlParameter parToYear = new SqlParameter("@vcToYear", SqlDbType.NVarChar, 50);
-                parToYear.Value = vcErrorMsg;
+                parToYear.Value = vcToYear;
                 parToYear.Direction = ParameterDirection.Input;
                 myCommand.Parameters.Add(parToYear);
             }
@@ -669,6 +670,18 @@ namespace Classic
             set
             {
                 vcMake = value;
+            }
+        }
+
+        public string VcToYear
+        {
+            get
+            {
+                return vcToYear;
+            }
+            set
+            {
+                vcToYear = value;
             }
         }
 

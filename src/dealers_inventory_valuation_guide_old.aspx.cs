@@ -944,11 +944,11 @@ namespace Classic
 			if(ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex == 0)
 				cls_Make.VcYear = ddlFFVcYear.SelectedValue;
 			if(ddlFFVcYear.SelectedIndex == 0 && ddlFTVcYear.SelectedIndex != 0)
-				cls_Make.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				cls_Make.VcToYear = ddlFTVcYear.SelectedValue;
 			if(ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex != 0)
 			{
 				cls_Make.VcYear = ddlFFVcYear.SelectedValue;
-				cls_Make.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				cls_Make.VcToYear = ddlFTVcYear.SelectedValue;
 			}
 			SqlDataReader dr;
 			dr = cls_Make.GetAllIVMakesforFastAppCarYear();
@@ -976,11 +976,11 @@ namespace Classic
 			if(ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex == 0)
 				cls_Make.VcYear = ddlFFVcYear.SelectedValue;
 			if(ddlFFVcYear.SelectedIndex == 0 && ddlFTVcYear.SelectedIndex != 0)
-				cls_Make.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				cls_Make.VcToYear = ddlFTVcYear.SelectedValue;
 			if(ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex != 0)
 			{
 				cls_Make.VcYear = ddlFFVcYear.SelectedValue;
-				cls_Make.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				cls_Make.VcToYear = ddlFTVcYear.SelectedValue;
 			}
 			SqlDataReader dr;
 			dr = cls_Make.GetAllIVModelsforFastAppCarMakeAndYear();
@@ -1005,11 +1005,11 @@ namespace Classic
 				if(ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex == 0)
 					cls_Make.VcYear = ddlFFVcYear.SelectedValue;
 				if(ddlFFVcYear.SelectedIndex == 0 && ddlFTVcYear.SelectedIndex != 0)
-					cls_Make.VcErrorMsg = ddlFTVcYear.SelectedValue;
+					cls_Make.VcToYear = ddlFTVcYear.SelectedValue;
 				if(ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex != 0)
 				{
 					cls_Make.VcYear = ddlFFVcYear.SelectedValue;
-					cls_Make.VcErrorMsg = ddlFTVcYear.SelectedValue;
+					cls_Make.VcToYear = ddlFTVcYear.SelectedValue;
 				}
 				SqlDataReader dr;
 				dr = cls_Make.GetAllIVModelsforFastAppCarMakeAndYear();

@@ -50,11 +50,11 @@ namespace Classic
                     if (year != "" && fcmodelyear != "")
                     {
                         m_clsMake.VcYear = fcmodelyear;
-                        m_clsMake.VcErrorMsg = year;
+                        m_clsMake.VcToYear = year;
                     }
                     else if (year != "" && fcmodelyear == "")
                     {
-                        m_clsMake.VcErrorMsg = year; //for GetMakesforYearFastCarApp f
+                        m_clsMake.VcToYear = year; //for GetMakesforYearFastCarApp f
                     }
                     else if (year == "" && fcmodelyear != "")
                     {
@@ -88,11 +88,11 @@ namespace Classic
                     if (year != "" && fcmodelyear != "")
                     {
                         m_clsMake.VcYear = fcmodelyear;
-                        m_clsMake.VcErrorMsg = year;
+                        m_clsMake.VcToYear = year;
                     }
                     else if (year != "" && fcmodelyear == "")
                     {
-                        m_clsMake.VcErrorMsg = year; //for GetMakesforYearFastCarApp f
+                        m_clsMake.VcToYear = year; //for GetMakesforYearFastCarApp f
                     }
                     else if (year == "" && fcmodelyear != "")
                     {

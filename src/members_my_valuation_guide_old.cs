@@ -330,11 +330,11 @@ namespace Classic
 			if (ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex == 0)
 				objMake.VcYear = ddlFFVcYear.SelectedValue;
 			if (ddlFFVcYear.SelectedIndex == 0 && ddlFTVcYear.SelectedIndex != 0)
-				objMake.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				objMake.VcToYear = ddlFTVcYear.SelectedValue;
 			if (ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex != 0)
 			{
 				objMake.VcYear = ddlFFVcYear.SelectedValue;
-				objMake.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				objMake.VcToYear = ddlFTVcYear.SelectedValue;
 			}
 			SqlDataReader objReader = objMake.GetAllIVMakesforFastAppCarYear();
 			if (objReader.HasRows)
@@ -364,11 +364,11 @@ namespace Classic
 			if (ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex == 0)
 				objMake.VcYear = ddlFFVcYear.SelectedValue;
 			if (ddlFFVcYear.SelectedIndex == 0 && ddlFTVcYear.SelectedIndex != 0)
-				objMake.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				objMake.VcToYear = ddlFTVcYear.SelectedValue;
 			if (ddlFFVcYear.SelectedIndex != 0 && ddlFTVcYear.SelectedIndex != 0)
 			{
 				objMake.VcYear = ddlFFVcYear.SelectedValue;
-				objMake.VcErrorMsg = ddlFTVcYear.SelectedValue;
+				objMake.VcToYear = ddlFTVcYear.SelectedValue;
 			}
 			SqlDataReader objReader = objMake.GetAllIVModelsforFastAppCarMakeAndYear();
 			if (objReader.HasRows)
