@@ -17,8 +17,8 @@ namespace Classic
 	{
 		protected System.Web.UI.WebControls.DataGrid dgClubs;
 		protected System.Web.UI.WebControls.Label lblMessage;
-		private static int intClub=0;
-		private static bool Featured = false;
+		private int intClub=0;
+		private bool Featured = false;
 		DataView dv;
 
 		private void Page_Load(object sender, System.EventArgs e)
