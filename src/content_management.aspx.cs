@@ -35,6 +35,8 @@ namespace Classic
 			{
 				txtContent.BasePath="/classic/FckEditor/";
 				string name=Request.Cookies["Username"].Value;
+				if(name!=Path.GetFileName(name) || name.Trim('.').Length==0)
+					throw new HttpException(400,"Bad Request");
 
 				this.CreateFolder(Server.MapPath(ConfigurationSettings.AppSettings["DealerSiteImages"]),name);
 				Session["FCKeditor:UserFilesPath"]="/classic/"+ConfigurationSettings.AppSettings["DealerSiteImages"]+name;
