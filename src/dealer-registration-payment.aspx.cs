@@ -115,6 +115,12 @@ public partial class dealer_registration_payment : System.Web.UI.Page
         if(Page.IsValid)
         { 
             lblMessage.Text="";
+            if (Session["regMid"] == null)
+            {
+                lblMessage.Visible = true;
+                lblMessage.Text = "Your session has ended. Please register again before paying.";
+                return;
+            }
             string transactionId, successMessage;
             string pCertificateFile; // Importing Certificate from the /bin directory
             pCertificateFile = Server.MapPath("bin") + "\\classic.cer";
