@@ -287,7 +287,7 @@ namespace Classic
 
 						}						
 						if(dr["vcAboutUs"] != System.DBNull.Value) 
-							lblAbout.Text = Server.HtmlDecode(dr["vcAboutUs"].ToString());
+							lblAbout.Text = dr["vcAboutUs"].ToString();
 
 					}
 					dr.Close();
