@@ -38,10 +38,11 @@ namespace Classic
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			
-			if(!Page.IsPostBack)
+			int intDealerId = 0;
+			if(!Page.IsPostBack && Request.Cookies["mid"] != null && int.TryParse(Request.Cookies["mid"].Value, out intDealerId))
 			{
 			    clsWebsite objWeb = new clsWebsite();
-				objWeb.IntDealerId = int.Parse(Request.Cookies["mid"].Value);
+				objWeb.IntDealerId = intDealerId;
 				SqlDataReader dr = objWeb.SelectDealerSiteDetailsByDealerId();
 				if(dr.Read())
 				{
