@@ -42,21 +42,21 @@ namespace Classic
 				while(dr.Read())
 				{
 					if(dr["vcFirstName"] != System.DBNull.Value)
-						lblUsername.Text = (string)dr["vcFirstName"];
+						lblUsername.Text = HttpUtility.HtmlEncode((string)dr["vcFirstName"]);
 					if(dr["vcLastName"] != System.DBNull.Value)
-						lblUsername.Text = lblUsername.Text + " " + (string)dr["vcLastName"];
+						lblUsername.Text = lblUsername.Text + " " + HttpUtility.HtmlEncode((string)dr["vcLastName"]);
 					if(dr["vcEmail"] != System.DBNull.Value)
-						lblEmail.Text = "<a href='mailto:"+(string)dr["vcEmail"]+"'class='linkblacku'>" + (string)dr["vcEmail"] + "</a>";
+						lblEmail.Text = "<a href=\"mailto:"+HttpUtility.HtmlEncode((string)dr["vcEmail"])+"\" class='linkblacku'>" + HttpUtility.HtmlEncode((string)dr["vcEmail"]) + "</a>";
 					if(dr["vcStreet1"] != System.DBNull.Value)
-						lblAddress.Text = (string)dr["vcStreet1"];
+						lblAddress.Text = HttpUtility.HtmlEncode((string)dr["vcStreet1"]);
 					if(dr["vcStreet2"] != System.DBNull.Value)
-						lblAddress.Text = lblAddress.Text + " " + (string)dr["vcStreet2"];
+						lblAddress.Text = lblAddress.Text + " " + HttpUtility.HtmlEncode((string)dr["vcStreet2"]);
 					if(dr["vcCity"] != System.DBNull.Value)
-						lblAddress.Text = lblAddress.Text + ", " + (string)dr["vcCity"];
+						lblAddress.Text = lblAddress.Text + ", " + HttpUtility.HtmlEncode((string)dr["vcCity"]);
 					if(dr["vcState"] != System.DBNull.Value)
-						lblAddress.Text = lblAddress.Text + ", " + (string)dr["vcState"];
+						lblAddress.Text = lblAddress.Text + ", " + HttpUtility.HtmlEncode((string)dr["vcState"]);
 					if(dr["vcZip"] != System.DBNull.Value)
-						lblAddress.Text = lblAddress.Text + " " + (string)dr["vcZip"];
+						lblAddress.Text = lblAddress.Text + " " + HttpUtility.HtmlEncode((string)dr["vcZip"]);
 				}
 				dr.Close();
 				objMember.dbclose();
