@@ -98,7 +98,7 @@ namespace Classic
 				Label lblImage=new Label();
 				lblImage=(Label)e.Item.FindControl("lblImage");
                 string strPhotoPath = "MakeThumbNail.aspx?h=81&w=53&id=" + Request.Cookies["mid"].Value + "&file=" + dsPhotos.Tables[0].Rows[i][2].ToString();
-                lblImage.Text = "<img border='0' width='81' height='53' class='imgbrdr' vspace='5' src='" + strPhotoPath + "' alt='" + dsPhotos.Tables[0].Rows[i][3].ToString().Trim() + "'>";
+                lblImage.Text = "<img border='0' width='81' height='53' class='imgbrdr' vspace='5' src='" + strPhotoPath + "' alt='" + HttpUtility.HtmlEncode(dsPhotos.Tables[0].Rows[i][3].ToString().Trim()).Replace("'", "&#39;") + "'>";
 
 				i=i+1;
 			}
@@ -151,7 +151,8 @@ namespace Classic
 					objAdTitle.dbclose();	
 					objAdTitle=null;
 				}
-				Response.Redirect("thankyou.aspx?type=DUV");
+				if (fName.Length > 0 || filenameSource == "")
+					Response.Redirect("thankyou.aspx?type=DUV");
 			}
 				
 		}
@@ -194,8 +195,17 @@ namespace Classic
 
                     if (blTrue)
                     {
+                        string strMid = Request.Cookies["mid"].Value;
+                        if (strMid != Path.GetFileName(strMid) || strMid.Trim('.').Length == 0)
+                        {
+                            lblMessage.Text = "Path not found";
+                            return "";
+                        }
+                        string strTargetFolder = CreateFolder(Server.MapPath(folderName), strMid);
                         string filenameTarget = DateTime.Now.Minute.ToString() + fileName;
-                        vehiclePhoto.PostedFile.SaveAs(CreateFolder(Server.MapPath(folderName), Request.Cookies["mid"].Value) + "\\" + filenameTarget);
+                        for (int intCopy = 1; File.Exists(strTargetFolder + "\\" + filenameTarget); intCopy++)
+                            filenameTarget = DateTime.Now.Minute.ToString() + "_" + intCopy.ToString() + fileName;
+                        vehiclePhoto.PostedFile.SaveAs(strTargetFolder + "\\" + filenameTarget);
                         lblMessage.Text = "File Uploaded  successfully";
                         return filenameTarget;
                     }

@@ -554,6 +554,9 @@ public class DealersTests
         Assert.Contains("thankyou.aspx?type=DUV", updated.Url.ToString());
         Assert.Equal(1L, Count("select intDefault from tblAdPhoto where intAdTitle=@v and vcCaption='Side'", ("@v", v)));
         Assert.Equal(1L, Count("select count(*) from tblAdPhoto where intAdTitle=@v and vcCaption='Rear' and intStatus=1", ("@v", v)));
+        var refused = b.PostFiles(b.Get("dealers_edit_photo_inventory.aspx"), "ibtnSubmit", new() { ["vehiclePhoto"] = ("notes.txt", "notes"u8.ToArray()) },
+            ("txtCaption", "Notes"));
+        Assert.Equal("Invalid file type", refused.ById("lblMessage").TextContent);
 
         var again = b.Get("dealers_edit_photo_inventory.aspx");
         Click(b, again, "lbnDelete");
