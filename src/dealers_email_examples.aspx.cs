@@ -172,7 +172,7 @@ namespace Classic
 				mailBody="<html><head><title>www.ObroTix.com</title></head><body>";
 				
 				
-				mailBody=mailBody+ "<br>Dear  " + txtToName.Text.ToString() + ",<br><BR>\t<p>"+txtMessage.Text.ToString()+"</p>";
+				mailBody=mailBody+ "<br>Dear  " + HttpUtility.HtmlEncode(txtToName.Text.ToString()) + ",<br><BR>\t<p>"+HttpUtility.HtmlEncode(txtMessage.Text.ToString())+"</p>";
 
 				//1	 Ads Program
 				if(Request.QueryString["e"]=="1")
@@ -234,7 +234,7 @@ namespace Classic
 					Response.Redirect("thankyou.aspx?type=trial");
 
 				//If member is logged in, put up there personal contact information
-				if(Request.QueryString["e"] != null)
+				if(Request.QueryString["e"] != null && Request.Cookies["mid"] != null && Request.Cookies["mid"].Value.Length>0)
 				{
 					clsMember ClsMember=new clsMember();
 					ClsMember.IntMemberId=Convert.ToInt32(Request.Cookies["mid"].Value);
