@@ -148,7 +148,7 @@ namespace Classic
 
             if (objModelReader.HasRows)
             {
-                strModel.Append("<select id='drpFModel' name='drpFModel' style='width:200px;' onchange='javascript:return fillVehicleCondFastApp;' class='field3'>\n");
+                strModel.Append("<select id='drpFModel' name='drpFModel' style='width:200px;' onchange='javascript:return fillVehicleCondFastApp();' class='field3'>\n");
                 strModel.Append("<option value='0'>Select Model</option>;\n");
 
                 while (objModelReader.Read())
