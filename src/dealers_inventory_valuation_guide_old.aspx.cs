@@ -64,7 +64,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.ImageButton ibtnShowValues;
 		protected System.Web.UI.WebControls.ImageButton ibtnShowVehicles;
 
-		static DataSet myDS;
+		DataSet myDS;
 		DataTable dt2; 
 
 		private static string SqlEscape(string value)
@@ -232,6 +232,7 @@ namespace Classic
 					string strChartTitle = ((DataGridItem)dgFastest1.Items[e.Item.ItemIndex]).Cells[0].Text + " " +
 						((DataGridItem)dgFastest1.Items[e.Item.ItemIndex]).Cells[1].Text + " " +				
 						((DataGridItem)dgFastest1.Items[e.Item.ItemIndex]).Cells[2].Text;
+					strChartTitle = HttpUtility.UrlEncode(strChartTitle).Replace("'", "%27");
 					DataGridItem dgi = (DataGridItem)dgFastest1.Items[e.Item.ItemIndex];
 					DataGridItem dgi2 = (DataGridItem)dgFastest2.Items[e.Item.ItemIndex];
 					DataGridItem dgi3 = (DataGridItem)dgFastest3.Items[e.Item.ItemIndex];
@@ -471,6 +472,7 @@ namespace Classic
 					string strChartTitle = ((DataGridItem)dgQuickValuation1.Items[e.Item.ItemIndex]).Cells[0].Text + " " +
 						((DataGridItem)dgQuickValuation1.Items[e.Item.ItemIndex]).Cells[1].Text + " " +				
 						((DataGridItem)dgQuickValuation1.Items[e.Item.ItemIndex]).Cells[2].Text;
+					strChartTitle = HttpUtility.UrlEncode(strChartTitle).Replace("'", "%27");
 					DataGridItem dgi = (DataGridItem)dgQuickValuation1.Items[e.Item.ItemIndex];
 					DataGridItem dgi2 = (DataGridItem)dgQuickValuation2.Items[e.Item.ItemIndex];
 					DataGridItem dgi3 = (DataGridItem)dgQuickValuation3.Items[e.Item.ItemIndex];
@@ -678,6 +680,7 @@ namespace Classic
 					string strChartTitle = ((DataGridItem)dgValuationPortfolio1.Items[e.Item.ItemIndex]).Cells[0].Text + " " +
 						((DataGridItem)dgValuationPortfolio1.Items[e.Item.ItemIndex]).Cells[1].Text + " " +				
 						((DataGridItem)dgValuationPortfolio1.Items[e.Item.ItemIndex]).Cells[2].Text;
+					strChartTitle = HttpUtility.UrlEncode(strChartTitle).Replace("'", "%27");
 					DataGridItem dgi = (DataGridItem)dgValuationPortfolio1.Items[e.Item.ItemIndex];
 					DataGridItem dgi2 = (DataGridItem)dgValuationPortfolio2.Items[e.Item.ItemIndex];
 					DataGridItem dgi3 = (DataGridItem)dgValuationPortfolio3.Items[e.Item.ItemIndex];
@@ -1225,6 +1228,10 @@ namespace Classic
 				string strCondition = "";			
 				if(cls_Member.VcYear!=null && cls_Member.VcErrorMsg!=null)
 					strCondition = "vcYear between '" + SqlEscape(cls_Member.VcYear) + "' and '" + SqlEscape(cls_Member.VcErrorMsg) + "'";
+				else if(cls_Member.VcYear!=null)
+					strCondition = "vcYear >= '" + SqlEscape(cls_Member.VcYear) + "'";
+				else if(cls_Member.VcErrorMsg!=null)
+					strCondition = "vcYear <= '" + SqlEscape(cls_Member.VcErrorMsg) + "'";
 				if(cls_Member.VcMake!=null)
 				{
 					if(strCondition!="")
