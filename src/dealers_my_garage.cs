@@ -178,7 +178,7 @@ namespace Classic
 		{
 			if(Request.Cookies ["mid"]!=null && Request.Cookies["mid"].Value.Length>0 && Request.Cookies ["intPlanType"]!=null && Request.Cookies["intPlanType"].Value=="5")
 				Response.Redirect("thankyou.aspx?type=trial");
-			if(!Page.IsPostBack)
+			if(!Page.IsPostBack && Request.Cookies["mid"]!=null && Request.Cookies["mid"].Value.Length>0)
 				BindMyGarage("");
 		}
 
