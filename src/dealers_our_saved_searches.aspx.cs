@@ -19,6 +19,8 @@ namespace Classic
 		protected System.Web.UI.WebControls.LinkButton lnbAlertOn;
 		private void BindSavedSearches()
 		{
+			if(Request.Cookies["mid"] == null)
+				return;
 			clsAdTitle objClsAdTitle = new clsAdTitle();
 			objClsAdTitle.IntMemberId = Convert.ToInt32(Request.Cookies["mid"].Value);
 			
