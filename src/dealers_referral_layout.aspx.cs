@@ -64,6 +64,8 @@ namespace Classic
 			if(!this.Page.IsPostBack)
 			{
 				GetPayoutDate();
+				if(Request.Cookies["mid"]==null)
+					return;
 				int intValue=0;
 				clsMember objMember=new clsMember();
 				objMember.IntMemberId=Convert.ToInt32(Request.Cookies["mid"].Value);
