@@ -24,7 +24,7 @@ namespace Classic
 
 					if(dr["intAd"]!=System.DBNull.Value)
 					{
-						Amount=Convert.ToInt32(dr["intAd"].ToString())*20;
+						Amount=Amount+(Convert.ToInt32(dr["intAd"].ToString())*20);
 						
 					}
 
