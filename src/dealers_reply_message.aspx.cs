@@ -116,7 +116,7 @@ namespace Classic
 						clsGeneral clsG = new clsGeneral();
 						int iResult =clsG.SendMail(ConfigurationSettings.AppSettings["AdminEmail"].ToString(),lblToEmail.Text.Trim(),strSubject,strMessage);
 						if(iResult == 0 )
-							Response.Redirect("thankyou.aspx?type=dmsgr");
+							Response.Redirect("thankyou.aspx?type=dmsgr", false);
 						else
 							lblMessage.Text = clsG.VcErrorMsg;
 						clsG = null;
