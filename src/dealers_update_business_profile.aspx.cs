@@ -398,6 +398,8 @@ namespace Classic
 					if (validFile) 
 					{
 						string tmpInd = System.DateTime.Now.Minute.ToString();
+						for(int intCopy=1;System.IO.File.Exists(Server.MapPath(folderName)+ "\\"+tmpInd+fileName);intCopy++)
+							tmpInd = System.DateTime.Now.Minute.ToString()+"_"+intCopy.ToString();
 						string tmpImage=tmpInd+fileName;
 						busiPhoto.PostedFile.SaveAs( Server.MapPath(folderName)+ "\\"+tmpImage);
 						string thumbfileName =tmpInd.ToString()+System.IO.Path.GetFileNameWithoutExtension(fileName) +"_imgcrop"+ System.IO.Path.GetExtension(fileName);
