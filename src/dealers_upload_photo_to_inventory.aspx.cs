@@ -116,7 +116,13 @@ namespace Classic
 					{							
 						string time=DateTime.Now.Minute.ToString();
 						string img=time +fileName;		
-						imgUpload.PostedFile.SaveAs(CreateFolder(Server.MapPath(folderName),Request.Cookies["mid"].Value)+"\\"+img);
+						HttpCookie midCookie=Request.Cookies["mid"];
+						string mid=(midCookie==null || midCookie.Value==null) ? "" : midCookie.Value.Trim();
+						if(mid=="" || mid=="." || mid==".." || mid!=System.IO.Path.GetFileName(mid))
+							return "";
+						for(int intCopy=1;System.IO.File.Exists(CreateFolder(Server.MapPath(folderName),mid)+"\\"+img);intCopy++)
+							img=time+"_"+intCopy.ToString()+fileName;
+						imgUpload.PostedFile.SaveAs(CreateFolder(Server.MapPath(folderName),mid)+"\\"+img);
 						return img;
 					}
 					else
