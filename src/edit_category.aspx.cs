@@ -145,6 +145,8 @@ namespace Classic
 					if(vImg==true)
 					{
 						string currentDate=DateTime.Now.Minute.ToString();
+						for(int intCopy=1;File.Exists(Server.MapPath(folderName)+"\\"+currentDate+fileName);intCopy++)
+							currentDate=DateTime.Now.Minute.ToString()+"_"+intCopy.ToString();
 						string fileActSav=currentDate.ToString()+fileName;
 						imgPhoto.PostedFile.SaveAs(Server.MapPath(folderName)+"\\"+fileActSav);
 						string imgCropName=currentDate.ToString()+Path.GetFileNameWithoutExtension(fileName)+"_imgcrop"+Path.GetExtension(fileName);
