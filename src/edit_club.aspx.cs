@@ -73,8 +73,8 @@ namespace Classic
 		protected TextBox txtZipCode;
 		protected ValidationSummary valSubmitClub;
 
-		static string FName = "";
-		static int intClub = 0;
+		string FName = "";
+		int intClub = 0;
 		#region " Web Form Designer Generated Code "
 		
 		override protected void OnInit(EventArgs e)
@@ -112,6 +112,10 @@ namespace Classic
 				GetMakes();
 				GetCountries();
 				GetDetials();
+			}
+			else if (ViewState["FName"] != null)
+			{
+				FName = (string)ViewState["FName"];
 			}
 		}
 		
@@ -405,6 +409,7 @@ namespace Classic
 						FName = dr["vcImage"].ToString();
 				}
 				dr.Close();
+				ViewState["FName"] = FName;
 				
 				
 				if(makes.Length>0)
@@ -641,6 +646,8 @@ namespace Classic
 								}
 							c.dbclose();
 							c = null;
+							c1.dbclose();
+							clb.dbclose();
 								Response.Redirect("clubs_list.aspx?type=updateClub&nav=CLM");
 						}
 						else
@@ -731,7 +738,11 @@ namespace Classic
 						c.VcModel = txtModel.Text.Trim();
 
 						if(c.SubmitClubMakeandModelNotListedAdd() ==0)
+						{
+							c.dbclose();
+							clb.dbclose();
 							Response.Redirect("clubs_list.aspx?type=updateClub&nav=CLM");
+						}
 						else
 							lblMsg.Text =c.VcErrorMsg;
 						c.dbclose();

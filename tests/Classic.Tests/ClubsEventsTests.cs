@@ -270,7 +270,9 @@ public class ClubsEventsTests
         string key = Uniq("Ed");
         int old = Insert("insert into tblMake (vcMake, intStatus) values (@m, 1)", ("@m", "Old" + key));
         int make = Insert("insert into tblMake (vcMake, intStatus) values (@m, 1)", ("@m", "Mk" + key));
+        int other = NewClub("Other " + key);
         int club = NewClub("Club " + key);
+        SiteFixture.Exec("update tblClub set vcImage = if(intClub = @o, 'other.png', null) where intClub in (@o, @c)", ("@o", other), ("@c", club));
         SiteFixture.Exec("insert into tblClubMake (intClub, intMake) values (@c, @m)", ("@c", club), ("@m", old));
         var b = Admin();
 
@@ -280,6 +282,7 @@ public class ClubsEventsTests
         Assert.Equal("Club Updated Successfully", p.ById("lblMessage").TextContent);
         Assert.Equal("True", Col("bFeatured", club));
 
+        b.Get("valbeVo/edit_club.aspx?clid=" + other);
         p = b.Get("valbeVo/edit_club.aspx?clid=" + club);
         Assert.Equal("Club " + key, p.ById("txtClubName").GetAttribute("value"));
         Assert.Equal(old.ToString(), p.ById("drpMake").QuerySelector("option[selected]")!.GetAttribute("value"));
@@ -288,6 +291,7 @@ public class ClubsEventsTests
         Assert.EndsWith("valbeVo/clubs_list.aspx?type=updateClub&nav=CLM", p.Url.PathAndQuery);
         Assert.Equal("Club Profile Updated Successfully", p.ById("lblMessage").TextContent);
         Assert.Equal("Renamed " + key, Col("vcClub", club));
+        Assert.Equal("", Col("vcImage", club));   // not the club opened before
         Assert.Equal(make.ToString(), Convert.ToString(SiteFixture.Scalar("select group_concat(intMake) from tblClubMake where intClub = @c", ("@c", club))));
 
         p = b.Get("valbeVo/view_club.aspx?clid=" + club);
