@@ -569,9 +569,12 @@ namespace Classic
 					if(bExtn)
 					{
 
-						// The current minute (0 to 59) prefixes both names. At 14:07, "car.png" is
-						// saved as "7car.png" and cropped to "7car_imgcrop.png".
+						// The current minute (0 to 59) prefixes both names, with a count added while a
+						// file of that name exists. At 14:07, "car.png" is saved as "7car.png" (or
+						// "7_1car.png") and cropped to "7car_imgcrop.png".
 						string strMinute=System.DateTime.Now.Minute.ToString();
+						for(int intCopy=1;File.Exists(Server.MapPath(folderName) + "\\" + strMinute + fileName);intCopy++)
+							strMinute=System.DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
 						string filename1=strMinute.ToString() + fileName ; 
 					
 						// The original is written first because the crop is read back from that
