@@ -192,6 +192,11 @@ namespace Classic
 						objComm=null;
 						objComm=null;
 					}
+					else
+					{
+						dr.Close();
+						objComm.dbclose();
+					}
 				}
 
 
@@ -335,7 +340,7 @@ namespace Classic
 							"<tr><td>Make</td></tr>" +
 							"</table>";
 					}
-					else if(lstModel.SelectedIndex==0 && txtModel.Text.Length==0)
+					else if(lstModel.SelectedIndex<=0 && txtModel.Text.Length==0)
 					{
 						lblMessage.Text="<table class='validation'>" +
 							"<tr><td>Please Enter the following</td></tr>" +
@@ -587,6 +592,8 @@ namespace Classic
 							if (IsOK) 
 							{
 								string minute = DateTime.Now.Minute.ToString();
+								for(int intCopy = 1; File.Exists(Server.MapPath(folderName) + "\\" + minute + fileName); intCopy++)
+									minute = DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
 								string uniqueFileName = minute.ToString() + fileName;
 								//Save the file to the file system
 								commPhoto.PostedFile.SaveAs(Server.MapPath(folderName) + "\\" + uniqueFileName);
