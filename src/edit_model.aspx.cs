@@ -100,6 +100,8 @@ namespace Classic
 
 		private void ibtnSubmit_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid)
+				return;
 			clsAdmin objAdmin = new clsAdmin();
 			objAdmin.IntModel = int.Parse(Request.QueryString["mid"]);
 			objAdmin.IntMake = int.Parse(drpMake.SelectedItem.Value);
