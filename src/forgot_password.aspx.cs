@@ -23,6 +23,8 @@ namespace Classic
 				clsGeneral objGeneral = new clsGeneral();
 				objGeneral.VcName = txtName.Text;
 				System.Data.SqlClient.SqlDataReader dr = objGeneral.ForgotPassword();
+				try
+				{
 				if(dr.HasRows)
 				{
 					while(dr.Read())
@@ -56,7 +58,12 @@ namespace Classic
 				}
 				else
 					lblMessage.Text = "Verify your registered username";
-				objGeneral.dbclose();
+				}
+				finally
+				{
+					dr.Close();
+					objGeneral.dbclose();
+				}
 				objGeneral = null;
 			}
 			catch(Exception exc)
