@@ -91,6 +91,7 @@ namespace Classic
 							lblMessage.Text = objGeneral1.VcErrorMsg;
 							objGeneral.dbclose();
 							objGeneral1 = null;
+							break;
 						}
 					}
 				else
