@@ -139,6 +139,7 @@ namespace Classic
         /// </summary>
         private void ibtnSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            this.dgSearchResults.CurrentPageIndex = 0;
             BindDataTodgSearchResults();
         }
 
