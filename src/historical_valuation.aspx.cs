@@ -472,7 +472,7 @@ namespace Classic {
 					dtChart2.Rows.Add(drChart);
 					Session["dtChart"] = dtChart2;
 					string str2 = "<script language=\"javascript\">";
-					str2 += "openWinchart('chart.aspx?title=" + chartTitle + "')";
+					str2 += "openWinchart('chart.aspx?title=" + HttpUtility.UrlEncode(chartTitle).Replace("'", "%27") + "')";
 					str2 += "</script>";
 					if (!Page.IsClientScriptBlockRegistered("chart")) {
 						RegisterClientScriptBlock("chart", str2);
