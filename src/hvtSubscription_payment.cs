@@ -115,6 +115,7 @@ namespace Classic
 			try
 			{
 				clsAdmin.WriteLog("hvtSubscription_payment.cs","ibtnSubmit_Click.DoDirectPayment(): Start");
+				// Length-tagged parameters keep user text inside its own value
 
 				//Variable declaration
 				//------------------------------------------------------
@@ -169,21 +170,21 @@ namespace Classic
 				strMessage.Append("&EXPDATE=" + strExpDate);
 				strMessage.Append("&ACCT=" + txtCardNo.Text.Trim());
 				strMessage.Append("&CVV2=" + txtVerify.Text.Trim());
-				strMessage.Append("&FIRSTNAME=" + txtFName.Text.Trim());
-				strMessage.Append("&LASTNAME=" + txtLName.Text.Trim());
-				strMessage.Append("&STREET=" + txtAddress.Text.Trim());
+				strMessage.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+				strMessage.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
+				strMessage.Append(PayflowField("STREET", txtAddress.Text.Trim()));
 				
 				if(txtState.Visible)
-					strMessage.Append("&STATE=" + txtState.Text);
+					strMessage.Append(PayflowField("STATE", txtState.Text));
 				else
 					strMessage.Append("&STATE=" + ddlState.SelectedItem.Value);
-				strMessage.Append("&CITY=" + txtCity.Text.Trim());
-				strMessage.Append("&ZIP=" + txtZip.Text.Trim());
+				strMessage.Append(PayflowField("CITY", txtCity.Text.Trim()));
+				strMessage.Append(PayflowField("ZIP", txtZip.Text.Trim()));
 				strMessage.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
 				strMessage.Append("&TENDER=C");
-				strMessage.Append("&COMMENT1=Coupon Code Used " + txtCouponCode.Text.Trim());
+				strMessage.Append(PayflowField("COMMENT1", "Coupon Code Used " + txtCouponCode.Text.Trim()));
 				strMessage.Append("&COMMENT2= First-Xans");
-				strMessage.Append("&EMAIL=" + txtEmail.Text.Trim());
+				strMessage.Append(PayflowField("EMAIL", txtEmail.Text.Trim()));
 				strMessage.Append("&REQUEST_ID=" + System.Guid.NewGuid().ToString());
 				clsAdmin.WriteLog("hvtSubscription_payment.cs","ibtnSubmit_Click.DoDirectPayment()-postdata= " + Regex.Replace(strMessage.ToString(), "(PWD|ACCT|CVV2)=[^&]*", "$1=****"));
 			 
@@ -245,6 +246,12 @@ namespace Classic
 				return string.Empty;
 			}
 			#endregion
+		}
+		private static string PayflowField(string strName, string strValue)
+		{
+			if(strValue == null)
+				strValue = "";
+			return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
 		}
 		private void fnEnbOffRequiredValControls()
 		{
@@ -468,8 +475,10 @@ namespace Classic
 					
 					string strSuccessflag="Success";
 					//Checking stTranResult is 0 means Successfull else wise Error
-					if((strTranRst.ToString().Trim() != "0"))
+					if((strTranRst == null || strTranRst.Trim() != "0"))
 					{	//We are showing The Transcation Reference Number and the Message
+						if(strTranRst == null)
+							strRespMsg = "Payment Failed";
 						lblMessage.Visible=true;
 						lblMessage.Text=lblMessage.Text + " PNREF = " +strPNRef.ToString() + "<br>" + strRespMsg.ToString();
 					}
@@ -579,6 +588,8 @@ namespace Classic
 			catch(Exception ex)
 			{
 				clsAdmin.WriteLog("hvtSubscription_payment.cs","ibtnSubmit_Click.Exception =" + ex.ToString());
+				lblMessage.Visible=true;
+				lblMessage.Text = "An error occurred while processing your subscription. Please contact support before trying again.";
 			}
 		}
 
