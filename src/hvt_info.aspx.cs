@@ -30,8 +30,8 @@ namespace Classic
 
 		private void ibtnSubmit_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-				Response.Redirect("post_ad_vehicle_info.aspx?plan=" + Request.QueryString["plan"].ToString());
 				Session["hvtSubscribe"] = "0";
+				Response.Redirect("post_ad_vehicle_info.aspx?plan=" + Request.QueryString["plan"].ToString());
 		}
 
 		private void ibtnYes_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -82,10 +82,13 @@ namespace Classic
 
 							if(System.DateTime.Compare(dateTimeNow,dateDBTime) < 0 || System.DateTime.Compare(dateTimeNow,dateDBTime) ==  0) 
 							{
-								Response.Redirect("post_ad_vehicle_info.aspx?plan=" + Request.QueryString["plan"].ToString());
 								Session["hvtSubscribe"] = "0";
+								dr.Close();
+								objMemberInfo.dbclose();
+								Response.Redirect("post_ad_vehicle_info.aspx?plan=" + Request.QueryString["plan"].ToString());
 							}				
 						}
+						dr.Close();
 					}
 
 					objMemberInfo.dbclose();
