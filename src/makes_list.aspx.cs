@@ -16,7 +16,7 @@ namespace Classic
 
 		#region members
 		private DataView dv;
-		private static int intMake = 0;
+		private int intMake = 0;
 		#endregion
 		
 		#region members methods
@@ -98,6 +98,8 @@ namespace Classic
 			// Only the first table of the returned set is shown.
 			dv = accAdmin.GetMakes().Tables[0].DefaultView;
 			dgMakes.DataSource = dv;
+			if (dgMakes.CurrentPageIndex > 0 && dgMakes.CurrentPageIndex * dgMakes.PageSize >= dv.Count)
+				dgMakes.CurrentPageIndex = Math.Max(0, (dv.Count - 1) / dgMakes.PageSize);
 			dgMakes.DataBind();
 			// Items holds only the current page, so an empty page hides the grid and shows the
 			// message.
