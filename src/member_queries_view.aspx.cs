@@ -41,7 +41,7 @@ namespace Classic
 			// Prepare title
 
 			if (Request.QueryString["category"] != null)
-				strCate = Request.QueryString["category"].ToString() + " For Sale";
+				strCate = Server.HtmlEncode(Request.QueryString["category"].ToString()) + " For Sale";
 			
 			if (Cache["TotalAds"] == null)
 			{
@@ -188,7 +188,7 @@ namespace Classic
 				{
 					string SearchStr;
 					SearchStr="and e.vcCategory in ('"+Server.UrlDecode(Request.QueryString["category"].ToString()).Replace("'", "''")+"') and e.intType=1";
-					strCate=Request.QueryString["category"].ToString() + " For Sale";
+					strCate=Server.HtmlEncode(Request.QueryString["category"].ToString()) + " For Sale";
 					Session["SearchDetails"]=Request.QueryString["category"].ToString() + ":,:::,:::";
 					Session["Search"] = SearchStr;
 					Session["sid"]=null;
@@ -406,7 +406,7 @@ namespace Classic
 				if(dgSearch.Items.Count == 0)
 				{
 					if(strCate != "")
-						lblMessage.Text = "We have " + Cache["TotalAds"].ToString() + " vehicles in our Community.There are no vehicles in the category which matches your search";
+						lblMessage.Text = "We have " + Convert.ToString(Cache["TotalAds"]) + " vehicles in our Community.There are no vehicles in the category which matches your search";
 					else
 						lblMessage.Text = "There are no results";
 				}
@@ -418,21 +418,21 @@ namespace Classic
 
 					if(strCate != "")
 					{
-						lblMessage.Text = "We have <B>" + Cache["TotalAds"].ToString() +
+						lblMessage.Text = "We have <B>" + Convert.ToString(Cache["TotalAds"]) +
 							"</B> vehicles in our Community.  Below we are displaying <B>" + firstItem +
 							"</B> to <B>" + lastItem + "</B> of <B>" + totalRows + "</B>   <b>" + strCate +
 							"</b> in the category which matches your search. Click on any column heading to sort the results.";
 					}
 					else if(Request.QueryString["type"] != null || Session["sid"] != null)
 					{
-						lblMessage.Text = "We have <B>" + Cache["Ads"].ToString() +
+						lblMessage.Text = "We have <B>" + Convert.ToString(Cache["Ads"]) +
 							"</B> vehicles and parts for sale in our Community.Below we are displaying <B>" + firstItem +
 							"</B> to <B>" + lastItem + "</B> of <B>" + totalRows +
 							"</B> listings that match your search. Click on any column heading to sort the results.";
 					}
 					else
 					{
-						lblMessage.Text = "We have <B>" + Cache["TotalAds"].ToString() +
+						lblMessage.Text = "We have <B>" + Convert.ToString(Cache["TotalAds"]) +
 							"</B> vehicles for sale in our Community.Below we are displaying <B>" + firstItem +
 							"</B> to <B>" + lastItem + "</B> of <B>" + totalRows +
 							"</B> listings that match your search. Click on any column heading to sort the results.";
@@ -582,6 +582,8 @@ namespace Classic
 				objAT.VcSearch=Session["SearchDetails"].ToString();
 				objAT.VcCriteria=Session["Search"].ToString();
 				int intResult=objAT.SavedSearchUpdate();
+				objAT.dbclose();
+				objAT=null;
 				Session["asid"]=null;
 				if(intResult==0)
 					Response.Redirect("save_search_confirmation.aspx");
