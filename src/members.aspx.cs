@@ -149,8 +149,15 @@ namespace Classic
 		#region sorting
 		private void dgMembers_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
-			// Sorting always rebinds the full member list and leaves the search flag as it is.
-			BindMembers(e.SortExpression);
+			// Sorting rebinds the search results or the full member list according to the search flag.
+			if(ViewState["search"] != null)
+			{
+				AdminMemberSearch();
+				dv.Sort=e.SortExpression;
+				dgMembers.DataBind();
+			}
+			else
+				BindMembers(e.SortExpression);
 		}
 		#endregion
 		#region Go Button Click

@@ -321,6 +321,9 @@ public class AdminBackOfficeTests
 
         // the grid finds the new (not yet active) member, and its status button switches it on and off
         page = b.Post(page, "ibtnGo", ("txtKeyWord", user));
+        // sorting keeps the search's one member
+        string sort = page.ById("dgMembers").QuerySelector("a[href^='javascript:__doPostBack']")!.GetAttribute("href")!.Split('\'')[1];
+        Assert.Single(b.Post(page, null, ("__EVENTTARGET", sort)).ById("dgMembers").QuerySelectorAll("[name$=ibtnActive]"));
         var row = Row(page, user);
         Assert.Equal("1", row.Children[1].TextContent.Trim());
         Assert.Equal("Inactive", Control(row, "ibtnActive").GetAttribute("title"));
