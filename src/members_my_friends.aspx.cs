@@ -162,6 +162,8 @@ namespace Classic
 
         private void Page_Load(object sender, System.EventArgs e)
         {
+            if (Request.Cookies["mid"] == null)
+                return;
             if (!IsPostBack)
                 BindMyFriends("");
         }
