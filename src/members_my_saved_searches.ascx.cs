@@ -273,7 +273,7 @@ namespace Classic
 			if (!Page.IsPostBack)
 			{
 				if(!User.Identity.IsAuthenticated) Response.Redirect("members.aspx?returnurl=members_my_saved_searches.aspx");
-				else if(Request.Cookies["cUserType"].Value=="dealer") Response.Redirect("dealers_our_saved_searches.aspx");
+				else if(Request.Cookies["cUserType"]!=null && Request.Cookies["cUserType"].Value=="dealer") Response.Redirect("dealers_our_saved_searches.aspx");
 				BindSavedSearches();
 			}
 
