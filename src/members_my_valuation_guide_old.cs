@@ -532,7 +532,7 @@ namespace Classic
 
 			if (ddlTMonth.SelectedIndex > 0 && ddlTYear.SelectedIndex > 0)
 			{
-				objMember.DtTo = System.DateTime.Parse(ddlTMonth.SelectedValue + "/" + DaysInMonth(int.Parse(ddlTYear.SelectedItem.Text),int.Parse(ddlTMonth.SelectedValue)) + "/" + ddlTYear.SelectedItem.Text);
+				objMember.DtTo = System.DateTime.Parse(ddlTMonth.SelectedValue + "/" + DaysInMonth(int.Parse(ddlTYear.SelectedItem.Text.Split('/')[1].Trim()),int.Parse(ddlTMonth.SelectedValue)) + "/" + ddlTYear.SelectedItem.Text.Split('/')[1].Trim());
 			}
 			else
 			{
@@ -1136,6 +1136,10 @@ namespace Classic
 				string strConditon = "";
 				if (objMember.VcYear != null && objMember.VcErrorMsg != null)
 					strConditon = "vcYear between '" + SqlEscape(objMember.VcYear) + "' and '" + SqlEscape(objMember.VcErrorMsg) + "'";
+				else if (objMember.VcYear != null)
+					strConditon = "vcYear >= '" + SqlEscape(objMember.VcYear) + "'";
+				else if (objMember.VcErrorMsg != null)
+					strConditon = "vcYear <= '" + SqlEscape(objMember.VcErrorMsg) + "'";
 				if (objMember.VcMake != null)
 					if (strConditon != "")
 						strConditon += " and vcMake='" + SqlEscape(objMember.VcMake) + "'";
