@@ -24,7 +24,7 @@ Sort by:
 <asp:LinkButton runat="server" OnClick="SortUser_Click">Member</asp:LinkButton>
 <asp:LinkButton runat="server" OnClick="SortMembers_Click">Membership</asp:LinkButton>
 <asp:LinkButton runat="server" OnClick="SortLocation_Click">Location</asp:LinkButton>
-<asp:DataGrid id="dgFriends" runat="server" AutoGenerateColumns="false">
+<asp:DataGrid id="dgFriends" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
 <Columns>
 <asp:HyperLinkColumn DataTextField="vcUsername" DataNavigateUrlField="intMemberId" DataNavigateUrlFormatString="members_profile.aspx?prfid={0}" HeaderText="Member"></asp:HyperLinkColumn>
 <asp:BoundColumn DataField="cUserType" HeaderText="Membership"></asp:BoundColumn>

@@ -92,7 +92,7 @@ namespace Classic
                 {
                     if (reader["vcUserName"] != DBNull.Value)
                     {
-                        this.lblName.Text = reader["vcUserName"].ToString();
+                        this.lblName.Text = HttpUtility.HtmlEncode(reader["vcUserName"].ToString());
                     }
                     if (reader["dtMDate"] != DBNull.Value)
                     {
@@ -112,7 +112,7 @@ namespace Classic
                     }
                     if (reader["vcClubName"] != DBNull.Value)
                     {
-                        this.lblClubName.Text = "<a href='view_car_club.aspx?clid=" + reader["intClub"].ToString() + "'>" + reader["vcClubName"].ToString() + "</a>";
+                        this.lblClubName.Text = "<a href='view_car_club.aspx?clid=" + HttpUtility.UrlEncode(reader["intClub"].ToString()) + "'>" + HttpUtility.HtmlEncode(reader["vcClubName"].ToString()) + "</a>";
                     }
                     if (reader["vcCategories"] != DBNull.Value)
                     {
@@ -283,6 +283,7 @@ namespace Classic
             this.ibtnSMG.Click += new ImageClickEventHandler(this.ibtnSMG_Click);
             this.ibtnContactme.Click += new ImageClickEventHandler(this.ibtnContactme_Click);
             this.dgGarage.PageIndexChanged += new DataGridPageChangedEventHandler(this.dgGarage_PageChanged);
+            this.dgFriends.PageIndexChanged += new DataGridPageChangedEventHandler(this.dgFriends_PageChanged);
             this.dgGarage.ItemDataBound += new DataGridItemEventHandler(this.dgGarage_ItemDataBound);
             base.Load += new EventHandler(this.Page_Load);
         }
