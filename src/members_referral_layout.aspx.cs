@@ -53,6 +53,10 @@ namespace Classic
             if (!this.Page.IsPostBack)
             {
                 this.GetPayoutDate();
+                if (this.Request.Cookies["mid"] == null)
+                {
+                    return;
+                }
                 int num = 0;
                 clsMember member = new clsMember();
                 member.IntMemberId = Convert.ToInt32(this.Request.Cookies["mid"].Value);
