@@ -19,7 +19,7 @@ namespace Classic
         public void dgResults_PageChanged(object source, DataGridPageChangedEventArgs e)
         {
             this.dgResults.CurrentPageIndex = e.NewPageIndex;
-            this.GetReferanceUsedMembers("");
+            this.GetReferanceUsedMembers(this.hdnSort.Value);
         }
 
         public void fnSortOrder()
