@@ -206,6 +206,7 @@ namespace Classic
 										Response.Cookies["cUserType"].Value= objDealer.CUserType.Trim();
 										Response.Cookies["Username"].Value= txtUsername.Text.Trim();
 										Response.Cookies["intPlanType"].Value= System.Convert.ToString(objDealer.IntPlantype);
+										objDealer.dbclose();
 										System.Web.Security.FormsAuthentication.RedirectFromLoginPage(txtUsername.Text,false); 
 										if (Session["PgName"].ToString() == "ref") 
 										{
@@ -233,6 +234,7 @@ namespace Classic
 							} 
 							else 
 							{
+								objDealer.dbclose();
 								Response.Redirect("thankyou.aspx?type=MR");	
 							}
 						}
@@ -241,6 +243,7 @@ namespace Classic
 							Session["regType"] = "member";
 							Session["UName"] = txtUsername.Text.Trim();
 							Session["UPwd"] = txtPassword.Text.Trim();
+							objDealer.dbclose();
 							Response.Redirect("members_registration_page2.aspx");
 						}
 					}
