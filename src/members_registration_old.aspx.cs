@@ -169,6 +169,7 @@ namespace Classic {
                                             pgName = Session["PgName"].ToString();
                                         }
                                         Session["PgName"] = null;
+                                        objDealer.dbclose();
                                         Response.Redirect(pgName);
                                     }
                                     else
@@ -179,6 +180,7 @@ namespace Classic {
                             }
                             else
                             {
+                                objDealer.dbclose();
                                 Response.Redirect("thankyou.aspx?type=MR");
                             }
                         }
@@ -187,6 +189,7 @@ namespace Classic {
                             Session["regType"] = "member";
                             Session["UName"] = txtUsername.Text.Trim();
                             Session["UPwd"] = txtPassword.Text.Trim();
+                            objDealer.dbclose();
                             Response.Redirect("members_registration_page2.aspx");
                         }
                     }
