@@ -392,7 +392,7 @@ namespace Classic
 							lblMessage.Text="<table class='validation'><tr><td>Please Enter the following</td></tr><tr><td>Favorite Make</td></tr></table>";
 							return;
 						}
-						if(lstModel.SelectedIndex==0 && txtModel.Text.Trim().Length==0)
+						if(lstModel.SelectedIndex<=0 && txtModel.Text.Trim().Length==0)
 						{
 							lblMessage.Text="<table class='validation'><tr><td>Please Enter the following</td></tr><tr><td>Favorite Model</td></tr></table>";
 							return;
@@ -707,8 +707,10 @@ namespace Classic
 						if(blCanUpload == true)
 						{
 							//full name of the file to be 
-							// convert them (minute + name) to make it unique
+							// convert them (minute + name) to make it unique, counting on while that name is taken
 							String PhotoCounter1 = DateTime.Now.Minute.ToString();
+							for(int intCopy = 1; File.Exists(Server.MapPath(folderName) + "\\" + PhotoCounter1 + fileName); intCopy++)
+								PhotoCounter1 = DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
 							String strFileName = PhotoCounter1.ToString() + fileName;
 							//save the data to the filepath in config file
 							commPhoto.PostedFile.SaveAs(Server.MapPath(folderName) + "\\" + strFileName);
@@ -798,8 +800,10 @@ namespace Classic
 						if(blCanUpload == true)
 						{
 							//full name of the file to be 
-							// convert them (minute + name) to make it unique
+							// convert them (minute + name) to make it unique, counting on while that name is taken
 							String PhotoCounter1 = DateTime.Now.Minute.ToString();
+							for(int intCopy = 1; File.Exists(Server.MapPath(folderName) + "\\" + PhotoCounter1 + fileName); intCopy++)
+								PhotoCounter1 = DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
 							String strFileName = PhotoCounter1.ToString() + fileName;
 							//save the data to the filepath in config file
 							busiPhoto.PostedFile.SaveAs(Server.MapPath(folderName) + "\\" + strFileName);
