@@ -448,6 +448,8 @@ namespace Classic
                     {
 
                         string strminute = DateTime.Now.Minute.ToString();
+                        for (int intCopy = 1; System.IO.File.Exists(this.Server.MapPath(folderName) + "\\" + strminute + fileName); intCopy++)
+                            strminute = DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
                         string strTemp = strminute.ToString() + fileName;
                         commPhoto.PostedFile.SaveAs(this.Server.MapPath(folderName) + "\\" + strTemp);
                         string strTemp1 = strminute.ToString() + System.IO.Path.GetFileNameWithoutExtension(fileName) + "_imgcrop" + System.IO.Path.GetExtension(fileName);
