@@ -61,10 +61,9 @@ namespace Classic
 
                     if (dr["vcPassword"] != DBNull.Value)
                     {
-                        txtPassword.Text = (string)dr["vcPassword"];
-                        txtRPassword.Text = (string)dr["vcPassword"];
-                        txtPassword.Attributes.Add("value", txtPassword.Text);
-                        txtRPassword.Attributes.Add("value", txtRPassword.Text);
+                        // Leave the password boxes empty; an empty entry keeps the current password.
+                        rqlPassword.Enabled = false;
+                        rqlRPassword.Enabled = false;
                         
                     }
 
@@ -189,7 +188,19 @@ namespace Classic
 
                 objMember.IntMemberIdUpdate = Convert.ToInt32(Request.Cookies["mid"].Value);
 				objMember.VcUsername=txtUsername.Text;
-				objMember.VcPassword=txtPassword.Text;
+				string strPassword = txtPassword.Text;
+				if (strPassword.Length == 0)
+				{
+					clsMember objCur = new clsMember();
+					objCur.IntMemberId = objMember.IntMemberIdUpdate;
+					SqlDataReader drCur = objCur.MemberDeatails();
+					if (drCur.Read() && drCur["vcPassword"] != DBNull.Value)
+						strPassword = (string)drCur["vcPassword"];
+					drCur.Close();
+					objCur.dbclose();
+					objCur = null;
+				}
+				objMember.VcPassword=strPassword;
 				objMember.VcFirstName=txtFName.Text;
 				objMember.VcLastName = txtLName.Text;
 				objMember.VcEmail=txtEmail.Text;
