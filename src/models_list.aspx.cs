@@ -14,10 +14,10 @@ namespace Classic
 		private DataView dv;
 		protected System.Web.UI.WebControls.Label lblMessage;
 		/// <summary>
-		/// Because the field is static, it is shared by every request to this page. The delete
+		/// The field belongs to this page instance, so each request has its own copy. The delete
 		/// handler sets it just before DeleteModel reads it.
 		/// </summary>
-		static int intModel=0;
+		int intModel=0;
 
 		#region DeleteModel
 		public void DeleteModel()
@@ -76,6 +76,8 @@ namespace Classic
 			dgModels.Visible=true;
 			clsAdmin objAdmin=new clsAdmin();
 			dv = objAdmin.GetModels().Tables[0].DefaultView;
+			if(dgModels.CurrentPageIndex > 0 && dgModels.CurrentPageIndex * dgModels.PageSize >= dv.Count)
+				dgModels.CurrentPageIndex = Math.Max(0, (dv.Count - 1) / dgModels.PageSize);
 			dgModels.DataSource = dv;
 			dgModels.DataBind();
 			if(dgModels.Items.Count == 0)
