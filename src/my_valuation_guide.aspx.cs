@@ -147,7 +147,7 @@ namespace Classic
 			SqlDataReader drdr2 = objMake.GetAllIVModelsforFastAppCarMakeAndYear();
 			if (drdr2.HasRows)
 			{
-				stbArrayModel.Append("<select id='drpFModel' name='drpFModel' style='width:200px;' onchange='javascript:return fillVehicleCondFastApp;' class='field3'>\n");
+				stbArrayModel.Append("<select id='drpFModel' name='drpFModel' style='width:200px;' onchange='javascript:return fillVehicleCondFastApp();' class='field3'>\n");
 				stbArrayModel.Append("<option value='0'>Select Model</option>;\n");
 				while (drdr2.Read())
 				{
