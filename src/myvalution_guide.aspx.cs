@@ -145,7 +145,7 @@ namespace Classic
 			SqlDataReader dr2 =	objClsMake.GetAllIVModelsforFastAppCarMakeAndYear();
 			if(dr2.HasRows)
 			{
-				strModelStr.Append("<select id='drpFModel' name='drpFModel' style='width:200px;' onchange='javascript:return fillVehicleCondFastApp;' class='field3'>\n");
+				strModelStr.Append("<select id='drpFModel' name='drpFModel' style='width:200px;' onchange='javascript:return fillVehicleCondFastApp();' class='field3'>\n");
 				strModelStr.Append("<option value='0'>Select Model</option>;\n");
 				while(dr2.Read())
 				{
