@@ -384,6 +384,8 @@ namespace Classic
 				objAdTitle.VcSearch=Session["SearchDetails"].ToString();
 				objAdTitle.VcCriteria=Session["Search"].ToString();
 				int intErrNo=objAdTitle.SavedSearchUpdate();
+				objAdTitle.dbclose();
+				objAdTitle=null;
 				Session["asid"]=null;
 				if(intErrNo==0)
 				{	
