@@ -194,6 +194,8 @@ namespace Classic {
 		private void ddlMember_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 
+			if (ddlMember.SelectedIndex <= 0)
+				return;
 			clsBusinessCategory BusDet = new clsBusinessCategory();
 			BusDet.IntMemberId = Convert.ToInt32(ddlMember.SelectedItem.Value);
 						
