@@ -197,6 +197,13 @@ namespace Classic
 
 		public string strTrxPnRef = "";
 
+		private static string PayflowField(string strName, string strValue)
+		{
+			if (strValue == null)
+				strValue = "";
+			return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
+		}
+
 		private void BindYears()
 		{
 			int i=0;
@@ -285,20 +292,20 @@ namespace Classic
                 sbNVPString.Append("&EXPDATE=" + strExpirationDate);
                 sbNVPString.Append("&ACCT=" + txtCardNo.Text.Trim());
                 sbNVPString.Append("&CVV2=" + txtVerify.Text.Trim());
-                sbNVPString.Append("&FIRSTNAME=" + txtFName.Text.Trim());
-                sbNVPString.Append("&LASTNAME=" + txtLName.Text.Trim());
-                sbNVPString.Append("&STREET=" + txtAddress.Text.Trim());
+                sbNVPString.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+                sbNVPString.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
+                sbNVPString.Append(PayflowField("STREET", txtAddress.Text.Trim()));
                 if (txtState.Visible)
-                    sbNVPString.Append("&STATE=" + txtState.Text);
+                    sbNVPString.Append(PayflowField("STATE", txtState.Text));
                 else
                     sbNVPString.Append("&STATE=" + ddlState.SelectedItem.Value);
-                sbNVPString.Append("&CITY=" + txtCity.Text.Trim());
-                sbNVPString.Append("&ZIP=" + txtZip.Text.Trim());
+                sbNVPString.Append(PayflowField("CITY", txtCity.Text.Trim()));
+                sbNVPString.Append(PayflowField("ZIP", txtZip.Text.Trim()));
                 sbNVPString.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
                 sbNVPString.Append("&TENDER=C");
-                sbNVPString.Append("&COMMENT1=Coupon Code Used " + txtCouponCode.Text.Trim());
+                sbNVPString.Append(PayflowField("COMMENT1", "Coupon Code Used " + txtCouponCode.Text.Trim()));
                 sbNVPString.Append("&COMMENT2= First-Cylevex");
-                sbNVPString.Append("&email=" + txtEmail.Text.Trim());
+                sbNVPString.Append(PayflowField("email", txtEmail.Text.Trim()));
                 sbNVPString.Append("&REQUEST_ID=" + Guid.NewGuid().ToString());
 
                
@@ -558,7 +565,7 @@ namespace Classic
 					}
 
 					string stPayStatus = "Success";
-					if (strTranRst.ToString().Trim() != "0")
+					if (strTranRst == null || strTranRst.Trim() != "0")
 					{
 						lblMessage.Visible = true;
 						lblMessage.Text = lblMessage.Text + " PNREF = " + strPnref.ToString() + "<br>" + strRespMsg.ToString();
@@ -651,6 +658,7 @@ namespace Classic
 								int signupResult=objMem.HvtSubScribersInsert();		
 							}
 
+							objAd.dbclose();
 							if(Session["adid"]!=null)
 								Response.Redirect("thankyou.aspx?type=renew");
 							else
@@ -667,6 +675,8 @@ namespace Classic
 			catch(Exception ex)
 			{
 				clsAdmin.WriteLog("post_ad_payment.cs", "ibtnSubmit_Click.Exception =" + ex.ToString());
+				lblMessage.Visible = true;
+				lblMessage.Text = "Error in processing your payment. Please contact support.";
 			}
 		}
 
@@ -739,7 +749,8 @@ namespace Classic
 					objAdCoupon.IntAd=1;
 					objAdCoupon.IntSignUp=0;
 					objAdCoupon.IntHVT=0;
-					objAdCoupon.IntRefUsedMemberId=System.Convert.ToInt32(Request.Cookies["mid"].Value);
+					if(Request.Cookies["mid"]!=null)
+						objAdCoupon.IntRefUsedMemberId=System.Convert.ToInt32(Request.Cookies["mid"].Value);
 					objAdCoupon.RefferalCouponInsert();
 					objAdCoupon.dbclose();
 					objAdCoupon=null;
@@ -749,10 +760,12 @@ namespace Classic
 				Session["refid"]=null;
 				Session["refClubId"]=null;
 				Session["CouponCode"]=null;
+				objAd.dbclose();
 				Response.Redirect("post_ad_upload_photos.aspx");
 			}
 			else
 				lblMessage.Text="Error in processing";
+			objAd.dbclose();
 		}
 
 		private void Page_Load(object sender, System.EventArgs e)

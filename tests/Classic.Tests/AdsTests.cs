@@ -186,9 +186,10 @@ public class AdsTests
         Assert.Equal("19.00", p.ById("lblTotal").TextContent);
 
         Drain();
-        var declined = b.Post(p, "ibtnSubmit", Billing);
+        var declined = b.Post(p, "ibtnSubmit", [.. Billing, ("txtAddress", "1 Main St & Elm")]);
         Assert.Equal("/post_ad_payment.aspx", declined.Url.AbsolutePath);
         Assert.Matches("PNREF = V\\d+Declined", declined.ById("lblMessage").TextContent);
+        Assert.Contains("&STREET[15]=1 Main St & Elm&", LastCharge());   // the "&" stays in the address
 
         string url = (string)SiteFixture.Scalar("select vcPfurl from tblPayflowPro order by intPayflowId limit 1");
         SiteFixture.Exec("update tblPayflowPro set vcPfurl='http://127.0.0.1:9/'");
