@@ -48,7 +48,7 @@ namespace Classic
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if(Request.Cookies["cUserType"].Value=="dealer")
+			if(Request.Cookies["cUserType"]!=null && Request.Cookies["cUserType"].Value=="dealer")
 			{
 				tdHV.Style.Add("display","none");
 				tdPayment.Style.Add("display","none");
