@@ -349,7 +349,7 @@ namespace Classic
 				{
 					Response.Redirect("post_ad_login.aspx?returnurl=post_ad_vehicle_info.aspx");
 				}
-				if(Request.Cookies["cUserType"].Value=="dealer")
+				if(Request.Cookies["cUserType"] != null && Request.Cookies["cUserType"].Value=="dealer")
 				{
 					tdHV.Style.Add("display","none");
 					tdPayment.Style.Add("display","none");
