@@ -53,7 +53,7 @@ namespace Classic {
 		private void Page_Load(object sender, System.EventArgs e) {
 			Rightbannerad1.VcPage="search_results_details.aspx";
 
-			if (Session["from"]!=null && Session["from"].ToString()=="yes")
+			if (Session["from"]!=null && Session["from"].ToString()=="yes" && Request.Cookies["mid"]!=null)
 				AddToMyGarage();
 			if (!(Page.IsPostBack)) {
 				if (Request.QueryString["type"]!=null && Request.QueryString["aid"]!=null && Request.QueryString["type"]=="cnt") {
@@ -174,7 +174,7 @@ namespace Classic {
 						}
 						if (dr["cUserType"]!=System.DBNull.Value && dr["cUserType"].ToString().Trim()=="dealer" && dr["vcCompanyName"]!=System.DBNull.Value )
 						{
-							lblDealerDetails.Text="<font class='textblack12b'>Click Here to See More Inventory by: </font><A class='linkbluenew' href='dealer_details.aspx?prfid=" + memid + "'>" + dr["vcCompanyName"].ToString() + "</A>";
+							lblDealerDetails.Text="<font class='textblack12b'>Click Here to See More Inventory by: </font><A class='linkbluenew' href='dealer_details.aspx?prfid=" + memid + "'>" + Server.HtmlEncode(dr["vcCompanyName"].ToString()) + "</A>";
 						}
 						
 						lblView.Text="<a class='linkver12b' href='#' onclick=Javascript:openWins('print.aspx?aid=" + Request.QueryString["aid"] + "','','scrollbars=yes')>Print<br>Listing</a>";
