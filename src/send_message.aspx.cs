@@ -66,7 +66,7 @@ namespace Classic {
 				if (Session["ContactName"]!=null)		
 					lblTo.Text=Session["ContactName"].ToString();
 				if (Request.QueryString["nme"]!=null)		
-					lblTo.Text=Request.QueryString["nme"];
+					lblTo.Text=HttpUtility.HtmlEncode(Request.QueryString["nme"]);
 				if (Request.QueryString["toid"]!=null) {
 					clsMember objMember=new clsMember();
 					objMember.IntMemberId=Convert.ToInt32(Request.QueryString["toid"]);
