@@ -390,6 +390,8 @@ namespace Classic
 					}
 					cls1.dbclose();
 					cls1 = null;
+					cls.dbclose();
+					Club.dbclose();
 					Response.Redirect("thankyou.aspx?type=submitclub");
 				}
 				else
@@ -481,8 +483,10 @@ namespace Classic
 				cls.VcModel = txtModel.Text.Trim();
 
 				int intReturn = cls.SubmitClubMakeandModelNotListedAdd();
+				cls.dbclose();
 				if(intReturn == 0)
 				{
+					Club.dbclose();
 					Response.Redirect("thankyou.aspx?type=submitclub");				
 				}
 				else
@@ -691,6 +695,7 @@ namespace Classic
 
 							FName = strCropFile;
 							imgS.Dispose();
+							img.Dispose();
 						}
 						catch (Exception newE) 
 						{
