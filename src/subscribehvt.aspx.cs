@@ -56,6 +56,8 @@ namespace Classic
 					DateTime dtToday=DateTime.Now;
 					
 					System.Data.SqlClient.SqlDataReader dr;
+					try
+					{
 					dr=ObjMSubscription.GetMemberHVTSubsciberDetails();
 					if(dr != null)
 					{
@@ -72,7 +74,11 @@ namespace Classic
 						}
 					}
 					
-					ObjMSubscription.dbclose();
+					}
+					finally
+					{
+						ObjMSubscription.dbclose();
+					}
 					ObjMSubscription = null; 
 				}
 			}
