@@ -115,6 +115,8 @@ namespace Classic
 					Session["msg"]="SignOut";
 					Response.Redirect("thankyou.aspx?type=exp");
 				}
+				if(Request.QueryString["type"]==null)
+					return;
 				if(Request.QueryString["type"].IndexOf("sesexp")>=0)
 				{
 					Response.Cookies.Clear();
