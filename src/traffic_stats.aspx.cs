@@ -292,7 +292,7 @@ namespace Classic
 					dtRows.Rows.Add(dataRow);
 					Session["dtChart"]=dtRows;
 					//this opens the window
-					title = title.Replace("'","\\'");
+					title = Server.UrlEncode(title).Replace("'","\\'");
 					string strScript = "<script language=\"javascript\">";
 					strScript =  strScript + "openWinchart('chart.aspx?y=1&title=" + title + "')</script>";
 					if (!IsClientScriptBlockRegistered("chart"))

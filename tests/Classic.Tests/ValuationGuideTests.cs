@@ -553,8 +553,8 @@ public class ValuationGuideTests
         Assert.Contains(DateTime.Today.ToString("MMM yyyy", System.Globalization.CultureInfo.InvariantCulture), header);
 
         p = Click(b, p, InRow(p, "dgChart", 0, "lbtnChart"));
-        Assert.Contains($"openWinchart('chart.aspx?y=1&title={title}')", p.Html);
-        var chart = b.Get("chart.aspx?y=1&title=" + Uri.EscapeDataString(title));
+        Assert.Contains($"openWinchart('chart.aspx?y=1&title={title.Replace(' ', '+')}')", p.Html);
+        var chart = b.Get("chart.aspx?y=1&title=" + title.Replace(' ', '+'));
         Assert.Contains(DateTime.Today.ToString("MMM yyyy", System.Globalization.CultureInfo.InvariantCulture), chart.ById("tblChart").TextContent);
 
         // sold ads only: none
