@@ -82,8 +82,19 @@ namespace Classic.valbeVo {
 		{
 			if((txtFrmDate.Text != "") && (txtToDate.Text != "")) 
 			{
+				DateTime expFromdt, expTodt;
+				try
+				{
+					expFromdt = Convert.ToDateTime(txtFrmDate.Text.ToString());
+					expTodt = Convert.ToDateTime(txtToDate.Text.ToString());
+				}
+				catch(FormatException)
+				{
+					lblDtMsg.Text = "Please select proper From Date and To Date";
+					return;
+				}
 				// A From date later than the To date stops the export and shows a message.
-				if(Convert.ToDateTime(txtFrmDate.Text.ToString()) > Convert.ToDateTime(txtToDate.Text.ToString()) )
+				if(expFromdt > expTodt)
 				{
 					lblDtMsg.Text = "Please select proper From Date and To Date";
 					SetFocus();
@@ -142,8 +153,19 @@ namespace Classic.valbeVo {
 			// Both dates are required; an empty one hides the grid and the export button.
 			if((txtFrmDate.Text.ToString() != "") && (txtToDate.Text.ToString() !="")) 
 			{
-				DateTime fromdt = Convert.ToDateTime(txtFrmDate.Text);
-				DateTime todt = Convert.ToDateTime(txtToDate.Text);
+				DateTime fromdt, todt;
+				try
+				{
+					fromdt = Convert.ToDateTime(txtFrmDate.Text);
+					todt = Convert.ToDateTime(txtToDate.Text);
+				}
+				catch(FormatException)
+				{
+					lblDtMsg.Text = "Please select proper From Date and To Date";
+					dgSavedSearchEmail.Visible = false;
+					btnExport.Visible = false;
+					return;
+				}
 				if(fromdt > todt)
 				{
 					lblDtMsg.Text = "Please select proper From Date and To Date";
