@@ -110,6 +110,8 @@ namespace Classic.valbeVo {
 			else
 				objAd.VcCaption = null;
 			ds = objAd.GetAllAdsByExpDate();
+			objAd.dbclose();
+			objAd = null;
 			// Export runs only when the first table has rows.
 			if (ds.Tables[0].Rows.Count>0)
 				ExportDataSetToExcel(ds, "ExpiringAdsReport.xls");
@@ -174,8 +176,18 @@ namespace Classic.valbeVo {
 			lblDtMsg.Text = "";
 			if((txtFrmDate.Text.ToString() != "") && (txtToDate.Text.ToString() !="")) 
 			{
-				DateTime fromdt = Convert.ToDateTime(txtFrmDate.Text);
-				DateTime todt = Convert.ToDateTime(txtToDate.Text);
+				DateTime fromdt, todt;
+				try
+				{
+					fromdt = Convert.ToDateTime(txtFrmDate.Text);
+					todt = Convert.ToDateTime(txtToDate.Text);
+				}
+				catch(FormatException)
+				{
+					// An unreadable date is treated like a reversed range.
+					fromdt = DateTime.MaxValue;
+					todt = DateTime.MinValue;
+				}
 				// A reversed range clears both dates, but binding still runs below with the
 				// cleared fields.
 				if(fromdt > todt)
