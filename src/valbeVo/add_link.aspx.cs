@@ -100,7 +100,11 @@ namespace Classic.valbeVo
 				
 			}
 			else
+			{
+				drpModel.Items.Clear();
+				drpModel.Items.Insert(0,new ListItem("Select Model",""));
 				lblMsg.Text=objModel.VcErrorMsg;
+			}
 			objModel.dbclose();
 			objModel=null;
 		}
