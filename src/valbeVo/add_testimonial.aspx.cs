@@ -34,9 +34,16 @@ namespace Classic.valbeVo
 
 				objAdmin.VcName = txtName.Text;
 				objAdmin.VcLocation = txtLocation.Text;
-				// Parse throws FormatException on text that is not a date, since only presence is
-				// validated.
-				objAdmin.DtPost = DateTime.Parse(txtDate.Text);
+				// Only presence is validated, so text that is not a date is reported on lblMsg.
+				DateTime dtPost;
+				if (!DateTime.TryParse(txtDate.Text, out dtPost))
+				{
+					lblMsg.Text = "Please enter a valid date.";
+					objAdmin.dbclose();
+					objAdmin = null;
+					return;
+				}
+				objAdmin.DtPost = dtPost;
 				objAdmin.VcDescription = txtDescription.Text;
 				if(objAdmin.TestimonialInsert() == 0)
 				{
