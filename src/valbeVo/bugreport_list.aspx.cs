@@ -18,12 +18,12 @@ namespace Classic.valbeVo
 		private DataView dv;
 		protected System.Web.UI.WebControls.Label lblMessage;
 		/// <summary>
-		/// The selected bug id is held in a static field, so it is shared by every request in the
-		/// application until the next command overwrites it.
+		/// The selected bug id is held in an instance field, so it belongs to the current request
+		/// only.
 		/// </summary>
-		static int intBugReport = 0;
+		int intBugReport = 0;
 		/// <summary>
-		/// Also static and shared across requests; it only carries the status of the row being
+		/// Static and shared across requests; it only carries the status of the row being
 		/// bound.
 		/// </summary>
 		static int Featured = 0;
@@ -105,6 +105,8 @@ namespace Classic.valbeVo
 				objAdmin.IntStatus = 1;
             dv = objAdmin.GetAllBugReports().Tables[0].DefaultView;
 			dgBugs.DataSource = dv;
+			if (dgBugs.AllowPaging && !dgBugs.AllowCustomPaging && dgBugs.CurrentPageIndex > 0 && dgBugs.CurrentPageIndex * dgBugs.PageSize >= dv.Count)
+				dgBugs.CurrentPageIndex = Math.Max(0, (dv.Count - 1) / dgBugs.PageSize);
 			dgBugs.DataBind();
 			// An empty result hides the grid so only the message shows.
 			if(dgBugs.Items.Count == 0)
