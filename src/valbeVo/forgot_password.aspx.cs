@@ -23,9 +23,10 @@ namespace Classic.valbeVo
 		#region Control Events
             private void ibtnSubmit_Click(object sender, System.Web.UI.ImageClickEventArgs e)
             {
+                clsGeneral objGeneral=null;
                 try
                 {
-                    clsGeneral objGeneral=new clsGeneral();
+                    objGeneral=new clsGeneral();
                     objGeneral.VcName=txtName.Text;
                     SqlDataReader objSqlDataReader=objGeneral.ForgotPassword();			
                 
@@ -69,6 +70,11 @@ namespace Classic.valbeVo
                 catch(Exception ex)
                 {
                     lblMessage.Text = ex.Message;
+                }
+                finally
+                {
+                    if(objGeneral != null)
+                        objGeneral.dbclose();
                 }
             }
 	
