@@ -61,7 +61,9 @@ namespace Classic.valbeVo {
 		{
 			clsAdTitle objAd = new clsAdTitle();
 			// No empty check is made, so an empty report still downloads a file.
-			ExportDataSetToExcel(objAd.GetHVTHitReport(),"HVTHitReport.xls");
+			DataSet dsExport = objAd.GetHVTHitReport();
+			objAd.dbclose();
+			ExportDataSetToExcel(dsExport,"HVTHitReport.xls");
 		}
 
 		/// <summary>
