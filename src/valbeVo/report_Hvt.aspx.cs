@@ -60,8 +60,16 @@ namespace Classic.valbeVo {
 		// ******************************************************
 		private void btnExport_Click(object sender, System.EventArgs e)
 		{
-			// This helper is not closed with dbclose after the export, unlike the grid binding.
-			ExportDataSetToExcel(new clsAdTitle().GetHVTExpireMemberList(),"HVTExpireReport.xls");
+			// This helper is closed with dbclose after the export, like the grid binding.
+			clsAdTitle obj=new clsAdTitle();
+			try
+			{
+				ExportDataSetToExcel(obj.GetHVTExpireMemberList(),"HVTExpireReport.xls");
+			}
+			finally
+			{
+				obj.dbclose();
+			}
 		}
 
 		/// <summary>
