@@ -65,7 +65,10 @@ namespace Classic.valbeVo {
 		{
 			
 			// No empty check is made, so an empty table downloads a file with no rows.
-			ExportDataSetToExcel(new clsMember().GetAllCouponCode() ,"CouponCodeReport.xls");
+			clsMember obj=new clsMember();
+			DataSet ds=obj.GetAllCouponCode();
+			obj.dbclose();
+			ExportDataSetToExcel(ds ,"CouponCodeReport.xls");
 		}
 		
 		#region " ExportDataSetToExcel. "
