@@ -24,8 +24,13 @@ namespace Classic.valbeVo {
 		{
 			// The selected ad type goes to IntStatus and the whole Google Base result is exported
 			// at once.
+			// With no option selected SelectedValue is empty, so a message is shown instead.
+			if (idAdType.SelectedValue.ToString() == "")
+			{
+				lblMsg.Text = "Please select an ad type.";
+				return;
+			}
 			clsAdmin objAdmin = new clsAdmin();
-			// With no option selected SelectedValue is empty and int.Parse throws.
 			objAdmin.IntStatus = int.Parse(idAdType.SelectedValue.ToString());
 			// No row check is made; an empty result still downloads an empty sheet.
 			ExportDataSetToExcel(objAdmin.ReportGoogleBase(), "GoogleBase.xls");
