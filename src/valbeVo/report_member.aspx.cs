@@ -56,7 +56,11 @@ namespace Classic.valbeVo
 		{
 			//call to function to get signup report dataset 
 			//and call to function to export the dataset as a .xls file to client
-			ExportDataSetToExcel(new clsMember().GetMemberSignUpReport(), "MemberSignUpReport.xls");
+			clsMember objClsMem=new clsMember();
+			DataSet dsReport=objClsMem.GetMemberSignUpReport();
+			//close the connection to the database before the response is ended
+			objClsMem.dbclose();
+			ExportDataSetToExcel(dsReport, "MemberSignUpReport.xls");
 		}
 		/// <summary>
 		/// Changing pages of the datagrid
