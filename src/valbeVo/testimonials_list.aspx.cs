@@ -19,13 +19,13 @@ namespace Classic.valbeVo
 		/// </summary>
 		protected System.Web.UI.WebControls.Label lblMessage;
 
-		///static variable declaration for the testimonial ID : for sharing
-		private static int intTestimonialID=0;
+		///instance variable declaration for the testimonial ID : for this request
+		private int intTestimonialID=0;
 		
 		/// <summary>
 		/// funtion DeleteTestimonial
 		/// Shared Id is passed on receiving a delete command from the grid to removew the corresponding record
-		/// testimonial global static variable declared
+		/// testimonial ID held in a page instance variable
 		/// </summary>
 		public void DeleteTestimonial()
 		{
@@ -38,6 +38,9 @@ namespace Classic.valbeVo
 			{
 				//lblmessage set to the success message
 				lblMessage.Text="Testimonial Deleted Sucessfully";
+				//step back a page if the deleted row was the only one on the current page
+				if (dgTestimonials.Items.Count==1 && dgTestimonials.CurrentPageIndex>0)
+					dgTestimonials.CurrentPageIndex--;
 				//calls the funtion to retrreive testimonials
 				GetTestimonials();
 			}
