@@ -163,7 +163,7 @@ namespace Classic
 							memid =  dr["intMemberId"].ToString();
 
 						if(dr["vcTitle"] != System.DBNull.Value)
-							lblAdTitle.Text = dr["vcTitle"].ToString();
+							lblAdTitle.Text = Server.HtmlEncode(dr["vcTitle"].ToString());
 
 						if(dr["mPrice"] != System.DBNull.Value)
 							if(dr["intAdType"].ToString() == "3" || dr["intAdType"].ToString() == "4")
