@@ -184,7 +184,9 @@ namespace Classic
 						if(dr["vcWebsite"] != System.DBNull.Value)
 						{
 							hypWebsite.Text = dr["vcWebsite"].ToString();
-							hypWebsite.NavigateUrl = dr["vcWebsite"].ToString();
+							string strWebsite = dr["vcWebsite"].ToString().Trim().ToLower();
+							if(strWebsite.IndexOf(':') < 0 || strWebsite.StartsWith("http://") || strWebsite.StartsWith("https://"))
+								hypWebsite.NavigateUrl = dr["vcWebsite"].ToString();
 						}
 					}
 
