@@ -67,6 +67,8 @@ namespace Classic
 				{
 					dgForum.EditItemIndex = -1;
 					lblMessage.Text = "Topic deleted succesfully.";
+					if(dgForum.Items.Count == 1 && dgForum.CurrentPageIndex > 0)
+						dgForum.CurrentPageIndex--;
 
 					ObjForum.dbclose();
 					ObjForum = null;
