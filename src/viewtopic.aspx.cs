@@ -66,6 +66,8 @@ namespace Classic
 				{
 					dgForumTopic.EditItemIndex=-1;
 					lblMessage.Text="Message deleted succesfully.";
+					if(dgForumTopic.Items.Count==1 && dgForumTopic.CurrentPageIndex>0)
+						dgForumTopic.CurrentPageIndex--;
 					Ad.dbclose();
 					Ad=null;		
 					BindDataTodgForumTopic();

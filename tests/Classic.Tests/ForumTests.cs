@@ -406,5 +406,13 @@ public class ForumTests
         p = b.Post(p, InRow(p, "Rude words", "ibtnDelete"));
         Assert.Equal("Message deleted succesfully.", Msg(p, "lblMessage"));
         Assert.Equal(0L, Scalar("select count(*) from tblForumReply where intForumReplyId=@r", ("@r", r2)));
+
+        // the only message on the last page: the grid goes back a page
+        for (int i = 1; i <= 10; i++)
+            Insert("insert into tblForumReply (intForumTopicId, vcName, vcReply) values (@t, 'bob', @r)", ("@t", t), ("@r", "Reply " + i));
+        p = PostBackLink(b, b.Get("valbeVo/viewtopic.aspx?topicid=" + t), ">");
+        p = b.Post(p, InRow(p, "Reply 10", "ibtnDelete"));
+        Assert.Equal("Message deleted succesfully.", Msg(p, "lblMessage"));
+        Assert.Contains("Reply 9", p.Text);
     }
 }
