@@ -374,7 +374,7 @@ namespace Classic
 								return;
 							}
 						}
-						if(lstModel.SelectedIndex == 0)
+						if(lstModel.SelectedIndex <= 0)
 						{
 							if(txtModel.Text.Trim().Length == 0)
 							{
@@ -586,10 +586,13 @@ namespace Classic
 
 					if(val)
 					{				
-						// The current minute is prefixed to the name. At minute 7, "car.png" is
-						// saved as "7car.png" and cropped to "7car_imgcrop.png".
+						// The current minute is prefixed to the name, with a count added while a file
+						// of that name exists. At minute 7, "car.png" is saved as "7car.png" (or
+						// "7_1car.png") and cropped to "7car_imgcrop.png".
 						DateTime d = System.DateTime.Now;
 						string m = d.Minute.ToString();
+						for(int intCopy = 1; File.Exists(Server.MapPath(folderName) + "\\" + m + fileName); intCopy++)
+							m = d.Minute.ToString() + "_" + intCopy.ToString();
 						string sImage = m + fileName;
 						commPhoto.PostedFile.SaveAs(Server.MapPath(folderName) + "\\"+sImage);
 					
@@ -673,6 +676,8 @@ namespace Classic
 					{				
 						DateTime d = System.DateTime.Now;
 						string m = d.Minute.ToString();
+						for(int intCopy = 1; File.Exists(Server.MapPath(folderName) + "\\" + m + fileName); intCopy++)
+							m = d.Minute.ToString() + "_" + intCopy.ToString();
 						string sImage = m + fileName;
 						busiPhoto.PostedFile.SaveAs(Server.MapPath(folderName) + "\\"+sImage);
                         

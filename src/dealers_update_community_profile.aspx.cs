@@ -474,6 +474,8 @@ namespace Classic
                     if (flag)
                     {
                         string str3 = DateTime.Now.Minute.ToString();
+                        for (int intCopy = 1; File.Exists(base.Server.MapPath(folderName) + @"\" + str3 + fileName); intCopy++)
+                            str3 = DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
                         string filename = str3 + fileName;
                         this.commPhoto.PostedFile.SaveAs(base.Server.MapPath(folderName) + @"\" + filename);
                         string str5 = str3.ToString() + Path.GetFileNameWithoutExtension(fileName) + "_imgcrop" + Path.GetExtension(fileName);

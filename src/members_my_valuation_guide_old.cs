@@ -65,7 +65,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.Panel pnlValuationProfile;
 		protected System.Web.UI.HtmlControls.HtmlTable Table117;
 
-		private static DataSet myDS;
+		private DataSet myDS;
 		private System.Data.DataTable dt3;
 
 		private void InitializeComponent()
