@@ -124,6 +124,13 @@ namespace Classic
             return "";
         }
 
+        private static string PayflowField(string strName, string strValue)
+        {
+            if (strValue == null)
+                strValue = "";
+            return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
+        }
+
         private static string MaskSecrets(string postData)
         {
             string[] pairs = postData.Split('&');
@@ -320,15 +327,15 @@ namespace Classic
                         Temp.Append("&EXPDATE=" + strExpDate);
                         Temp.Append("&ACCT=" + txtCardNo.Text.Trim());
                         Temp.Append("&CVV2=" + txtVerify.Text.Trim());
-                        Temp.Append("&FIRSTNAME=" + txtFName.Text.Trim());
-                        Temp.Append("&LASTNAME=" + txtLName.Text.Trim());
-                        Temp.Append("&STREET=" + txtAddress.Text.Trim());
+                        Temp.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+                        Temp.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
+                        Temp.Append(PayflowField("STREET", txtAddress.Text.Trim()));
                         if (txtState.Visible)
-                            Temp.Append("&STATE=" + txtState.Text);
+                            Temp.Append(PayflowField("STATE", txtState.Text));
                         else
                             Temp.Append("&STATE=" + ddlState.SelectedItem.Value);
-                        Temp.Append("&CITY=" + txtCity.Text.Trim());
-                        Temp.Append("&ZIP=" + txtZip.Text.Trim());
+                        Temp.Append(PayflowField("CITY", txtCity.Text.Trim()));
+                        Temp.Append(PayflowField("ZIP", txtZip.Text.Trim()));
                         Temp.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
                         Temp.Append("&TENDER=C");
                         Temp.Append("&START=" + dtNextPay.ToString("MMddyyyy"));

@@ -115,6 +115,13 @@ namespace Classic
 			}
 		}
 
+		private static string PayflowField(string strName, string strValue)
+		{
+			if (strValue == null)
+				strValue = "";
+			return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
+		}
+
 		private string DoDirectPayment()
 		{
 			try
@@ -168,15 +175,15 @@ namespace Classic
 				PostStr.Append("&EXPDATE=" + cardexpiry);
 				PostStr.Append("&ACCT=" + txtCardNo.Text.Trim());
 				PostStr.Append("&CVV2=" + txtVerify.Text.Trim());
-				PostStr.Append("&FIRSTNAME=" + txtFName.Text.Trim());
-				PostStr.Append("&LASTNAME=" + txtLName.Text.Trim());
-				PostStr.Append("&STREET=" + txtAddress.Text.Trim());
+				PostStr.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+				PostStr.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
+				PostStr.Append(PayflowField("STREET", txtAddress.Text.Trim()));
 				if(txtState.Visible == true)
-					PostStr.Append("&STATE=" + txtState.Text);
+					PostStr.Append(PayflowField("STATE", txtState.Text));
 				else
 					PostStr.Append("&STATE=" + ddlState.SelectedItem.Value);
-				PostStr.Append("&CITY=" + txtCity.Text.Trim());
-				PostStr.Append("&ZIP=" + txtZip.Text.Trim());
+				PostStr.Append(PayflowField("CITY", txtCity.Text.Trim()));
+				PostStr.Append(PayflowField("ZIP", txtZip.Text.Trim()));
                 PostStr.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
 
 				PostStr.Append("&TENDER=C");
@@ -213,7 +220,7 @@ namespace Classic
 
 				PostStr.Append("&COMMENT1=Coupon Code Used " + txtCouponCode.Text.Trim());
 				PostStr.Append("&COMMENT2= First-Xans");
-				PostStr.Append("&EMAIL=" + txtEmail.Text.Trim());
+				PostStr.Append(PayflowField("EMAIL", txtEmail.Text.Trim()));
 				PostStr.Append("&REQUEST_ID=" + Guid.NewGuid().ToString());
 
                 string strLogData = PostStr.ToString()
