@@ -158,7 +158,19 @@ namespace Classic
 				clsMember ObjMember = new clsMember();
                 ObjMember.IntMemberIdUpdate = Convert.ToInt32(Request.Cookies["mid"].Value);	
 				ObjMember.VcUsername =txtUsername.Text;
-				ObjMember.VcPassword=txtPassword.Text;
+				string strPassword = txtPassword.Text;
+				if (strPassword.Length == 0)
+				{
+					clsMember objCur = new clsMember();
+					objCur.IntMemberId = ObjMember.IntMemberIdUpdate;
+					SqlDataReader drCur = objCur.MemberDeatails();
+					if (drCur.Read() && drCur["vcPassword"] != DBNull.Value)
+						strPassword = (string)drCur["vcPassword"];
+					drCur.Close();
+					objCur.dbclose();
+					objCur = null;
+				}
+				ObjMember.VcPassword=strPassword;
 				ObjMember.VcFirstName=txtFName.Text;
 				ObjMember.VcLastName=txtLName.Text;
 				ObjMember.VcEmail=txtEmail.Text;
@@ -247,10 +259,9 @@ namespace Classic
                     }
 				    if (objRead["vcPassword"] != System.DBNull.Value)
 				    {
-					    txtPassword.Text=(string)objRead["vcPassword"];
-					    txtRPassword.Text=(string)objRead["vcPassword"];
-					    txtPassword.Attributes.Add("value" , txtPassword.Text);
-					    txtRPassword.Attributes.Add("value" , txtRPassword.Text);
+					    // Leave the password boxes empty; an empty entry keeps the current password.
+					    rqlPassword.Enabled = false;
+					    rqlRPassword.Enabled = false;
 				    }
 				    if (objRead["vcFirstName"] != System.DBNull.Value)
 						txtFName.Text=(string)objRead["vcFirstName"];
