@@ -14,7 +14,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: ads posted and kept by the admin
+-- ---------------------------------------------------------------- ads posted and kept by the admin
 -- AdTitleInsertFromAdmin: intSuccess 1 and the new id on success.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdTitleInsertFromAdmin(OUT p_intSuccess INT, OUT p_intAdTitle INT, IN p_intMemberId INT,
@@ -115,7 +115,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: ad photos
+-- ---------------------------------------------------------------- ad photos
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdPhotoInsert(IN p_intAdTitle INT, IN p_vcImageName VARCHAR(50), IN p_vcCaption VARCHAR(50))
 BEGIN
@@ -147,7 +147,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: ad expiry dates
+-- ---------------------------------------------------------------- ad expiry dates
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAdsExpDate(IN p_intAdId INT)
 BEGIN
@@ -172,7 +172,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: reports
+-- ---------------------------------------------------------------- reports
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAdHitReport()
 BEGIN
@@ -252,7 +252,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: coupon and referral users
+-- ---------------------------------------------------------------- coupon and referral users
 -- GetMembersOrAdWithCouponCode / GetMembersOrAdWithRefferal: @vcwhere is the page's own filter text
 -- (" intAD=1 ", " intHvt=1 ", " intSignUp=1 ") added to the query as given; NULL adds nothing.
 DELIMITER //
@@ -275,7 +275,7 @@ CREATE OR REPLACE PROCEDURE GetMembersOrAdWithRefferal(IN p_intMemberId INT, IN 
 BEGIN
   SET @i6_sql = CONCAT('SELECT r.intMemberId, u.vcUsername, u.vcFirstName, u.vcLastName, u.vcEmail, ',
     'r.intAd, r.intSignUp, r.intHVT, r.dtDate, ',
-    -- members_referral_memberlist (issue 7) also reads these:
+    -- members_referral_memberlist also reads these:
     'r.intRefUsedMemberId, u.vcCity, u.vcState, ',
     'CASE WHEN r.intAd = 1 THEN ''Ad'' WHEN r.intSignUp = 1 THEN ''Sign Up'' WHEN r.intHVT = 1 THEN ''Valuation Guide'' ELSE '''' END AS UsedFor, ',
     'IFNULL(r.mAmount, r.intAd * 20 + r.intSignUp * 125 + r.intHVT * 20) AS Amount ',
@@ -372,7 +372,7 @@ END //
 DELIMITER ;
 
 
--- ---------------------------------------------------------------- issue 5: ad plan prices
+-- ---------------------------------------------------------------- ad plan prices
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdPlanPriceDetails(IN p_intAdPlan INT)
 BEGIN
@@ -387,7 +387,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 8: dealers
+-- ---------------------------------------------------------------- dealers
 -- RefferalInsert: member @intMemberId referred @intRefUsedMemberId (for an ad, a sign-up or the
 -- valuation guide: the flag that is 1).
 DELIMITER //
@@ -508,7 +508,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- ads: posting, paying, search (issue 9)
+-- ---------------------------------------------------------------- ads: posting, paying, search
 -- AdTitleInsert: a member's new ad, posted unpaid (intStatus 1) until AdTitlePaymentUpdate.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdTitleInsert(OUT p_intSuccess INT, OUT p_intAdTitle INT, IN p_intMemberId INT,
@@ -662,7 +662,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 10: traffic statistics
+-- ---------------------------------------------------------------- traffic statistics
 -- AdStatistics: the member's ads of status @intStatus (2 active, 4 sold) with their hits per month: columns
 -- Ad, Title, then one column a month ('Dec 2025') from the first to the last date that @vcwhere names.
 -- @vcwhere is the page's text "dtHitDate >= '12/1/2025' and dtHitDate <= '12/31/2026'" (US dates), run as

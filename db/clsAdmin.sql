@@ -1,5 +1,5 @@
 
--- ---------------------------------------------------------------- issue 6: valuation data (HVT)
+-- ---------------------------------------------------------------- valuation data (HVT)
 -- HVTInsert: @dtEvalDate comes as text (VarChar(50) holding a C# DateTime): US "M/d/yyyy h:mm:ss AM",
 -- 24-hour "M/d/yyyy H:mm:ss" or ISO.
 DELIMITER //
@@ -37,7 +37,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: dealer referrals
+-- ---------------------------------------------------------------- dealer referrals
 -- Referral counters per referring member: unpaid tblRefferal rows (RefferalPayOut marks them paid);
 -- intAmount = 20 per referred ad or sign-up (as dealers_refferal_layout counts it).
 DELIMITER //
@@ -78,7 +78,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: testimonials
+-- ---------------------------------------------------------------- testimonials
 DELIMITER //
 CREATE OR REPLACE PROCEDURE TestimonialInsert(IN p_vcDescription VARCHAR(500), IN p_vcName VARCHAR(100),
   IN p_dtPost DATETIME, IN p_vcLocation VARCHAR(50))
@@ -122,7 +122,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: bug reports
+-- ---------------------------------------------------------------- bug reports
 -- Status as bugreport_list shows it: 1 = open (listed by default, with the close button),
 -- 2 = closed (UpdateBug).
 DELIMITER //
@@ -157,7 +157,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: newsletters
+-- ---------------------------------------------------------------- newsletters
 -- NewsSelectAll: the subscribers the home page's sign-up stored (NewsLetterSignUpInsert).
 DELIMITER //
 CREATE OR REPLACE PROCEDURE NewsSelectAll()
@@ -177,7 +177,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: reports
+-- ---------------------------------------------------------------- reports
 -- ReportGoogleBase: the active (status 2) ads of one type, for a Google Base feed.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE ReportGoogleBase(IN p_intAdType INT)
@@ -205,7 +205,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: admins
+-- ---------------------------------------------------------------- admins
 -- GetAdminList: the admin accounts, newest first (admin_list: Cells[0] = intAdmin).
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAdminList()
@@ -270,7 +270,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: makes and models
+-- ---------------------------------------------------------------- makes and models
 -- GetMakes / GetModels: the admin grids, newest first (Cells[0] = the id).
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetMakes()
@@ -359,7 +359,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: members and dealers admin
+-- ---------------------------------------------------------------- members and dealers admin
 -- AdminMembersSearch: members (cUserType 'member') or dealers ('dealer') not deleted whose user
 -- name, names or e-mail hold the keyword (all of them when it is NULL); the columns of GetAllMembers.
 DELIMITER //

@@ -28,7 +28,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: banner administration
+-- ---------------------------------------------------------------- banner administration
 -- Hits as banner_ads_list shows and invoices them are the banner's clicks (BannerAdClickIncrement
 -- counts intClicks): SelectAllBannerAds returns intClicks as intHits, and a reassign (status 1 with
 -- @intHits) sets the clicks to the hits left over after the invoiced block.

@@ -1,5 +1,5 @@
 
--- ---------------------------------------------------------------- issue 5: business categories admin
+-- ---------------------------------------------------------------- business categories admin
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllBusinessCategories()
 BEGIN
@@ -45,7 +45,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 8: dealer portal
+-- ---------------------------------------------------------------- dealer portal
 -- The dealers listed are active dealers (status 2) whose business profile is on (bCater).
 -- GetDealers / GetFeaturedDealers: @vcDealerName part of the company name, @vcBusinesstype the
 -- specialty id, @vcState the state name; NULL or '' leaves a filter out.

@@ -1,5 +1,5 @@
 
--- ---------------------------------------------------------------- issue 5: categories admin
+-- ---------------------------------------------------------------- categories admin
 -- GetAllCategories / GetSearchedCategories: the admin grid (newest first); the search runs the
 -- page's text " and vcCategory like '%x%' order by intType" after the fixed condition.
 DELIMITER //

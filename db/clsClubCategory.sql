@@ -41,7 +41,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: club referral codes
+-- ---------------------------------------------------------------- club referral codes
 -- GetClubsWithRefferalCode: clubs with a referral code and how often it brought an ad, a valuation
 -- subscription or a sign-up (RefferalCodeInsert rows).
 DELIMITER //
@@ -73,7 +73,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: club dropdown (community profiles)
+-- ---------------------------------------------------------------- club dropdown (community profiles)
 DELIMITER //
 CREATE OR REPLACE PROCEDURE PresentClubCategorySelectAllByIntCategoryID()
 BEGIN
@@ -81,7 +81,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 12: car clubs (find, submit, admin)
+-- ---------------------------------------------------------------- car clubs (find, submit, admin)
 -- National clubs (bType = 1) head the affiliate lists (submit/add/edit club, car_clubs' club list).
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AffiliateSelectAll()

@@ -96,7 +96,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 12: events
+-- ---------------------------------------------------------------- events
 DELIMITER //
 CREATE OR REPLACE PROCEDURE EventsInsert(IN p_vcTitle VARCHAR(50), IN p_intType INT, IN p_dtStartDate DATETIME,
   IN p_dtEndDate DATETIME, IN p_vcStartTime VARCHAR(20), IN p_vcEndTime VARCHAR(20), IN p_vcVenueName VARCHAR(50),

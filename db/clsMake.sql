@@ -1,5 +1,5 @@
 
--- ---------------------------------------------------------------- issue 6: valuation (tblHVT) lookups
+-- ---------------------------------------------------------------- valuation (tblHVT) lookups
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllIVYears()
 BEGIN
@@ -30,7 +30,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: make list for the dropdowns
+-- ---------------------------------------------------------------- make list for the dropdowns
 DELIMITER //
 CREATE OR REPLACE PROCEDURE MakeSelectAll()
 BEGIN
@@ -38,7 +38,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 10: valuation guide lookups (tblHVT)
+-- ---------------------------------------------------------------- valuation guide lookups (tblHVT)
 -- The fastest-appreciating lookups take a year range: @vcFromYear .. @vcToYear, either end left NULL is open.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllIVMakesforFastAppCarYear(IN p_vcFromYear VARCHAR(50), IN p_vcToYear VARCHAR(50))

@@ -213,7 +213,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: admin lists of members
+-- ---------------------------------------------------------------- admin lists of members
 -- GetAllMembers: the members of one user type (NULL: all), not deleted.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllMembers(IN p_cUserType VARCHAR(10))
@@ -306,7 +306,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: coupons, dealers from admin, login report
+-- ---------------------------------------------------------------- coupons, dealers from admin, login report
 -- GetAllCoupons: the coupons not deleted, newest first (CouponCodes_list).
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAllCoupons()
@@ -370,7 +370,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 8: dealers' billing and profile
+-- ---------------------------------------------------------------- dealers' billing and profile
 -- MemberBillingInsert: records one approved gateway transaction of a dealer (sign-up or upgrade)
 -- and puts the member on the billed plan: plan, recurring profile id (when the reply had one),
 -- last payment date and the coupon used.
@@ -503,7 +503,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 10: historical valuation guide
+-- ---------------------------------------------------------------- historical valuation guide
 -- GetHVTMonths: the months (MONTHNAME 'January', YEAR 2008) that have valuations, oldest first, for the
 -- console's choice: @vcYear alone is that year, with @vcToYear the years between (either end open);
 -- make, model and the evaluation dates (@dtFrom .. @dtTo, whole days) narrow it when sent.

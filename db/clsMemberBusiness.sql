@@ -44,7 +44,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 5: business profile saved from the admin
+-- ---------------------------------------------------------------- business profile saved from the admin
 -- MemberBuisnessInsertWithFeatured: as MemberBuisnessInsert, with the featured flag.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE MemberBuisnessInsertWithFeatured(OUT p_intMBuisnessid INT, OUT p_intSuccess INT, IN p_bCater TINYINT,
@@ -60,7 +60,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 8: dealers
+-- ---------------------------------------------------------------- dealers
 -- MemberBuisnessFeatured: a paid dealer's business is featured; a dealer who has no business
 -- profile yet gets an empty one in the dealer's country (the pages bind the State list from it),
 -- filled in later by MemberBuisnessInsert.

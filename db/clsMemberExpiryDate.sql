@@ -1,5 +1,5 @@
 
--- ---------------------------------------------------------------- issue 6: valuation subscription expiry
+-- ---------------------------------------------------------------- valuation subscription expiry
 -- UpdateExpDate: moves the expiry of the member's latest subscription.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE UpdateExpDate(IN p_intMemberid INT, IN p_dtExpDate DATETIME)

@@ -1,5 +1,5 @@
 
--- ---------------------------------------------------------------- issue 5: models of one make
+-- ---------------------------------------------------------------- models of one make
 DELIMITER //
 CREATE OR REPLACE PROCEDURE ModelGet(IN p_intmake INT)
 BEGIN
@@ -15,7 +15,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- ---------------------------------------------------------------- issue 6: every model (the search-link pages before a make is chosen)
+-- ---------------------------------------------------------------- every model (the search-link pages before a make is chosen)
 DELIMITER //
 CREATE OR REPLACE PROCEDURE ModelSelectAll()
 BEGIN

@@ -882,6 +882,6 @@ RETURN CASE LOWER(p_part)
 
 SET FOREIGN_KEY_CHECKS = 1;
 
--- issue 6: bugreport_list lists status 1 as open (its default view) and UpdateBug closes with 2,
+-- bugreport_list lists status 1 as open (its default view) and UpdateBug closes with 2,
 -- so a report sent from report_a_bug starts open.
 ALTER TABLE tblBugReport ALTER COLUMN intStatus SET DEFAULT 1;

@@ -375,7 +375,7 @@ INSERT INTO tblState (intStateID, intCountry, vcStateName, vcStateCode) VALUES
 (63,43,'Saskatchewan','SK'),
 (64,43,'Yukon','YT');
 
--- issue 7: the "All Makes" make. The profile pages (members_registration_page2,
+-- the "All Makes" make. The profile pages (members_registration_page2,
 -- members_update_community_profile, dealers_update_community_profile, add_club,
 -- submit_car_club) move the list item with the text "All Makes" to index 1 and fail without it.
 INSERT INTO tblMake (vcMake, intStatus) SELECT 'All Makes', 1 FROM DUAL

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 5: the admin back office (admins, makes, models, categories, business categories,
+/// <summary>The admin back office (admins, makes, models, categories, business categories,
 /// plan prices, coupons, the member and dealer grids, password recovery, the login report).</summary>
 [Collection("site")]
 public class AdminBackOfficeTests
@@ -47,7 +47,7 @@ public class AdminBackOfficeTests
     static long NewId(string sql, params (string, object)[] args) =>
         Convert.ToInt64(Scalar(sql + "; select last_insert_id()", args));
 
-    // ------------------------------------------------------------------ job 1: admins
+    // ------------------------------------------------------------------ admins
     [Fact]
     public void An_admin_adds_edits_and_deletes_an_admin()
     {
@@ -106,7 +106,7 @@ public class AdminBackOfficeTests
         Assert.Equal(other, Scalar("select vcUsername from tblAdmin where intAdmin=@i", ("@i", otherId)));
     }
 
-    // ------------------------------------------------------------------ job 2: makes
+    // ------------------------------------------------------------------ makes
     [Fact]
     public void An_admin_adds_renames_and_deletes_a_make_and_a_taken_name_is_refused()
     {
@@ -137,7 +137,7 @@ public class AdminBackOfficeTests
         Assert.Equal(0, Convert.ToInt32(Scalar("select intStatus from tblMake where intMake=@i", ("@i", id))));
     }
 
-    // ------------------------------------------------------------------ job 3: models
+    // ------------------------------------------------------------------ models
     [Fact]
     public void An_admin_adds_moves_and_deletes_a_model_and_a_taken_name_is_refused()
     {
@@ -171,7 +171,7 @@ public class AdminBackOfficeTests
         Assert.Equal(0, Convert.ToInt32(Scalar("select intStatus from tblModel where intModel=@i", ("@i", id))));
     }
 
-    // ------------------------------------------------------------------ job 4: categories
+    // ------------------------------------------------------------------ categories
     [Fact]
     public void An_admin_adds_a_category_with_its_image_finds_edits_and_deletes_it()
     {
@@ -210,7 +210,7 @@ public class AdminBackOfficeTests
         Assert.Equal(0, Convert.ToInt32(Scalar("select intStatus from tblCategory where vcCategory=@c", ("@c", cat + "R"))));
     }
 
-    // ------------------------------------------------------------------ job 5: business categories
+    // ------------------------------------------------------------------ business categories
     [Fact]
     public void An_admin_adds_renames_and_deletes_a_business_category()
     {
@@ -233,7 +233,7 @@ public class AdminBackOfficeTests
         Assert.Equal(0, Convert.ToInt32(Scalar("select intStatus from tblBusinessCategory where intBusinessId=@i", ("@i", id))));
     }
 
-    // ------------------------------------------------------------------ job 6: plan prices
+    // ------------------------------------------------------------------ plan prices
     [Fact]
     public void An_admin_changes_a_plan_price_and_a_price_that_is_no_number_is_refused()
     {
@@ -255,7 +255,7 @@ public class AdminBackOfficeTests
         finally { SiteFixture.Exec("update tblAdPlan set mPrice=@p where intAdPlan=3", ("@p", old)); }
     }
 
-    // ------------------------------------------------------------------ job 7: coupons
+    // ------------------------------------------------------------------ coupons
     [Fact]
     public void The_coupon_list_answers_where_the_upload_points_and_deletes_a_coupon()
     {
@@ -275,7 +275,7 @@ public class AdminBackOfficeTests
         Assert.Equal(0, Convert.ToInt32(Scalar("select intStatus from tblCouponCode where vcCouponCode=@c", ("@c", code))));
     }
 
-    // ------------------------------------------------------------------ job 8: members and dealers
+    // ------------------------------------------------------------------ members and dealers
     static Page FillAccount(Browser b, Page page, string click, string user, params (string, string)[] more)
     {
         var values = new List<(string, string)>
@@ -402,7 +402,7 @@ public class AdminBackOfficeTests
         Assert.Equal(OptionValue(page, "ddlState", "Alberta"), Selected(page, "ddlState"));
     }
 
-    // ------------------------------------------------------------------ job 9: password recovery
+    // ------------------------------------------------------------------ password recovery
     [Fact]
     public void An_admin_gets_the_password_mailed_and_lands_on_the_login_page()
     {
@@ -434,7 +434,7 @@ public class AdminBackOfficeTests
         Assert.Single(SiteFixture.Mails(mail, "Password Recoverd", "Dear Bea", "Your Password: pw4mem"));
     }
 
-    // ------------------------------------------------------------------ job 10: login report
+    // ------------------------------------------------------------------ login report
     [Fact]
     public void The_login_report_lists_a_members_logins_and_exports_them()
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 6: the admin section's testimonials, bug reports, coupons, referrals, valuation
+/// <summary>The admin section's testimonials, bug reports, coupons, referrals, valuation
 /// data, banners, newsletters, reports, search links and ads for members, signed in as the seeded admin.</summary>
 [Collection("site")]
 public class AdminContentTests
@@ -72,7 +72,6 @@ public class AdminContentTests
         return png.ToArray();
     }
 
-    // ---------------------------------------------------------------- job 1
     [Fact]
     public void Testimonials_are_added_edited_viewed_and_deleted_and_shown_publicly()
     {
@@ -98,7 +97,6 @@ public class AdminContentTests
         Assert.Equal(0L, Convert.ToInt64(SiteFixture.Scalar("select count(*) from tblTestimonial where intTestmonialid=@i", ("@i", id))));
     }
 
-    // ---------------------------------------------------------------- job 2
     [Fact]
     public void A_reported_bug_is_listed_closed_viewed_and_deleted()
     {
@@ -126,7 +124,6 @@ public class AdminContentTests
         Assert.Equal(0L, Convert.ToInt64(SiteFixture.Scalar("select count(*) from tblBugReport where intBugReport=@i", ("@i", id))));
     }
 
-    // ---------------------------------------------------------------- job 3
     [Fact]
     public void The_coupon_report_lists_each_code_with_the_members_who_used_it()
     {
@@ -150,7 +147,6 @@ public class AdminContentTests
         Assert.Contains(suUser, p.Text);
     }
 
-    // ---------------------------------------------------------------- job 4
     [Fact]
     public void Dealer_referrals_are_counted_listed_searched_and_paid_out()
     {
@@ -181,7 +177,6 @@ public class AdminContentTests
         Assert.StartsWith("12/31/2030", Msg(p, "lblNextPayout"));
     }
 
-    // ---------------------------------------------------------------- job 5
     [Fact]
     public void Club_referrals_list_the_members_that_used_a_clubs_code()
     {
@@ -201,7 +196,6 @@ public class AdminContentTests
         Assert.Equal("There are no members", Msg(b.Get($"valbeVo/clubs_referral_memberslist.aspx?cid={c}&type=1"), "lblMessage"));
     }
 
-    // ---------------------------------------------------------------- job 6
     [Fact]
     public void Valuation_data_is_uploaded_inserted_to_the_last_row_and_managed()
     {
@@ -255,7 +249,6 @@ public class AdminContentTests
         Assert.Equal(new DateTime(2031, 6, 30), (DateTime)SiteFixture.Scalar("select dtExpiresOn from tblHVTSubscribers where intMemberId=@m", ("@m", m)));
     }
 
-    // ---------------------------------------------------------------- job 7
     [Fact]
     public void A_banner_is_added_shown_on_its_page_and_invoiced()
     {
@@ -285,7 +278,6 @@ public class AdminContentTests
         Assert.Equal(200, Convert.ToInt32(SiteFixture.Scalar("select intClicks from tblBannerAds where intBannerId=@i and intStatus=1", ("@i", id))));
     }
 
-    // ---------------------------------------------------------------- job 8
     [Fact]
     public void A_message_goes_to_a_subscriber_the_home_page_signed_up()
     {
@@ -311,7 +303,6 @@ public class AdminContentTests
         Assert.Single(SiteFixture.Mails(email, subject, "See you at the show"));
     }
 
-    // ---------------------------------------------------------------- job 9
     [Fact]
     public void Reports_show_their_rows_and_export_them_as_html_tables()
     {
@@ -352,7 +343,6 @@ public class AdminContentTests
         Assert.Contains(title, b.Post(p, "btnExport").Doc.QuerySelector("table").TextContent);
     }
 
-    // ---------------------------------------------------------------- job 10
     [Fact]
     public void Search_links_are_built_with_and_without_an_uploaded_image()
     {
@@ -378,7 +368,6 @@ public class AdminContentTests
         Assert.Contains("src='" + img + "'", p.ById("txtaLinkCodeImg").TextContent);
     }
 
-    // ---------------------------------------------------------------- job 11
     [Fact]
     public void An_ad_is_posted_for_a_member_with_a_photo_then_featured_edited_and_its_expiry_moved()
     {

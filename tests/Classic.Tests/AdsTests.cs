@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 9: ads posted, paid for, given photos and renewed by sellers; vehicles and parts found,
+/// <summary>Ads posted, paid for, given photos and renewed by sellers; vehicles and parts found,
 /// viewed, printed, shown to a friend, garaged and asked about by buyers.</summary>
 [Collection("site")]
 public class AdsTests
@@ -21,7 +21,7 @@ public class AdsTests
     static int Insert(string sql, params (string, object)[] args)
         => Convert.ToInt32(SiteFixture.Scalar(sql + "; select last_insert_id()", args));
 
-    /// <summary>Signs a new member up through members_registration.aspx (issue 7's page).</summary>
+    /// <summary>Signs a new member up through members_registration.aspx.</summary>
     static string SignUp()
     {
         string user = NewName();
@@ -121,7 +121,7 @@ public class AdsTests
         return p;
     }
 
-    // ------------------------------------------------------------------ 1. post an ad
+    // ------------------------------------------------------------------ post an ad
 
     [Fact]
     public void A_member_posts_an_ad_pays_for_it_with_the_valuation_add_on_and_uploads_its_photo()
@@ -262,7 +262,7 @@ public class AdsTests
         Assert.Null(p.ById("ibtnSubmit"));
     }
 
-    // ------------------------------------------------------------------ 2. renew
+    // ------------------------------------------------------------------ renew
 
     [Fact]
     public void A_member_renews_an_ad_from_the_console_and_the_payment_extends_it_by_90_days()
@@ -293,7 +293,7 @@ public class AdsTests
         Assert.Equal(before.AddDays(90), (DateTime)SiteFixture.Scalar("select exDate from tblAdTitle where intAdTitle=@a", ("@a", ad)));
     }
 
-    // ------------------------------------------------------------------ 3. find a vehicle
+    // ------------------------------------------------------------------ find a vehicle
 
     [Fact]
     public void Advanced_search_finds_the_ads_ten_a_page_saves_the_search_and_reopens_and_updates_it_as_saved()
@@ -383,7 +383,7 @@ public class AdsTests
         Assert.Contains("Trial " + tag, b.Get("search_results.aspx?category=Cat" + tag).ById("dgSearch").TextContent);
     }
 
-    // ------------------------------------------------------------------ 4. an ad
+    // ------------------------------------------------------------------ an ad
 
     [Fact]
     public void A_buyer_views_prints_shows_a_friend_garages_and_asks_about_an_ad()
@@ -445,7 +445,7 @@ public class AdsTests
         Assert.Single(SiteFixture.Mails("To: <" + seller + "@example.test>", "New message in your message center"));
     }
 
-    // ------------------------------------------------------------------ 5. parts
+    // ------------------------------------------------------------------ parts
 
     [Fact]
     public void Parts_search_finds_a_part_saves_and_reopens_the_search_and_shows_and_prints_the_part()

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 12: car clubs (find, contact, submit, clubs admin) and events, driven through the pages.</summary>
+/// <summary>Car clubs (find, contact, submit, clubs admin) and events, driven through the pages.</summary>
 [Collection("site")]
 public class ClubsEventsTests
 {
@@ -70,7 +70,7 @@ public class ClubsEventsTests
 
     static int ClubId(string name) => Convert.ToInt32(SiteFixture.Scalar("select max(intClub) from tblClub where vcClub = @n", ("@n", name)));
 
-    // ------------------------------------------------------------------ job 1: find a club
+    // ------------------------------------------------------------------ find a club
 
     [Fact]
     public void A_visitor_finds_a_club_by_its_national_club_affiliate_and_keyword_and_opens_its_page()
@@ -149,7 +149,7 @@ public class ClubsEventsTests
         Assert.Equal(new[] { "b" + u2, "a" + u1 }, Names(p));
     }
 
-    // ------------------------------------------------------------------ job 2: contact a club
+    // ------------------------------------------------------------------ contact a club
 
     [Fact]
     public void A_visitor_signs_in_from_the_club_page_and_mails_the_club()
@@ -172,7 +172,7 @@ public class ClubsEventsTests
         Assert.Single(SiteFixture.Mails(club.ToLower() + "@club.test", user + "@example.test", text));
     }
 
-    // ------------------------------------------------------------------ job 3: submit a club
+    // ------------------------------------------------------------------ submit a club
 
     [Fact]
     public void A_visitor_submits_a_club_with_a_listed_make_models_and_a_photo()
@@ -238,7 +238,7 @@ public class ClubsEventsTests
         Assert.Equal(key + "_imgcrop.png", Col("vcImage", ClubId("Club " + key)));
     }
 
-    // ------------------------------------------------------------------ job 4: clubs admin
+    // ------------------------------------------------------------------ clubs admin
 
     [Fact]
     public void The_admin_adds_a_club_and_finds_it_in_the_club_list()
@@ -303,7 +303,7 @@ public class ClubsEventsTests
         Assert.Equal("3", Col("intStatus", club));
     }
 
-    // ------------------------------------------------------------------ job 5: events
+    // ------------------------------------------------------------------ events
 
     [Fact]
     public void A_visitor_submits_an_event_and_finds_it_in_the_calendar_by_year_month_and_state()

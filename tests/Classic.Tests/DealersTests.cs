@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 8: dealers' sign-up and payment, upgrade, portal, console, ads, inventory,
+/// <summary>Dealers' sign-up and payment, upgrade, portal, console, ads, inventory,
 /// community pages, saved searches, profile, referral and the dealer web site, driven as a new
 /// dealer would.</summary>
 [Collection("site")]
@@ -145,7 +145,7 @@ public class DealersTests
         return b.Post(p, null, ("__EVENTTARGET", name), (name, "on"));
     }
 
-    // ------------------------------------------------------------------ 1. sign-up and payment
+    // ------------------------------------------------------------------ sign-up and payment
 
     [Fact]
     public void Sign_up_and_an_approved_payment_make_an_active_featured_dealer_who_is_signed_in()
@@ -257,7 +257,7 @@ public class DealersTests
         Assert.Equal(0L, Count("select count(*) from tblMemberBilling where intMemberId=@m", ("@m", Id(user))));
     }
 
-    // ------------------------------------------------------------------ 2. upgrade
+    // ------------------------------------------------------------------ upgrade
 
     [Fact]
     public void Upgrade_charges_the_higher_plan_picked_and_refuses_a_lower_one()
@@ -317,7 +317,7 @@ public class DealersTests
             ("@m", mid), ("@c", code)));
     }
 
-    // ------------------------------------------------------------------ 3. portal
+    // ------------------------------------------------------------------ portal
 
     /// <summary>Saves the dealer's business profile through dealers_update_business_profile.aspx.</summary>
     static Page Business(Browser b, string company, int category, params (string, string)[] more)
@@ -413,7 +413,7 @@ public class DealersTests
             Assert.Equal("/thankyou.aspx?type=trial", b.Get(page).Url.PathAndQuery);
     }
 
-    // ------------------------------------------------------------------ 4. console
+    // ------------------------------------------------------------------ console
 
     [Fact]
     public void The_console_lists_ads_and_garage_renews_marks_sold_and_removes_from_the_garage()
@@ -453,7 +453,7 @@ public class DealersTests
         Assert.NotNull(account.Doc.QuerySelector("a[href='dealers_console.aspx']"));
     }
 
-    // ------------------------------------------------------------------ 5. ads
+    // ------------------------------------------------------------------ ads
 
     [Fact]
     public void A_dealer_edits_an_ad_and_its_photos_from_our_ads()
@@ -517,7 +517,7 @@ public class DealersTests
         Assert.Equal(3L, Count("select intStatus from tblAdTitle where intAdTitle=@a", ("@a", ad)));
     }
 
-    // ------------------------------------------------------------------ 6. inventory
+    // ------------------------------------------------------------------ inventory
 
     [Fact]
     public void A_dealer_adds_a_vehicle_with_photos_to_the_inventory_and_edits_it()
@@ -594,7 +594,7 @@ public class DealersTests
         Assert.Equal(System.Net.HttpStatusCode.OK, b.Get("dealers_add_vehicle_confirmation.aspx").Status);
     }
 
-    // ------------------------------------------------------------------ 7. community
+    // ------------------------------------------------------------------ community
 
     static int Member(string user) =>
         Insert("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcEmail, vcState, cUserType, intPlanType, intStatus)" +
@@ -679,7 +679,7 @@ public class DealersTests
         Assert.Equal(3L, Count("select intStatus from tblMembersMessages where intMessageId=@i", ("@i", msg)));
     }
 
-    // ------------------------------------------------------------------ 8. saved searches
+    // ------------------------------------------------------------------ saved searches
 
     [Fact]
     public void Saved_searches_show_their_criteria_switch_alerts_open_and_delete()
@@ -708,7 +708,7 @@ public class DealersTests
         Assert.Equal(3L, Count("select intStatus from tblSavedSearch where intSavedSearch=@s", ("@s", sid)));
     }
 
-    // ------------------------------------------------------------------ 9. profile
+    // ------------------------------------------------------------------ profile
 
     [Fact]
     public void The_profile_pages_update_account_community_and_business_each_with_its_own_photo()
@@ -745,7 +745,7 @@ public class DealersTests
         Assert.Equal(System.Net.HttpStatusCode.OK, b.Get("dealers_update_community_profile_confirmation.aspx").Status);
     }
 
-    // ------------------------------------------------------------------ 10. referral
+    // ------------------------------------------------------------------ referral
 
     [Fact]
     public void A_dealer_who_referred_another_by_user_name_sees_the_referral_and_its_amount()
@@ -775,7 +775,7 @@ public class DealersTests
         Assert.Equal(referrer, a.Get("dealers_email_examples.aspx?e=3").ById("lblCouponCode").TextContent);
     }
 
-    // ------------------------------------------------------------------ 11. dealer web site
+    // ------------------------------------------------------------------ dealer web site
 
     [Fact]
     public void A_dealer_builds_a_web_site_that_shows_its_texts_and_inventory_and_mails_the_dealer()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 11: the forum: reading, searching, posting, forum accounts and the admin's moderation.</summary>
+/// <summary>The forum: reading, searching, posting, forum accounts and the admin's moderation.</summary>
 [Collection("site")]
 public class ForumTests
 {
@@ -72,7 +72,7 @@ public class ForumTests
         return b.Post(p, null, ("__EVENTTARGET", target), ("__EVENTARGUMENT", ""));
     }
 
-    // ---------------------------------------------------------------- job 1: reading
+    // ---------------------------------------------------------------- reading
 
     [Fact]
     public void A_visitor_reads_the_forum_from_its_categories_to_a_topic_and_the_view_is_counted()
@@ -125,7 +125,7 @@ public class ForumTests
         Assert.DoesNotContain(old, p.Text);
     }
 
-    // ---------------------------------------------------------------- job 2: search
+    // ---------------------------------------------------------------- search
 
     [Fact]
     public void Search_finds_topics_by_keyword_member_category_and_forum()
@@ -154,7 +154,7 @@ public class ForumTests
         Assert.Null(r.ById("dgSearchResults"));
     }
 
-    // ---------------------------------------------------------------- job 3: posting
+    // ---------------------------------------------------------------- posting
 
     [Fact]
     public void A_new_topic_sends_a_visitor_to_sign_in_and_then_posts_the_topic()
@@ -233,7 +233,7 @@ public class ForumTests
         Assert.Equal(0L, Scalar("select count(*) from tblForumReply where intForumTopicId=@t and vcReply='For the second'", ("@t", a)));
     }
 
-    // ---------------------------------------------------------------- job 4: forum accounts
+    // ---------------------------------------------------------------- forum accounts
 
     static Page Register(Browser b, string user, string email)
     {
@@ -303,7 +303,7 @@ public class ForumTests
         Assert.Equal("Verify your Email address", Msg(p, "lblMessage"));
     }
 
-    // ---------------------------------------------------------------- job 5: moderation
+    // ---------------------------------------------------------------- moderation
 
     [Fact]
     public void The_admin_adds_renames_and_deletes_a_forum_category()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 7: members' sign-up, sign-in and member pages, driven as a new member would.</summary>
+/// <summary>Members' sign-up, sign-in and member pages, driven as a new member would.</summary>
 [Collection("site")]
 public class MembersTests
 {
@@ -76,7 +76,7 @@ public class MembersTests
         return b.Post(p, null, ("__EVENTTARGET", name), (name, "on"));
     }
 
-    // ------------------------------------------------------------------ 1. sign-up
+    // ------------------------------------------------------------------ sign-up
 
     [Fact]
     public void Sign_up_stores_an_active_member_and_mails_the_member_the_password()
@@ -159,7 +159,7 @@ public class MembersTests
             " and intBusinessId=@b and vcImage like '%shop_imgcrop.png'", ("@m", mid), ("@b", biz)));
     }
 
-    // ------------------------------------------------------------------ 2. sign-in
+    // ------------------------------------------------------------------ sign-in
 
     [Fact]
     public void Sign_in_sets_the_member_cookies_and_logs_the_login()
@@ -203,7 +203,7 @@ public class MembersTests
         Assert.Equal("Verify your registered username", unknown.ById("lblMessage").TextContent);
     }
 
-    // ------------------------------------------------------------------ 3. console
+    // ------------------------------------------------------------------ console
 
     [Fact]
     public void Console_shows_the_member_and_renews_and_removes_ads()
@@ -223,7 +223,7 @@ public class MembersTests
         Assert.Equal(3L, Count("select intStatus from tblAdTitle where intAdTitle=@a", ("@a", ad)));
     }
 
-    // ------------------------------------------------------------------ 4. profile
+    // ------------------------------------------------------------------ profile
 
     [Fact]
     public void Profile_update_goes_through_the_community_and_business_profiles_with_a_photo_each()
@@ -256,7 +256,7 @@ public class MembersTests
         Assert.Contains("prof=CommunityImages/" + image, b.Get("community.aspx").Html);
     }
 
-    // ------------------------------------------------------------------ 5. my ads
+    // ------------------------------------------------------------------ my ads
 
     [Fact]
     public void My_ads_edit_saves_the_ad_and_its_photo()
@@ -296,7 +296,7 @@ public class MembersTests
         Assert.Contains("thankyou.aspx?type=ua", other.Get("members_edit_ads.aspx?aid=" + ad).Url.ToString());
     }
 
-    // ------------------------------------------------------------------ 6. garage
+    // ------------------------------------------------------------------ garage
 
     [Fact]
     public void Garage_shows_a_vehicle_in_the_community_and_removes_it()
@@ -313,7 +313,7 @@ public class MembersTests
         Assert.Equal(0L, Count("select count(*) from tblGarage where intMemberId=@m", ("@m", mid)));
     }
 
-    // ------------------------------------------------------------------ 7. friends
+    // ------------------------------------------------------------------ friends
 
     [Fact]
     public void A_member_adds_a_friend_from_the_profile_and_deletes_it()
@@ -333,7 +333,7 @@ public class MembersTests
         Assert.Equal(0L, Count("select count(*) from tblFriends where intMyid=@m", ("@m", mid)));
     }
 
-    // ------------------------------------------------------------------ 8. messages
+    // ------------------------------------------------------------------ messages
 
     [Fact]
     public void Messages_are_sent_read_replied_to_and_deleted()
@@ -363,7 +363,7 @@ public class MembersTests
         Assert.Equal(3L, Count("select intStatus from tblMembersMessages where intMessageId=@m", ("@m", msg)));
     }
 
-    // ------------------------------------------------------------------ 9. saved searches
+    // ------------------------------------------------------------------ saved searches
 
     [Fact]
     public void Saved_searches_are_listed_alerted_opened_and_deleted()
@@ -385,7 +385,7 @@ public class MembersTests
             new Browser().Get("members_my_saved_searches.aspx").Url.ToString());
     }
 
-    // ------------------------------------------------------------------ 10. community
+    // ------------------------------------------------------------------ community
 
     [Fact]
     public void Community_search_finds_a_member_by_interest_and_links_the_profile()
@@ -403,7 +403,7 @@ public class MembersTests
         Assert.Contains("tailfins " + user, v.Get(link.GetAttribute("href")!).ById("lblIntrests").TextContent);
     }
 
-    // ------------------------------------------------------------------ 11. referral
+    // ------------------------------------------------------------------ referral
 
     [Fact]
     public void Referral_pages_show_the_amount_and_the_members_and_a_trial_is_sent_away()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 15: getting around: the site map, the admin home, the member and dealer page tops,
+/// <summary>Getting around: the site map, the admin home, the member and dealer page tops,
 /// and the admin pages served from valbeVo/.</summary>
 [Collection("site")]
 public class NavigationTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Classic.Tests;
 
-/// <summary>Issue 10: the historical valuation guide: subscription, the consoles, quick valuation,
+/// <summary>The historical valuation guide: subscription, the consoles, quick valuation,
 /// portfolio, fastest appreciating cars, charts, getdata.aspx and traffic statistics, driven as a
 /// member or dealer would, on valuation rows the admin uploads through valbeVo/FileRead.aspx.</summary>
 [Collection("site")]
@@ -118,7 +118,6 @@ public class ValuationGuideTests
 
     static string Rows(Page p, string grid) => p.ById(grid)?.TextContent ?? "";
 
-    // ---------------------------------------------------------------- job 1
     [Fact]
     public void A_member_subscribes_through_an_approved_payment_and_reaches_the_console()
     {
@@ -273,7 +272,6 @@ public class ValuationGuideTests
         return (b, Id(user));
     }
 
-    // ---------------------------------------------------------------- job 2
     [Fact]
     public void The_console_lists_the_valuation_choices_and_httpValuation_answers_its_lookups()
     {
@@ -362,7 +360,6 @@ public class ValuationGuideTests
         finally { Unload(make); }
     }
 
-    // ---------------------------------------------------------------- job 3
     [Fact]
     public void Quick_valuation_shows_the_months_adds_to_the_portfolio_and_refuses_an_eleventh_vehicle()
     {
@@ -402,7 +399,6 @@ public class ValuationGuideTests
         finally { Unload(make); }
     }
 
-    // ---------------------------------------------------------------- job 4
     [Fact]
     public void The_saved_portfolio_lists_sorts_and_deletes_vehicles()
     {
@@ -436,7 +432,6 @@ public class ValuationGuideTests
     static string[] Models(Page p) => p.ById("dgValuationPortfolio1").QuerySelectorAll("tr").Skip(1)
         .Select(r => r.QuerySelectorAll("td").ElementAt(2).TextContent.Trim()).ToArray();
 
-    // ---------------------------------------------------------------- job 5
     [Fact]
     public void Fastest_appreciating_cars_are_ranked_and_added_and_the_historical_valuation_ranks_them_too()
     {
@@ -482,7 +477,6 @@ public class ValuationGuideTests
         finally { Unload(make); }
     }
 
-    // ---------------------------------------------------------------- job 6
     [Fact]
     public void A_graph_opens_chart_aspx_with_the_values_of_its_row()
     {
@@ -512,7 +506,6 @@ public class ValuationGuideTests
         finally { Unload(make); }
     }
 
-    // ---------------------------------------------------------------- job 7
     [Fact]
     public void Getdata_answers_the_makes_and_models_of_the_valuations_and_the_catalogue()
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Classic.Tests;
 
 /// <summary>Site pages for every visitor: contact, bug report, testimonials, referral mails,
-/// thankyou.aspx, images and the member/dealer page tops (issue 4).</summary>
+/// thankyou.aspx, images and the member/dealer page tops.</summary>
 [Collection("site")]
 public class VisitorPagesTests
 {
@@ -18,7 +18,7 @@ public class VisitorPagesTests
         p.Doc.QuerySelectorAll("select[name$='ddlState'] option").Select(o => o.GetAttribute("value"))
             .First(v => v != "Select");
 
-    // ------------------------------------------------------------------ 1. contact us
+    // ------------------------------------------------------------------ contact us
 
     [Fact]
     public void Contact_us_stores_the_message_mails_the_admin_and_the_admin_reads_and_deletes_it()
@@ -71,7 +71,7 @@ public class VisitorPagesTests
         Assert.Equal(0L, Convert.ToInt64(SiteFixture.Scalar("select count(*) from tblBugReport where vcName=@n", ("@n", name))));
     }
 
-    // ------------------------------------------------------------------ 2. report a bug
+    // ------------------------------------------------------------------ report a bug
 
     [Fact]
     public void A_bug_report_is_stored_mailed_to_the_admin_and_thanked()
@@ -89,7 +89,7 @@ public class VisitorPagesTests
         Assert.Equal(HttpStatusCode.OK, b.Get("thankyou_report_bug.aspx").Status);
     }
 
-    // ------------------------------------------------------------------ 3. testimonials
+    // ------------------------------------------------------------------ testimonials
 
     [Fact]
     public void The_testimonials_page_lists_the_testimonials()
@@ -102,7 +102,7 @@ public class VisitorPagesTests
         Assert.Contains("Austin, TX", p.Text);
     }
 
-    // ------------------------------------------------------------------ 4. tell a friend, referral mails, refferal.aspx
+    // ------------------------------------------------------------------ tell a friend, referral mails, refferal.aspx
 
     [Fact]
     public void Tell_a_friend_asks_a_visitor_to_sign_in_and_sends_a_signed_in_member_to_the_referral_page()
@@ -152,7 +152,7 @@ public class VisitorPagesTests
         Assert.EndsWith(target, p.Url.AbsolutePath);
     }
 
-    // ------------------------------------------------------------------ 5. thankyou.aspx
+    // ------------------------------------------------------------------ thankyou.aspx
 
     [Theory]
     [InlineData("Contact", "Thank you for contacting us")]
@@ -208,7 +208,7 @@ public class VisitorPagesTests
         Assert.Null(b.Cookie("mid"));
     }
 
-    // ------------------------------------------------------------------ 6. images
+    // ------------------------------------------------------------------ images
 
     [Fact]
     public void MakeThumbNail_resizes_an_uploaded_ad_photo_and_a_profile_photo_to_width_w_and_height_h()
@@ -277,7 +277,7 @@ public class VisitorPagesTests
         }
     }
 
-    // ------------------------------------------------------------------ 7. page tops
+    // ------------------------------------------------------------------ page tops
 
     [Fact]
     public void The_member_and_dealer_page_tops_show_on_the_pages_that_use_them()
