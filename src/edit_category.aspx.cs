@@ -144,12 +144,12 @@ namespace Classic
 							vImg=true;
 					if(vImg==true)
 					{
-						string currentDate=DateTime.Now.Minute.ToString();
-						for(int intCopy=1;File.Exists(Server.MapPath(folderName)+"\\"+currentDate+fileName);intCopy++)
-							currentDate=DateTime.Now.Minute.ToString()+"_"+intCopy.ToString();
-						string fileActSav=currentDate.ToString()+fileName;
+						string strMinute=DateTime.Now.Minute.ToString();
+						for(int intCopy=1;File.Exists(Server.MapPath(folderName)+"\\"+strMinute+fileName);intCopy++)
+							strMinute=DateTime.Now.Minute.ToString()+"_"+intCopy.ToString();
+						string fileActSav=strMinute+fileName;
 						imgPhoto.PostedFile.SaveAs(Server.MapPath(folderName)+"\\"+fileActSav);
-						string imgCropName=currentDate.ToString()+Path.GetFileNameWithoutExtension(fileName)+"_imgcrop"+Path.GetExtension(fileName);
+						string imgCropName=strMinute+Path.GetFileNameWithoutExtension(fileName)+"_imgcrop"+Path.GetExtension(fileName);
                                 
 						//to crop the image
 						try

@@ -69,7 +69,7 @@ namespace Classic
                     }
                     if (reader["intSignUp"] != DBNull.Value)
                     {
-                        num += Convert.ToInt32(reader["intSignUp"].ToString()) * 0x7d;
+                        num += Convert.ToInt32(reader["intSignUp"].ToString()) * 125;
                     }
                     if (reader["intHvt"] != DBNull.Value)
                     {

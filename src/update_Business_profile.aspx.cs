@@ -374,12 +374,12 @@ namespace Classic
 					}
 					if(allow)
 					{
-						string strPath = System.DateTime.Now.Minute.ToString();
-						for(int intCopy=1;System.IO.File.Exists(Server.MapPath(folderName)  + "\\" + strPath + fileName);intCopy++)
-							strPath = System.DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
-						string mfile = strPath.ToString() + fileName;
+						string strMinute = System.DateTime.Now.Minute.ToString();
+						for(int intCopy=1;System.IO.File.Exists(Server.MapPath(folderName)  + "\\" + strMinute + fileName);intCopy++)
+							strMinute = System.DateTime.Now.Minute.ToString() + "_" + intCopy.ToString();
+						string mfile = strMinute + fileName;
 						busiPhoto.PostedFile.SaveAs(Server.MapPath(folderName)  + "\\" + mfile);
-						string strnewFileName = strPath.ToString() + System.IO.Path.GetFileNameWithoutExtension(fileName) + "_imgcrop" + (System.IO.Path.GetExtension(fileName)); //new file name for crop
+						string strnewFileName = strMinute + System.IO.Path.GetFileNameWithoutExtension(fileName) + "_imgcrop" + (System.IO.Path.GetExtension(fileName)); //new file name for crop
 						System.Drawing.Image mImage;
 						try
 						{
