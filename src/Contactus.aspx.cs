@@ -76,6 +76,8 @@ namespace Classic
 				if(objGeneral.ContactsDeleteByID()==0)
 				{
 					lblMessage.Text="Contact deleted successfully.";
+					if(dgContacts.Items.Count==1 && dgContacts.CurrentPageIndex>0)
+						dgContacts.CurrentPageIndex--;
 					objGeneral.dbclose();
 					objGeneral=null;
 				}

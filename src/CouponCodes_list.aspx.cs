@@ -77,6 +77,8 @@ namespace Classic
 				int result = objMember.CouponDelete();
 				if(result==0)
 					lblMessage.Text = "Coupon deleted successfully  ";
+				if(result == 0 && dgCouponCodes.Items.Count == 1 && dgCouponCodes.CurrentPageIndex > 0)
+					dgCouponCodes.CurrentPageIndex--;
 				BindCouponCodes();
 			}
 		}
