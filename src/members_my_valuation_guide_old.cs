@@ -2001,7 +2001,7 @@ namespace Classic
 					Session["dtChart"] = dtChart;
 					string strUrl;
 					strUrl = "<script language=\"javascript\">";
-					strUrl += "openWinchart('chart.aspx?title=" + strTitle + "')</script>";
+					strUrl += "openWinchart('chart.aspx?title=" + HttpUtility.UrlEncode(strTitle).Replace("'", "%27") + "')</script>";
 					if(IsClientScriptBlockRegistered("chart") == false)
 						RegisterClientScriptBlock("chart", strUrl);
 				}
@@ -2162,7 +2162,7 @@ namespace Classic
 					Session["dtChart"] = dtChart;
 					string strUrl;
 					strUrl = "<script language=\"javascript\">";
-					strUrl += "openWinchart('chart.aspx?title=" + strTitle + "')</script>";
+					strUrl += "openWinchart('chart.aspx?title=" + HttpUtility.UrlEncode(strTitle).Replace("'", "%27") + "')</script>";
 					if(IsClientScriptBlockRegistered("chart") == false)
 						RegisterClientScriptBlock("chart", strUrl);
 				}
@@ -2392,7 +2392,7 @@ namespace Classic
 					Session["dtChart"] = dtChart;
 					string strUrl;
 					strUrl = "<script language=\"javascript\">";
-					strUrl += "openWinchart('chart.aspx?title=" + strTitle + "')</script>";
+					strUrl += "openWinchart('chart.aspx?title=" + HttpUtility.UrlEncode(strTitle).Replace("'", "%27") + "')</script>";
 					if(IsClientScriptBlockRegistered("chart") == false)
 						RegisterClientScriptBlock("chart", strUrl);
 				}
