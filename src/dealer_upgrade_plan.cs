@@ -124,13 +124,6 @@ namespace Classic
             return "";
         }
 
-        private static string PayflowField(string strName, string strValue)
-        {
-            if (strValue == null)
-                strValue = "";
-            return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
-        }
-
         private static string MaskSecrets(string postData)
         {
             string[] pairs = postData.Split('&');
@@ -327,15 +320,15 @@ namespace Classic
                         Temp.Append("&EXPDATE=" + strExpDate);
                         Temp.Append("&ACCT=" + txtCardNo.Text.Trim());
                         Temp.Append("&CVV2=" + txtVerify.Text.Trim());
-                        Temp.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
-                        Temp.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
-                        Temp.Append(PayflowField("STREET", txtAddress.Text.Trim()));
+                        Temp.Append(dealers_registration_payment.PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+                        Temp.Append(dealers_registration_payment.PayflowField("LASTNAME", txtLName.Text.Trim()));
+                        Temp.Append(dealers_registration_payment.PayflowField("STREET", txtAddress.Text.Trim()));
                         if (txtState.Visible)
-                            Temp.Append(PayflowField("STATE", txtState.Text));
+                            Temp.Append(dealers_registration_payment.PayflowField("STATE", txtState.Text));
                         else
                             Temp.Append("&STATE=" + ddlState.SelectedItem.Value);
-                        Temp.Append(PayflowField("CITY", txtCity.Text.Trim()));
-                        Temp.Append(PayflowField("ZIP", txtZip.Text.Trim()));
+                        Temp.Append(dealers_registration_payment.PayflowField("CITY", txtCity.Text.Trim()));
+                        Temp.Append(dealers_registration_payment.PayflowField("ZIP", txtZip.Text.Trim()));
                         Temp.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
                         Temp.Append("&TENDER=C");
                         Temp.Append("&START=" + dtNextPay.ToString("MMddyyyy"));

@@ -84,7 +84,7 @@ namespace Classic
 		}
 		
 		// Builds a name-value pair with a length tag so that the value may hold '&' or '='
-		private static string PayflowField(string strName,string strValue)
+		internal static string PayflowField(string strName,string strValue)
 		{
 			if(strValue==null)
 				strValue="";

@@ -160,16 +160,7 @@ namespace Classic
 				ObjMember.VcUsername =txtUsername.Text;
 				string strPassword = txtPassword.Text;
 				if (strPassword.Length == 0)
-				{
-					clsMember objCur = new clsMember();
-					objCur.IntMemberId = ObjMember.IntMemberIdUpdate;
-					SqlDataReader drCur = objCur.MemberDeatails();
-					if (drCur.Read() && drCur["vcPassword"] != DBNull.Value)
-						strPassword = (string)drCur["vcPassword"];
-					drCur.Close();
-					objCur.dbclose();
-					objCur = null;
-				}
+					strPassword = members_update_profile.StoredPassword(ObjMember.IntMemberIdUpdate);
 				ObjMember.VcPassword=strPassword;
 				ObjMember.VcFirstName=txtFName.Text;
 				ObjMember.VcLastName=txtLName.Text;

@@ -170,21 +170,21 @@ namespace Classic
 				strMessage.Append("&EXPDATE=" + strExpDate);
 				strMessage.Append("&ACCT=" + txtCardNo.Text.Trim());
 				strMessage.Append("&CVV2=" + txtVerify.Text.Trim());
-				strMessage.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
-				strMessage.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
-				strMessage.Append(PayflowField("STREET", txtAddress.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("LASTNAME", txtLName.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("STREET", txtAddress.Text.Trim()));
 				
 				if(txtState.Visible)
-					strMessage.Append(PayflowField("STATE", txtState.Text));
+					strMessage.Append(dealers_registration_payment.PayflowField("STATE", txtState.Text));
 				else
 					strMessage.Append("&STATE=" + ddlState.SelectedItem.Value);
-				strMessage.Append(PayflowField("CITY", txtCity.Text.Trim()));
-				strMessage.Append(PayflowField("ZIP", txtZip.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("CITY", txtCity.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("ZIP", txtZip.Text.Trim()));
 				strMessage.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
 				strMessage.Append("&TENDER=C");
-				strMessage.Append(PayflowField("COMMENT1", "Coupon Code Used " + txtCouponCode.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("COMMENT1", "Coupon Code Used " + txtCouponCode.Text.Trim()));
 				strMessage.Append("&COMMENT2= First-Xans");
-				strMessage.Append(PayflowField("EMAIL", txtEmail.Text.Trim()));
+				strMessage.Append(dealers_registration_payment.PayflowField("EMAIL", txtEmail.Text.Trim()));
 				strMessage.Append("&REQUEST_ID=" + System.Guid.NewGuid().ToString());
 				clsAdmin.WriteLog("hvtSubscription_payment.cs","ibtnSubmit_Click.DoDirectPayment()-postdata= " + Regex.Replace(strMessage.ToString(), "(PWD|ACCT|CVV2)=[^&]*", "$1=****"));
 			 
@@ -246,12 +246,6 @@ namespace Classic
 				return string.Empty;
 			}
 			#endregion
-		}
-		private static string PayflowField(string strName, string strValue)
-		{
-			if(strValue == null)
-				strValue = "";
-			return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
 		}
 		private void fnEnbOffRequiredValControls()
 		{

@@ -179,6 +179,20 @@ namespace Classic
             objGen=null;
         }
         
+        /// <summary>The member's stored password, kept when the profile is saved with empty password boxes.</summary>
+        internal static string StoredPassword(int intMemberId)
+        {
+            string strPassword = "";
+            clsMember objCur = new clsMember();
+            objCur.IntMemberId = intMemberId;
+            SqlDataReader drCur = objCur.MemberDeatails();
+            if (drCur.Read() && drCur["vcPassword"] != DBNull.Value)
+            strPassword = (string)drCur["vcPassword"];
+            drCur.Close();
+            objCur.dbclose();
+            return strPassword;
+        }
+
         private void ibtnUpdate_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			
@@ -190,16 +204,7 @@ namespace Classic
 				objMember.VcUsername=txtUsername.Text;
 				string strPassword = txtPassword.Text;
 				if (strPassword.Length == 0)
-				{
-					clsMember objCur = new clsMember();
-					objCur.IntMemberId = objMember.IntMemberIdUpdate;
-					SqlDataReader drCur = objCur.MemberDeatails();
-					if (drCur.Read() && drCur["vcPassword"] != DBNull.Value)
-						strPassword = (string)drCur["vcPassword"];
-					drCur.Close();
-					objCur.dbclose();
-					objCur = null;
-				}
+					strPassword = members_update_profile.StoredPassword(objMember.IntMemberIdUpdate);
 				objMember.VcPassword=strPassword;
 				objMember.VcFirstName=txtFName.Text;
 				objMember.VcLastName = txtLName.Text;

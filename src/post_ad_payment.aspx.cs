@@ -197,13 +197,6 @@ namespace Classic
 
 		public string strTrxPnRef = "";
 
-		private static string PayflowField(string strName, string strValue)
-		{
-			if (strValue == null)
-				strValue = "";
-			return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
-		}
-
 		private void BindYears()
 		{
 			int i=0;
@@ -292,20 +285,20 @@ namespace Classic
                 sbNVPString.Append("&EXPDATE=" + strExpirationDate);
                 sbNVPString.Append("&ACCT=" + txtCardNo.Text.Trim());
                 sbNVPString.Append("&CVV2=" + txtVerify.Text.Trim());
-                sbNVPString.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
-                sbNVPString.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
-                sbNVPString.Append(PayflowField("STREET", txtAddress.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("LASTNAME", txtLName.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("STREET", txtAddress.Text.Trim()));
                 if (txtState.Visible)
-                    sbNVPString.Append(PayflowField("STATE", txtState.Text));
+                    sbNVPString.Append(dealers_registration_payment.PayflowField("STATE", txtState.Text));
                 else
                     sbNVPString.Append("&STATE=" + ddlState.SelectedItem.Value);
-                sbNVPString.Append(PayflowField("CITY", txtCity.Text.Trim()));
-                sbNVPString.Append(PayflowField("ZIP", txtZip.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("CITY", txtCity.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("ZIP", txtZip.Text.Trim()));
                 sbNVPString.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
                 sbNVPString.Append("&TENDER=C");
-                sbNVPString.Append(PayflowField("COMMENT1", "Coupon Code Used " + txtCouponCode.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("COMMENT1", "Coupon Code Used " + txtCouponCode.Text.Trim()));
                 sbNVPString.Append("&COMMENT2= First-Cylevex");
-                sbNVPString.Append(PayflowField("email", txtEmail.Text.Trim()));
+                sbNVPString.Append(dealers_registration_payment.PayflowField("email", txtEmail.Text.Trim()));
                 sbNVPString.Append("&REQUEST_ID=" + Guid.NewGuid().ToString());
 
                

@@ -115,13 +115,6 @@ namespace Classic
 			}
 		}
 
-		private static string PayflowField(string strName, string strValue)
-		{
-			if (strValue == null)
-				strValue = "";
-			return "&" + strName + "[" + Encoding.UTF8.GetByteCount(strValue).ToString() + "]=" + strValue;
-		}
-
 		private string DoDirectPayment()
 		{
 			try
@@ -175,15 +168,15 @@ namespace Classic
 				PostStr.Append("&EXPDATE=" + cardexpiry);
 				PostStr.Append("&ACCT=" + txtCardNo.Text.Trim());
 				PostStr.Append("&CVV2=" + txtVerify.Text.Trim());
-				PostStr.Append(PayflowField("FIRSTNAME", txtFName.Text.Trim()));
-				PostStr.Append(PayflowField("LASTNAME", txtLName.Text.Trim()));
-				PostStr.Append(PayflowField("STREET", txtAddress.Text.Trim()));
+				PostStr.Append(dealers_registration_payment.PayflowField("FIRSTNAME", txtFName.Text.Trim()));
+				PostStr.Append(dealers_registration_payment.PayflowField("LASTNAME", txtLName.Text.Trim()));
+				PostStr.Append(dealers_registration_payment.PayflowField("STREET", txtAddress.Text.Trim()));
 				if(txtState.Visible == true)
-					PostStr.Append(PayflowField("STATE", txtState.Text));
+					PostStr.Append(dealers_registration_payment.PayflowField("STATE", txtState.Text));
 				else
 					PostStr.Append("&STATE=" + ddlState.SelectedItem.Value);
-				PostStr.Append(PayflowField("CITY", txtCity.Text.Trim()));
-				PostStr.Append(PayflowField("ZIP", txtZip.Text.Trim()));
+				PostStr.Append(dealers_registration_payment.PayflowField("CITY", txtCity.Text.Trim()));
+				PostStr.Append(dealers_registration_payment.PayflowField("ZIP", txtZip.Text.Trim()));
                 PostStr.Append("&COUNTRY=" + ddlCountry.SelectedItem.Text);
 
 				PostStr.Append("&TENDER=C");
@@ -220,7 +213,7 @@ namespace Classic
 
 				PostStr.Append("&COMMENT1=Coupon Code Used " + txtCouponCode.Text.Trim());
 				PostStr.Append("&COMMENT2= First-Xans");
-				PostStr.Append(PayflowField("EMAIL", txtEmail.Text.Trim()));
+				PostStr.Append(dealers_registration_payment.PayflowField("EMAIL", txtEmail.Text.Trim()));
 				PostStr.Append("&REQUEST_ID=" + Guid.NewGuid().ToString());
 
                 string strLogData = PostStr.ToString()
