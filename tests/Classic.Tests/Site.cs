@@ -173,10 +173,14 @@ public sealed class Browser
     Page Read(HttpResponseMessage r)
     {
         string html = r.Content.ReadAsStringAsync().Result;
-        return new Page
+        var page = new Page
         {
             Url = r.RequestMessage!.RequestUri!, Status = r.StatusCode, Html = html,
             Doc = new HtmlParser().ParseDocument(html)
         };
+        // a server error's text, kept for CI to print when a test fails
+        if ((int)r.StatusCode >= 500)
+            File.AppendAllText(Path.Combine(SiteFixture.Run, "http-errors.log"), $"{(int)r.StatusCode} {page.Url}\n{page.Text}\n");
+        return page;
     }
 }
