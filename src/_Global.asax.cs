@@ -2,6 +2,8 @@ namespace Classic
 {
 	using System;
 	using System.ComponentModel;
+	using System.Security.Cryptography;
+	using System.Text;
 	using System.Web;
 	using System.Web.SessionState;
 
@@ -14,6 +16,28 @@ namespace Classic
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
+
+		// The cookies that say who the visitor is and what the visitor may do. When a page sets one of them,
+		// the set is signed with a key that only the site holds (EndRequest); a request whose set does not
+		// match its signature is read as signed out (BeginRequest).
+		private static readonly string[] identityCookies = { "mid", "cUserType", "Username", "intPlanType", "vcUserName" };
+		private static readonly byte[] signingKey = new HMACSHA256().Key;
+
+		private static string Sign(string identity)
+		{
+			return Convert.ToBase64String(new HMACSHA256(signingKey).ComputeHash(Encoding.UTF8.GetBytes(identity)));
+		}
+
+		private static string Identity(HttpCookieCollection request, HttpCookieCollection response)
+		{
+			string identity = "";
+			foreach (string name in identityCookies)
+			{
+				HttpCookie cookie = response != null && Array.IndexOf(response.AllKeys, name) >= 0 ? response[name] : request[name];
+				identity += (cookie == null ? "" : cookie.Value) + "\n";
+			}
+			return identity;
+		}
 
 		public Global()
 		{
@@ -32,12 +56,21 @@ namespace Classic
 
 		protected void Application_BeginRequest(Object sender, EventArgs e)
 		{
-
+			string identity = Identity(Request.Cookies, null);
+			HttpCookie signature = Request.Cookies["idSign"];
+			if (identity.Trim('\n').Length > 0 && (signature == null || signature.Value != Sign(identity)))
+				foreach (string name in identityCookies)
+					Request.Cookies.Remove(name);
 		}
 
 		protected void Application_EndRequest(Object sender, EventArgs e)
 		{
-
+			foreach (string name in identityCookies)
+				if (Array.IndexOf(Response.Cookies.AllKeys, name) >= 0)
+				{
+					Response.Cookies["idSign"].Value = Sign(Identity(Request.Cookies, Response.Cookies));
+					break;
+				}
 		}
 
 		protected void Application_AuthenticateRequest(Object sender, EventArgs e)

@@ -483,6 +483,7 @@ public class DealersTests
         string image = (string)SiteFixture.Scalar("select vcImageName from tblAdPhoto where intAdTitle=@a and vcCaption='Front'", ("@a", ad));
         Assert.EndsWith("_imgcrop.png", image);
         Assert.True(File.Exists(Path.Combine(Repo, "src", "AdImages", mid.ToString(), image)));
+        Assert.Contains("thankyou.aspx?type=ua", new Browser().Get("dealers_edit_ads_photos.aspx?adid=" + ad).Url.ToString());
     }
 
     static string Repo => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));

@@ -221,6 +221,10 @@ public class MembersTests
         p = b.Post(b.Get("members_home.aspx"), "ibtnRemove", ("chkDelete", "on"));
         Assert.Equal("Selected Ads are removed from the list", p.ById("lblMessage").TextContent);
         Assert.Equal(3L, Count("select intStatus from tblAdTitle where intAdTitle=@a", ("@a", ad)));
+        // a member id that the site did not sign in opens no console
+        int other = NewMember(new Browser(), out string otherUser);
+        b.Cookies.Add(new Uri(SiteFixture.Root), new System.Net.Cookie("mid", other.ToString()));
+        Assert.DoesNotContain("First" + otherUser, b.Get("members_home.aspx").Html);
     }
 
     // ------------------------------------------------------------------ profile
@@ -294,6 +298,7 @@ public class MembersTests
         var other = new Browser();
         NewMember(other, out _);
         Assert.Contains("thankyou.aspx?type=ua", other.Get("members_edit_ads.aspx?aid=" + ad).Url.ToString());
+        Assert.Contains("thankyou.aspx?type=ua", other.Get("members_edit_ads_photos.aspx?adid=" + ad).Url.ToString());
     }
 
     // ------------------------------------------------------------------ garage
