@@ -196,11 +196,19 @@ BEGIN
 END //
 DELIMITER ;
 
+-- AdminPasswordHash: what tblAdmin keeps of an admin's password: the salt, '$' and the SHA-256 of salt and password.
+DELIMITER //
+CREATE OR REPLACE FUNCTION AdminPasswordHash(p_vcSalt VARCHAR(16), p_vcPassword VARCHAR(12)) RETURNS VARCHAR(81) DETERMINISTIC
+  RETURN CONCAT(p_vcSalt, '$', SHA2(CONCAT(p_vcSalt, p_vcPassword), 256));
+//
+DELIMITER ;
+
 -- AdminLogin: intSuccess 1 and the admin's id when the user name and password match, else 0.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdminLogin(IN p_vcUsername VARCHAR(20), IN p_vcPassword VARCHAR(12), OUT p_intAdmin INT, OUT p_intSuccess INT)
 BEGIN
-  SET p_intAdmin = (SELECT intAdmin FROM tblAdmin WHERE vcUsername = p_vcUsername AND BINARY vcPassword = p_vcPassword AND intStatus = 1 LIMIT 1);
+  SET p_intAdmin = (SELECT intAdmin FROM tblAdmin WHERE vcUsername = p_vcUsername
+                       AND BINARY vcPassword = AdminPasswordHash(SUBSTRING_INDEX(vcPassword, '$', 1), p_vcPassword) AND intStatus = 1 LIMIT 1);
   SET p_intSuccess = IF(p_intAdmin IS NULL, 0, 1);
 END //
 DELIMITER ;
@@ -217,7 +225,8 @@ DELIMITER ;
 DELIMITER //
 CREATE OR REPLACE PROCEDURE GetAdminDetails(IN p_intAdmin INT)
 BEGIN
-  SELECT intAdmin, vcUsername, vcPassword, vcEmail FROM tblAdmin WHERE intAdmin = p_intAdmin;
+  -- the password is kept only as a hash: vcPassword is NULL, and edit_admin then passes '' to keep it
+  SELECT intAdmin, vcUsername, NULL AS vcPassword, vcEmail FROM tblAdmin WHERE intAdmin = p_intAdmin;
 END //
 DELIMITER ;
 
@@ -231,13 +240,14 @@ BEGIN
   ELSEIF EXISTS (SELECT 1 FROM tblAdmin WHERE vcEmail = TRIM(p_vcEmail)) THEN
     SET p_intSuccess = 3;
   ELSE
-    INSERT INTO tblAdmin (vcUsername, vcPassword, vcEmail, intStatus) VALUES (TRIM(p_vcUsername), p_vcPassword, TRIM(p_vcEmail), 1);
+    INSERT INTO tblAdmin (vcUsername, vcPassword, vcEmail, intStatus)
+    VALUES (TRIM(p_vcUsername), AdminPasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword), TRIM(p_vcEmail), 1);
     SET p_intSuccess = 1;
   END IF;
 END //
 DELIMITER ;
 
--- AdminUpdate: intSuccess 1 saved, 2 user name taken by another admin.
+-- AdminUpdate: intSuccess 1 saved, 2 user name taken by another admin; an empty password keeps the old one.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdminUpdate(IN p_intAdmin INT, IN p_vcUsername VARCHAR(20), IN p_vcPassword VARCHAR(12),
   IN p_vcEmail VARCHAR(50), OUT p_intSuccess INT)
@@ -245,7 +255,8 @@ BEGIN
   IF EXISTS (SELECT 1 FROM tblAdmin WHERE vcUsername = TRIM(p_vcUsername) AND intAdmin <> p_intAdmin) THEN
     SET p_intSuccess = 2;
   ELSE
-    UPDATE tblAdmin SET vcUsername = TRIM(p_vcUsername), vcPassword = p_vcPassword, vcEmail = TRIM(p_vcEmail)
+    UPDATE tblAdmin SET vcUsername = TRIM(p_vcUsername), vcEmail = TRIM(p_vcEmail),
+           vcPassword = IF(p_vcPassword = '', vcPassword, AdminPasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword))
      WHERE intAdmin = p_intAdmin;
     SET p_intSuccess = 1;
   END IF;
@@ -259,14 +270,17 @@ BEGIN
 END //
 DELIMITER ;
 
--- AdminForgotPassword: intSuccess 1 and the password when user name and e-mail belong to one admin.
+-- AdminForgotPassword: when user name and e-mail belong to one admin, intSuccess 1 and a new password,
+-- which replaces the admin's old one.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE AdminForgotPassword(IN p_vcEmail VARCHAR(50), IN p_vcUserName VARCHAR(20),
   OUT p_vcPassword VARCHAR(12), OUT p_intSuccess INT)
 BEGIN
-  SET p_vcPassword = (SELECT vcPassword FROM tblAdmin
+  DECLARE v_intAdmin INT DEFAULT (SELECT intAdmin FROM tblAdmin
                        WHERE vcUsername = TRIM(p_vcUserName) AND vcEmail = TRIM(p_vcEmail) AND intStatus = 1 LIMIT 1);
-  SET p_intSuccess = IF(p_vcPassword IS NULL, 0, 1);
+  SET p_vcPassword = IF(v_intAdmin IS NULL, NULL, LOWER(HEX(RANDOM_BYTES(6))));
+  UPDATE tblAdmin SET vcPassword = AdminPasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword) WHERE intAdmin = v_intAdmin;
+  SET p_intSuccess = IF(v_intAdmin IS NULL, 0, 1);
 END //
 DELIMITER ;
 

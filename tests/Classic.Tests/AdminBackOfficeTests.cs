@@ -14,11 +14,11 @@ public class AdminBackOfficeTests
     // An empty file input, as a browser sends it (a part with filename="").
     static readonly (string, byte[]) NoFile = ("", Array.Empty<byte>());
 
-    static Browser SignedInAdmin()
+    static Browser SignedInAdmin(string user = "admin", string password = "admin123")
     {
         var b = new Browser();
         var page = b.Get("login.aspx");
-        b.Post(page, "ibtnLogin", ("txtUserName", "admin"), ("txtPassword", "admin123"));
+        b.Post(page, "ibtnLogin", ("txtUserName", user), ("txtPassword", password));
         return b;
     }
 
@@ -59,7 +59,8 @@ public class AdminBackOfficeTests
             ("txtConfirmPassword", "secret1"), ("txtEmail", mail));
         Assert.EndsWith("/valbeVo/admin_list.aspx", page.Url.AbsolutePath);
         Assert.Contains("Admin User Added Successfully", page.Text);
-        Assert.Equal("secret1", Scalar("select vcPassword from tblAdmin where vcUsername=@u", ("@u", name)));
+        Assert.DoesNotContain("secret1", (string)Scalar("select vcPassword from tblAdmin where vcUsername=@u", ("@u", name)));
+        Assert.NotNull(SignedInAdmin(name, "secret1").Cookie(".CLASSICAUTH"));
 
         page = b.Get(Link(Row(page, name), "edit_admin"));
         Assert.Equal(mail, page.ById("txtEmail").GetAttribute("value"));
@@ -67,7 +68,7 @@ public class AdminBackOfficeTests
         page = b.Post(page, "ibtnSubmit", ("txtEmail", mail2));   // no new password: the old one stays
         Assert.Contains("Admin User Updated Successfully", page.Text);
         Assert.Equal(mail2, Scalar("select vcEmail from tblAdmin where vcUsername=@u", ("@u", name)));
-        Assert.Equal("secret1", Scalar("select vcPassword from tblAdmin where vcUsername=@u", ("@u", name)));
+        Assert.NotNull(SignedInAdmin(name, "secret1").Cookie(".CLASSICAUTH"));
 
         var row = Row(page, name);
         Assert.Contains("confirm(", Control(row, "ibtnDelete").GetAttribute("onclick"));
@@ -404,7 +405,7 @@ public class AdminBackOfficeTests
 
     // ------------------------------------------------------------------ password recovery
     [Fact]
-    public void An_admin_gets_the_password_mailed_and_lands_on_the_login_page()
+    public void An_admin_gets_a_new_password_mailed_and_lands_on_the_login_page()
     {
         string name = Uniq("ad"), mail = name + "@a.test";
         SiteFixture.Exec("insert into tblAdmin (vcUsername, vcPassword, vcEmail) values (@u, 'pw4mail', @e)", ("@u", name), ("@e", mail));
@@ -415,7 +416,10 @@ public class AdminBackOfficeTests
         page = b.Post(page, "ibtnSend", ("txtUserName", name), ("txtEmail", mail));
         Assert.Equal("/login.aspx", page.Url.AbsolutePath);
         Assert.NotNull(page.ById("txtPassword"));
-        Assert.Single(SiteFixture.Mails(mail, "Password Retrieved", "Username:" + name, "Password:pw4mail"));
+        string sent = Assert.Single(SiteFixture.Mails(mail, "Password Retrieved", "Username:" + name));
+        string password = System.Text.RegularExpressions.Regex.Match(sent, "Password:([0-9a-f]{12})<").Groups[1].Value;
+        Assert.NotNull(SignedInAdmin(name, password).Cookie(".CLASSICAUTH"));
+        Assert.DoesNotContain("pw4mail", sent);
     }
 
     [Fact]
