@@ -187,13 +187,7 @@ namespace Classic {
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Only the member who owns the ad sees and adds its photos.
-			clsAdTitle owner=new clsAdTitle();
-			owner.IntAdTitle=Convert.ToInt32(Request.QueryString["adid"]);
-			System.Data.SqlClient.SqlDataReader drOwner=owner.AdTitleSelectByAdId();
-			bool isOwner=drOwner.Read() && Request.Cookies["mid"]!=null && drOwner["intMemberId"].ToString()==Request.Cookies["mid"].Value;
-			drOwner.Close();
-			owner.dbclose();
-			if(!isOwner)
+			if(!members_edit_ads.IsMemberAd(Convert.ToInt32(Request.QueryString["adid"])))
 				Response.Redirect("thankyou.aspx?type=ua");
 			if (!Page.IsPostBack && Session["adplan"]!=null)
 			{

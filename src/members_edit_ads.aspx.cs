@@ -420,11 +420,11 @@ namespace Classic
 				objAdTitle=null;                                
 			}
 		}
-		private bool IsMemberAd(int intAdTitle)
+		internal static bool IsMemberAd(int intAdTitle)
 		{
 			bool found=false;
 			bool owner=true;
-			HttpCookie cookie=Request.Cookies["mid"];
+			HttpCookie cookie=HttpContext.Current.Request.Cookies["mid"];
 			clsAdTitle objAd=new clsAdTitle();
 			objAd.IntAdTitle=intAdTitle;
 			SqlDataReader dr=objAd.AdTitleSelectByAdId();
