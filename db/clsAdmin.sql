@@ -196,9 +196,9 @@ BEGIN
 END //
 DELIMITER ;
 
--- AdminPasswordHash: what tblAdmin keeps of an admin's password: the salt, '$' and the SHA-256 of salt and password.
+-- PasswordHash: what tblAdmin and tblMember keep of a password: the salt, '$' and the SHA-256 of salt and password.
 DELIMITER //
-CREATE OR REPLACE FUNCTION AdminPasswordHash(p_vcSalt VARCHAR(16), p_vcPassword VARCHAR(12)) RETURNS VARCHAR(81) DETERMINISTIC
+CREATE OR REPLACE FUNCTION PasswordHash(p_vcSalt VARCHAR(16), p_vcPassword VARCHAR(12)) RETURNS VARCHAR(81) DETERMINISTIC
   RETURN CONCAT(p_vcSalt, '$', SHA2(CONCAT(p_vcSalt, p_vcPassword), 256));
 //
 DELIMITER ;
@@ -208,7 +208,7 @@ DELIMITER //
 CREATE OR REPLACE PROCEDURE AdminLogin(IN p_vcUsername VARCHAR(20), IN p_vcPassword VARCHAR(12), OUT p_intAdmin INT, OUT p_intSuccess INT)
 BEGIN
   SET p_intAdmin = (SELECT intAdmin FROM tblAdmin WHERE vcUsername = p_vcUsername
-                       AND BINARY vcPassword = AdminPasswordHash(SUBSTRING_INDEX(vcPassword, '$', 1), p_vcPassword) AND intStatus = 1 LIMIT 1);
+                       AND BINARY vcPassword = PasswordHash(SUBSTRING_INDEX(vcPassword, '$', 1), p_vcPassword) AND intStatus = 1 LIMIT 1);
   SET p_intSuccess = IF(p_intAdmin IS NULL, 0, 1);
 END //
 DELIMITER ;
@@ -241,7 +241,7 @@ BEGIN
     SET p_intSuccess = 3;
   ELSE
     INSERT INTO tblAdmin (vcUsername, vcPassword, vcEmail, intStatus)
-    VALUES (TRIM(p_vcUsername), AdminPasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword), TRIM(p_vcEmail), 1);
+    VALUES (TRIM(p_vcUsername), PasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword), TRIM(p_vcEmail), 1);
     SET p_intSuccess = 1;
   END IF;
 END //
@@ -256,7 +256,7 @@ BEGIN
     SET p_intSuccess = 2;
   ELSE
     UPDATE tblAdmin SET vcUsername = TRIM(p_vcUsername), vcEmail = TRIM(p_vcEmail),
-           vcPassword = IF(p_vcPassword = '', vcPassword, AdminPasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword))
+           vcPassword = IF(p_vcPassword = '', vcPassword, PasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword))
      WHERE intAdmin = p_intAdmin;
     SET p_intSuccess = 1;
   END IF;
@@ -279,7 +279,7 @@ BEGIN
   DECLARE v_intAdmin INT DEFAULT (SELECT intAdmin FROM tblAdmin
                        WHERE vcUsername = TRIM(p_vcUserName) AND vcEmail = TRIM(p_vcEmail) AND intStatus = 1 LIMIT 1);
   SET p_vcPassword = IF(v_intAdmin IS NULL, NULL, LOWER(HEX(RANDOM_BYTES(6))));
-  UPDATE tblAdmin SET vcPassword = AdminPasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword) WHERE intAdmin = v_intAdmin;
+  UPDATE tblAdmin SET vcPassword = PasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword) WHERE intAdmin = v_intAdmin;
   SET p_intSuccess = IF(v_intAdmin IS NULL, 0, 1);
 END //
 DELIMITER ;

@@ -18,7 +18,11 @@ DELIMITER //
 CREATE OR REPLACE PROCEDURE ForgotPassword(IN p_vcName VARCHAR(50))
 BEGIN
   -- @vcName: a user name (forgot_password) or the e-mail address (forum_forgot_password).
-  SELECT vcEmail, vcUsername, vcPassword, vcFirstName
+  -- Only a hash of a password is kept, so the member found gets a new random password, which the page mails.
+  DECLARE v_vcPassword VARCHAR(10) DEFAULT LOWER(HEX(RANDOM_BYTES(5)));
+  UPDATE tblMember SET vcPassword = PasswordHash(HEX(RANDOM_BYTES(8)), v_vcPassword)
+   WHERE (vcUsername = p_vcName OR vcEmail = p_vcName) AND intStatus <> 3;
+  SELECT vcEmail, vcUsername, v_vcPassword AS vcPassword, vcFirstName
     FROM tblMember
    WHERE (vcUsername = p_vcName OR vcEmail = p_vcName) AND intStatus <> 3;
 END //

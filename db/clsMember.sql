@@ -1,7 +1,7 @@
 
 -- MemberInsert: @intMemberIdUpdate 0 registers a member (status 1 until the page's MemberDelete
 -- sets 2 = active; a forum user, cUserType 'forumuser', starts at 2); otherwise it updates that member's account fields and plan.
--- intSuccess: 1 done, 2 user name taken, 3 email taken.
+-- intSuccess: 1 done, 2 user name taken, 3 email taken. On an update an empty password keeps the old one.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE MemberInsert(OUT p_intMemberId INT, OUT p_intSuccess INT, IN p_intMemberIdUpdate INT,
   IN p_vcUsername VARCHAR(20), IN p_vcPassword VARCHAR(10), IN p_vcFirstName VARCHAR(50), IN p_vcLastName VARCHAR(50),
@@ -17,14 +17,15 @@ BEGIN
   ELSEIF v_id = 0 THEN
     INSERT INTO tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, vcStreet1, vcStreet2, vcCity,
                            vcState, vcZip, intCountry, cUserType, intPlanType, intStatus, dtCreated)
-    VALUES (TRIM(p_vcUsername), p_vcPassword, p_vcFirstName, p_vcLastName, TRIM(p_vcEmail), p_vcStreet1, p_vcStreet2,
+    VALUES (TRIM(p_vcUsername), PasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword), p_vcFirstName, p_vcLastName, TRIM(p_vcEmail), p_vcStreet1, p_vcStreet2,
             p_vcCity, p_vcState, p_vcZip, p_intCountry, TRIM(p_cUserType), IFNULL(p_intPlantype, 0),
             IF(TRIM(p_cUserType) = 'forumuser', 2, 1), NOW());  -- forum_registration has no activation step: forum users are active at once
     SET p_intMemberId = LAST_INSERT_ID();
     SET p_intSuccess = 1;
   ELSE
     UPDATE tblMember
-       SET vcUsername = TRIM(p_vcUsername), vcPassword = p_vcPassword, vcFirstName = p_vcFirstName,
+       SET vcUsername = TRIM(p_vcUsername), vcPassword = IF(p_vcPassword = '', vcPassword, PasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword)),
+           vcFirstName = p_vcFirstName,
            vcLastName = p_vcLastName, vcEmail = TRIM(p_vcEmail), vcStreet1 = p_vcStreet1, vcStreet2 = p_vcStreet2,
            vcCity = p_vcCity, vcState = p_vcState, vcZip = p_vcZip, intCountry = p_intCountry,
            intPlanType = IFNULL(p_intPlantype, intPlanType), dtModified = NOW()
@@ -51,7 +52,8 @@ CREATE OR REPLACE PROCEDURE MemberLogin(IN p_vcUsername VARCHAR(20), IN p_vcPass
 BEGIN
   DECLARE v_id INT DEFAULT NULL;
   SET v_id = (SELECT intMemberId FROM tblMember
-                WHERE vcUsername = TRIM(p_vcUsername) AND BINARY vcPassword = BINARY p_vcPassword AND intStatus = 2
+                WHERE vcUsername = TRIM(p_vcUsername) AND intStatus = 2
+                  AND BINARY vcPassword = PasswordHash(SUBSTRING_INDEX(vcPassword, '$', 1), p_vcPassword)
                 LIMIT 1);
   IF v_id IS NULL THEN
     SET p_intSuccess = 0, p_intMemberId = 0, p_cUserType = '', p_intPlanType = 0;
@@ -89,11 +91,12 @@ BEGIN
 END //
 DELIMITER ;
 
--- MemberDetails (clsMember.MemberDeatails): the member's own account row.
+-- MemberDetails (clsMember.MemberDeatails): the member's own account row. Only a hash of the password is kept,
+-- so vcPassword is '' when one is set.
 DELIMITER //
 CREATE OR REPLACE PROCEDURE MemberDetails(IN p_intMemberId INT)
 BEGIN
-  SELECT m.intMemberId, m.vcUsername, m.vcPassword, m.vcFirstName, m.vcLastName, m.vcEmail, m.vcStreet1, m.vcStreet2,
+  SELECT m.intMemberId, m.vcUsername, IF(m.vcPassword IS NULL, NULL, '') AS vcPassword, m.vcFirstName, m.vcLastName, m.vcEmail, m.vcStreet1, m.vcStreet2,
          m.vcCity, m.vcState, m.vcZip, m.intCountry, c.CName, TRIM(m.cUserType) AS cUserType, m.intPlanType,
          m.intPlanType AS intPlantype, m.intStatus, m.vcProfileId, DATE_FORMAT(m.dtLastPayment, '%m/%d/%Y') AS planDate, m.dtExpDate,
          (SELECT b.vcPhone FROM tblMemberBusiness b WHERE b.intMemberId = m.intMemberId LIMIT 1) AS vcPhone
@@ -339,7 +342,7 @@ BEGIN
   ELSE
     INSERT INTO tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, vcStreet1, vcStreet2, vcCity,
                            vcState, vcZip, intCountry, cUserType, intPlanType, intStatus, dtCreated)
-    VALUES (TRIM(p_vcUsername), p_vcPassword, p_vcFirstName, p_vcLastName, TRIM(p_vcEmail), p_vcStreet1, p_vcStreet2,
+    VALUES (TRIM(p_vcUsername), PasswordHash(HEX(RANDOM_BYTES(8)), p_vcPassword), p_vcFirstName, p_vcLastName, TRIM(p_vcEmail), p_vcStreet1, p_vcStreet2,
             p_vcCity, p_vcState, p_vcZip, p_intCountry, TRIM(p_cUserType), IFNULL(p_intPlantype, 0), 2, NOW());
     SET p_intMemberId = LAST_INSERT_ID();
     SET p_intSuccess = 1;

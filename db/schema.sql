@@ -131,7 +131,7 @@ DROP TABLE IF EXISTS tblAdmin;
 CREATE TABLE tblAdmin (
   intAdmin        INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   vcUsername      VARCHAR(20) NOT NULL,
-  vcPassword      VARCHAR(81) NULL,   -- AdminPasswordHash: salt$SHA-256
+  vcPassword      VARCHAR(81) NULL,   -- PasswordHash: salt$SHA-256
   vcEmail         VARCHAR(50) NULL,
   intStatus       INT NOT NULL DEFAULT 1,
   dtCreated       DATETIME NULL DEFAULT CURRENT_TIMESTAMP,
@@ -190,7 +190,7 @@ DROP TABLE IF EXISTS tblMember;
 CREATE TABLE tblMember (
   intMemberId     INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   vcUsername      VARCHAR(20) NOT NULL,
-  vcPassword      VARCHAR(10) NULL,
+  vcPassword      VARCHAR(81) NULL,   -- PasswordHash: salt$SHA-256
   vcFirstName     VARCHAR(50) NULL,
   vcLastName      VARCHAR(50) NULL,
   vcEmail         VARCHAR(50) NULL,

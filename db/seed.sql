@@ -12,7 +12,7 @@ SET NAMES utf8mb4;
 
 -- ---------------------------------------------------------------- first admin account
 INSERT INTO tblAdmin (intAdmin, vcUsername, vcPassword, vcEmail, intStatus)
-VALUES (1, 'admin', AdminPasswordHash(HEX(RANDOM_BYTES(8)), 'admin123'), 'admin@classic.test', 1);
+VALUES (1, 'admin', PasswordHash(HEX(RANDOM_BYTES(8)), 'admin123'), 'admin@classic.test', 1);
 
 -- ---------------------------------------------------------------- payment gateway (Payflow Pro stand-in)
 INSERT INTO tblPayflowPro (intPayflowId, vcPartner, vcVendor, vcLogin, vcPassword, vcPfurl)

@@ -30,7 +30,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.TextBox txtHPrice;
 		protected System.Web.UI.WebControls.TextBox txtKeyword;
 		protected System.Web.UI.WebControls.TextBox txtLPrice;
-		protected string strDBSearch;
+		protected string strDBSearch = "";
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
@@ -44,12 +44,14 @@ namespace Classic
 				StateGet();
 				if (Request.QueryString["sid"] !=  null)
 				{
-					Session["asid"]=Request.QueryString["sid"].ToString();
+					Session["asid"]=null;
 					clsAdTitle objAdTitle=new clsAdTitle();
 					objAdTitle.IntSavedSearch =Convert.ToInt32(Request.QueryString["sid"].ToString());
 					System.Data.SqlClient.SqlDataReader dr=objAdTitle.GetSavedSearchDeatils();
-					while ( dr.Read()) 
+					// only the member's own saved search is opened, and only it can be updated (asid)
+					while ( dr.Read() && Request.Cookies["mid"]!=null && dr["intMemberId"].ToString()==Request.Cookies["mid"].Value) 
 					{
+						Session["asid"]=Request.QueryString["sid"].ToString();
 						if (!(dr["vcCriteria"] is System.DBNull))
 						{
 							strDBSearch=dr["vcSearch"].ToString();

@@ -52,6 +52,11 @@ namespace Classic {
         }
 
         private void Page_Load(object sender, System.EventArgs e) {
+            // A topic is posted under the signed-in member's name: others sign in first, as the forum pages send them.
+            if (!User.Identity.IsAuthenticated || Request.Cookies["Username"] == null) {
+                Response.Redirect("members.aspx?returnUrl=car_newtopic.aspx?forumid=" + Request.QueryString["forumid"]);
+                return;
+            }
             if (!IsPostBack) {
                 txtMessage.Attributes.Add("onChange", "javascript: return validateMessage();");
             }

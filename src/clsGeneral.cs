@@ -15,7 +15,7 @@ namespace Classic
 {
    public class clsGeneral
    {
-       private static string m_strKey = "CHANGEME"; /*Encryption key*/
+       private static string m_strKey = ConfigurationSettings.AppSettings["UrlKey"]; /*Encryption key, a setting of the site*/
        public enum ErrMsgs /*Error Message list*/
 		{
 			Gen_NoError= 0,

@@ -39,6 +39,14 @@ namespace Classic
 					SqlDataReader objReader = objMember.GetMessageDetails();
 					while(objReader.Read())
 					{
+						// Only the member the message was sent to may read and answer it.
+						if(Request.Cookies["mid"] == null || objReader["intToId"].ToString() != Request.Cookies["mid"].Value)
+						{
+							objReader.Close();
+							objMember.dbclose();
+							Response.Redirect("thankyou.aspx?type=ua");
+							return;
+						}
 						if(objReader["vcUsername"] != System.DBNull.Value)
 							lblTo.Text = objReader["vcUsername"].ToString();
 						if(objReader["intFromId"] != System.DBNull.Value)

@@ -132,6 +132,9 @@ namespace Classic
 							txtRPassword.Text=(string)dr["vcPassword"];
 							txtPassword.Attributes.Add("value",txtPassword.Text);
 							txtRPassword.Attributes.Add("value",txtRPassword.Text);
+							// MemberDetails gives '' for a password that is set: an empty entry keeps it.
+							rqlPassword.Enabled=false;
+							rqlRPassword.Enabled=false;
 						}						
 						if (dr["vcFirstName"]!=System.DBNull.Value)
 							txtFName.Text=(string)dr["vcFirstName"];

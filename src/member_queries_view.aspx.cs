@@ -93,7 +93,8 @@ namespace Classic
 					System.Data.SqlClient.SqlDataReader dr;
 					objAT.IntSavedSearch=Convert.ToInt32(Request.QueryString["sid"].ToString());
 					dr=objAT.GetSavedSearchDeatils();
-					while(dr.Read())
+					// only the member's own saved search is opened
+					while(dr.Read() && Request.Cookies["mid"]!=null && dr["intMemberId"].ToString()==Request.Cookies["mid"].Value)
 					{
 						if(dr["vcCriteria"]!=DBNull.Value)
 						{

@@ -89,7 +89,8 @@ namespace Classic
 					clsAdTitle objAdTitle=new clsAdTitle();
 					objAdTitle.IntSavedSearch=Convert.ToInt32(Request.QueryString["sid"].ToString());
 					System.Data.SqlClient.SqlDataReader dr=objAdTitle.GetSavedSearchDeatils();
-					while(dr.Read())
+					// only the member's own saved search is opened
+					while(dr.Read() && Request.Cookies["mid"]!=null && dr["intMemberId"].ToString()==Request.Cookies["mid"].Value)
 					{
 						if(dr["vcCriteria"] != System.DBNull.Value)
 						{

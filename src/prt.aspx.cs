@@ -10,7 +10,7 @@ namespace Classic
 	/// </summary>
 	public class parts : System.Web.UI.Page
 	{
-		protected string strDBSearch;
+		protected string strDBSearch = "";
 		public string strTextData = "", strHead = "", strTitle = "";
 		protected System.Web.UI.WebControls.RadioButtonList rblSortBy;
 		protected System.Web.UI.WebControls.DropDownList ddlFYear;
@@ -354,12 +354,14 @@ namespace Classic
 				BindCategories();
 				if(Request.QueryString["sid"] != null)
 				{
-					Session["asid"] = Request.QueryString["sid"].ToString();
+					Session["asid"] = null;
 					clsAdTitle objAd = new clsAdTitle();
 					objAd.IntSavedSearch = Convert.ToInt32(Request.QueryString["sid"].ToString());
 					SqlDataReader sqldr = objAd.GetSavedSearchDeatils();
-					while (sqldr.Read())
+					// only the member's own saved search is opened, and only it can be updated (asid)
+					while (sqldr.Read() && Request.Cookies["mid"]!=null && sqldr["intMemberId"].ToString()==Request.Cookies["mid"].Value)
 					{
+						Session["asid"] = Request.QueryString["sid"].ToString();
 						if(sqldr["vcCriteria"] != System.DBNull.Value) strDBSearch = sqldr["vcSearch"].ToString();
 					}
 					

@@ -37,6 +37,14 @@ namespace Classic
 				SqlDataReader reader = obj.GetMessageDetails();
 				while(reader.Read())
 				{
+					// Only the member the message was sent to may read and answer it.
+					if(Request.Cookies["mid"] == null || reader["intToId"].ToString() != Request.Cookies["mid"].Value)
+					{
+						reader.Close();
+						obj.dbclose();
+						Response.Redirect("thankyou.aspx?type=ua");
+						return;
+					}
 					if(reader["vcUsername"] != System.DBNull.Value )
 						lblTo.Text = reader["vcUsername"].ToString();
 					if(reader["intFromId"] != System.DBNull.Value )

@@ -390,13 +390,16 @@ public class AdminBackOfficeTests
 
         page = b.Get(Link(row, "edit_member"));
         Assert.True(page.ById("rblPlan5").HasAttribute("checked"));
+        Assert.Equal("", page.ById("txtPassword").GetAttribute("value"));
         page = b.Post(page, null, ("ddlCountry", "43"), ("__EVENTTARGET", "ddlCountry"));
-        page = b.Post(page, "ibtnNoContinue", ("txtPassword", "secret1"), ("txtRPassword", "secret1"),
-            ("ddlState", OptionValue(page, "ddlState", "Alberta")));
+        page = b.Post(page, "ibtnNoContinue", ("ddlState", OptionValue(page, "ddlState", "Alberta")));
         Assert.EndsWith("/valbeVo/dealers.aspx", page.Url.AbsolutePath);
         Assert.Contains("Dealer Profile updated Successfully", page.Text);
         Assert.Equal(5, Convert.ToInt32(Scalar("select intPlanType from tblMember where intMemberId=@i", ("@i", id))));
         Assert.Equal("Alberta", Scalar("select vcState from tblMember where intMemberId=@i", ("@i", id)));
+        var dealer = new Browser();
+        dealer.Post(dealer.Get("dealers.aspx"), "ibtnLogin", ("txtUsername", user), ("txtPassword", "secret1"));
+        Assert.Equal(id.ToString(), dealer.Cookie("mid"));
 
         page = b.Get("valbeVo/edit_member.aspx?nav=UDL&mid=" + id);
         Assert.Equal("43", Selected(page, "ddlCountry"));
@@ -423,10 +426,10 @@ public class AdminBackOfficeTests
     }
 
     [Fact]
-    public void The_admin_mails_a_member_the_password_on_file_and_a_wrong_user_name_gets_its_message()
+    public void The_admin_mails_a_member_a_new_password_and_a_wrong_user_name_gets_its_message()
     {
         string user = Uniq("mb"), mail = user + "@m.test";
-        SiteFixture.Exec("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcEmail, cUserType, intStatus) values (@u, 'pw4mem', 'Bea', @e, 'member', 2)",
+        SiteFixture.Exec("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcEmail, cUserType, intStatus) values (@u, PasswordHash('t', 'pw4mem'), 'Bea', @e, 'member', 2)",
             ("@u", user), ("@e", mail));
         var b = SignedInAdmin();
         var page = b.Get("valbeVo/forgot_password.aspx");
@@ -435,7 +438,9 @@ public class AdminBackOfficeTests
         page = b.Post(page, "ibtnSubmit", ("txtName", user));
         Assert.Equal("/thankyou.aspx", page.Url.AbsolutePath);
         Assert.Equal("?type=fp", page.Url.Query);
-        Assert.Single(SiteFixture.Mails(mail, "Password Recoverd", "Dear Bea", "Your Password: pw4mem"));
+        string sent = Assert.Single(SiteFixture.Mails(mail, "Password Recoverd", "Dear Bea"));
+        Assert.DoesNotContain("pw4mem", sent);
+        Assert.Matches("Your Password: [0-9a-f]{10}<", sent);
     }
 
     // ------------------------------------------------------------------ login report
@@ -443,7 +448,7 @@ public class AdminBackOfficeTests
     public void The_login_report_lists_a_members_logins_and_exports_them()
     {
         string user = Uniq("mb");
-        long id = NewId("insert into tblMember (vcUsername, vcPassword, vcEmail, cUserType, intStatus) values (@u, 'pw', @e, 'member', 2)",
+        long id = NewId("insert into tblMember (vcUsername, vcPassword, vcEmail, cUserType, intStatus) values (@u, PasswordHash('t', 'pw'), @e, 'member', 2)",
             ("@u", user), ("@e", user + "@m.test"));
         foreach (var ip in new[] { "10.5.0.1", "10.5.0.2" })
             SiteFixture.Exec("insert into tblMemberLog (MemberID, LoginTime, LoginIP, sessionID, flag) values (@i, now() + interval 1 hour, @ip, 's', 'A')",

@@ -27,7 +27,7 @@ public class AdminContentTests
 
     static long Member(string user, string type = "member")
         => Insert("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, cUserType, intPlanType, intStatus) " +
-                  "values (@u, 'pw', 'First', 'Last', concat(@u, '@example.test'), @t, 0, 2)", ("@u", user), ("@t", type));
+                  "values (@u, PasswordHash('t', 'pw'), 'First', 'Last', concat(@u, '@example.test'), @t, 0, 2)", ("@u", user), ("@t", type));
 
     /// <summary>The posted name of the control (by id suffix) in the table row that holds the text.</summary>
     static string InRow(Page p, string rowText, string id)

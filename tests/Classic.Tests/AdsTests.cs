@@ -236,7 +236,7 @@ public class AdsTests
     {
         string user = NewName();
         int mid = Insert("insert into tblMember (vcUsername, vcPassword, vcEmail, cUserType, intPlanType, intStatus, intCountry)" +
-            " values (@u, 'secret1', @e, 'dealer', 1, 2, 233)", ("@u", user), ("@e", user + "@example.test"));
+            " values (@u, PasswordHash('t', 'secret1'), @e, 'dealer', 1, 2, 233)", ("@u", user), ("@e", user + "@example.test"));
         var c = Catalog(NewName(), type: 2);
         int partType = Insert("insert into tblPartType (intCategoryID, vcPartType) values (@c, @n)", ("@c", c.cat), ("@n", "Pt" + user));
         var b = new Browser();
@@ -325,6 +325,13 @@ public class AdsTests
         int sid = Convert.ToInt32(SiteFixture.Scalar("select intSavedSearch from tblSavedSearch where intMemberId=@m and vcName=@n" +
             " and intType=1 and vcCriteria like @q", ("@m", Id(user)), ("@n", "Saved " + tag), ("@q", "%b.vcMake in ('Mk" + tag + "')%")));
 
+        var other = new Browser();
+        SignIn(other, other.Get("members.aspx"), SignUp());
+        Assert.Equal(new[] { "All Makes" }, Selected(other.Get("advanced_search.aspx?sid=" + sid), "lstMake"));
+        var others = other.Get("search_results.aspx?sid=" + sid);
+        Assert.Null(others.ById("ibtnUpdate"));
+        Assert.Null(others.ById("txtSearchName").GetAttribute("value"));
+
         p = b.Get("advanced_search.aspx?sid=" + sid);
         Assert.Contains("Cat" + tag, Selected(p, "lstCategory"));
         Assert.Equal(new[] { "1960" }, Selected(p, "ddlFYear"));
@@ -372,7 +379,7 @@ public class AdsTests
         string tag = NewName(), user = NewName();
         var c = Catalog(tag);
         int mid = Insert("insert into tblMember (vcUsername, vcPassword, vcEmail, cUserType, intPlanType, intStatus, intCountry)" +
-            " values (@u, 'secret1', @e, 'dealer', 5, 2, 233)", ("@u", user), ("@e", user + "@example.test"));
+            " values (@u, PasswordHash('t', 'secret1'), @e, 'dealer', 5, 2, 233)", ("@u", user), ("@e", user + "@example.test"));
         int ad = Ad(mid, "Trial " + tag, c);
         SiteFixture.Exec("update tblAdTitle set intStatus=1 where intAdTitle=@a", ("@a", ad));
 
@@ -477,6 +484,8 @@ public class AdsTests
         Assert.Contains("Pt" + tag, Selected(p, "lstPartType"));
         Assert.Contains("Md" + tag, Selected(p, "lstModel"));
 
+        Assert.Equal(new[] { "All Categories" }, Selected(new Browser().Get("parts.aspx?sid=" + sid), "lstCategory"));
+        Assert.Null(new Browser().Get("parts_search_results.aspx?sid=" + sid).ById("txtSearchName").GetAttribute("value"));
         p = b.Get("parts_search_results.aspx?sid=" + sid);
         Assert.Equal("Parts " + tag, p.ById("txtSearchName").GetAttribute("value"));
         p = b.Get("search_results_details.aspx?aid=" + ad);

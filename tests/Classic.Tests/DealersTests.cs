@@ -403,7 +403,7 @@ public class DealersTests
     {
         string user = NewName();
         Insert("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcEmail, cUserType, intPlanType, intStatus)" +
-               " values (@u, 'secret1', 'Tri', @e, 'dealer', 5, 2)", ("@u", user), ("@e", user + "@example.test"));
+               " values (@u, PasswordHash('t', 'secret1'), 'Tri', @e, 'dealer', 5, 2)", ("@u", user), ("@e", user + "@example.test"));
         var b = new Browser();
         b.Post(b.Get("dealers.aspx"), "ibtnLogin", ("txtUsername", user), ("txtPassword", "secret1"));
         Assert.Equal("5", b.Cookie("intPlanType"));
@@ -599,7 +599,7 @@ public class DealersTests
 
     static int Member(string user) =>
         Insert("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcEmail, vcState, cUserType, intPlanType, intStatus)" +
-               " values (@u, 'secret1', 'Pal', @e, 'Ohio', 'member', 0, 2)", ("@u", user), ("@e", user + "@example.test"));
+               " values (@u, PasswordHash('t', 'secret1'), 'Pal', @e, 'Ohio', 'member', 0, 2)", ("@u", user), ("@e", user + "@example.test"));
 
     [Fact]
     public void The_garage_shows_vehicles_in_the_community_and_removes_them()
@@ -666,6 +666,7 @@ public class DealersTests
         Assert.Contains("Is it sold?", center.ById("dgMessages").TextContent);
         Assert.Contains("dealers_reply_message.aspx?msgid=" + msg, center.Html);
 
+        Assert.Equal("/thankyou.aspx?type=ua", new Browser().Get("dealers_reply_message.aspx?msgid=" + msg).Url.PathAndQuery);
         var reply = b.Get("dealers_reply_message.aspx?msgid=" + msg);
         Assert.Equal(sender, reply.ById("lblTo").TextContent);
         Assert.Equal("Re:Is it sold?", reply.ById("txtSubject").GetAttribute("value"));

@@ -39,7 +39,7 @@ public class ForumTests
     {
         string user = Uniq("f");
         Insert("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, cUserType, intPlanType, intStatus) " +
-               "values (@u, 'secret1', 'First', 'Last', concat(@u, '@example.test'), 'member', 0, 2)", ("@u", user));
+               "values (@u, PasswordHash('t', 'secret1'), 'First', 'Last', concat(@u, '@example.test'), 'member', 0, 2)", ("@u", user));
         return user;
     }
 
@@ -163,6 +163,8 @@ public class ForumTests
         var (_, f) = Forum(Uniq("Cat "), forum);
         string user = Member();
         var b = new Browser();
+        Assert.Equal($"members.aspx?returnUrl=car_newtopic.aspx?forumid={f}",
+            b.Get("car_newtopic.aspx?forumid=" + f).Url.PathAndQuery.TrimStart('/'));
 
         var p = b.Get("car_viewforum.aspx?forumid=" + f);
         p = b.Post(p, "ibtnNewTopic");
@@ -297,7 +299,8 @@ public class ForumTests
         Assert.EndsWith("forumthankyou.aspx?type=fp", p.Url.ToString());
         Assert.Contains("You will receive an email with your login information shortly.", p.Text);
         var mail = Assert.Single(SiteFixture.Mails("To: " + email, "Your Username:" + user));
-        Assert.Contains("Your Password:secret1", mail);
+        Assert.DoesNotContain("Your Password:secret1", mail);
+        Assert.Matches("Your Password:[0-9a-f]{10},", mail);
 
         p = b.Post(b.Get("forum_forgot_password.aspx"), "ibtnSubmit", ("txtEmail", Uniq("x") + "@example.test"));
         Assert.Equal("Verify your Email address", Msg(p, "lblMessage"));

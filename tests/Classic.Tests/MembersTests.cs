@@ -191,14 +191,19 @@ public class MembersTests
     }
 
     [Fact]
-    public void Forgot_password_mails_the_member_the_password()
+    public void Forgot_password_mails_the_member_a_new_password()
     {
         string user = NewName();
         SignUp(new Browser(), user);
+        Assert.DoesNotContain("secret1", (string)SiteFixture.Scalar("select vcPassword from tblMember where vcUsername=@u", ("@u", user)));
         var b = new Browser();
         var p = b.Post(b.Get("forgot_password.aspx"), "ibtnSubmit", ("txtName", user));
         Assert.Contains("thankyou.aspx?type=fp", p.Url.ToString());
-        Assert.Single(SiteFixture.Mails("To: <" + user + "@example.test>", "Password Recoverd", "Your Password: secret1"));
+        string sent = Assert.Single(SiteFixture.Mails("To: <" + user + "@example.test>", "Password Recoverd"));
+        string password = System.Text.RegularExpressions.Regex.Match(sent, "Your Password: ([0-9a-f]{10})<").Groups[1].Value;
+        var again = new Browser();
+        SignIn(again, user, password);
+        Assert.NotNull(again.Cookie("mid"));
         var unknown = b.Post(b.Get("forgot_password.aspx"), "ibtnSubmit", ("txtName", NewName()));
         Assert.Equal("Verify your registered username", unknown.ById("lblMessage").TextContent);
     }
@@ -357,6 +362,7 @@ public class MembersTests
         p = to.Get("members_my_messagecenter.aspx");
         Assert.Contains(subject, p.Text);
         long msg = Count("select intMessageId from tblMembersMessages where intToId=@t and intAdTitle is null", ("@t", toId));
+        Assert.Equal("/thankyou.aspx?type=ua", b.Get("reply_message.aspx?msgid=" + msg).Url.PathAndQuery);  // the sender's own message
         p = to.Get("reply_message.aspx?msgid=" + msg);                 // a message about no ad
         p = to.Post(p, "ibtnSubmit", ("txtYourName", "Ay"), ("txtMessage", "Yes it is"));
         Assert.Contains("thankyou.aspx?type=mmsgr", p.Url.ToString());

@@ -41,7 +41,7 @@ public class NavigationTests
     {
         string user = Unique("n");
         SiteFixture.Exec("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, cUserType, intPlanType, intStatus, intCountry) " +
-            "values (@u, 'pw12345', 'Pat', @u, @e, @t, @p, 2, 233)", ("@u", user), ("@e", user + "@example.com"), ("@t", type), ("@p", type == "dealer" ? 2 : 0));
+            "values (@u, PasswordHash('t', 'pw12345'), 'Pat', @u, @e, @t, @p, 2, 233)", ("@u", user), ("@e", user + "@example.com"), ("@t", type), ("@p", type == "dealer" ? 2 : 0));
         return type == "dealer"
             ? b.Post(b.Get("dealers.aspx"), "ibtnLogin", ("txtUsername", user), ("txtPassword", "pw12345"))
             : b.Post(b.Get("members.aspx"), "ibtnSubmit", ("txtUsername", user), ("txtPassword", "pw12345"));

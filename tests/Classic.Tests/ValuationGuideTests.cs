@@ -265,7 +265,7 @@ public class ValuationGuideTests
     {
         string user = NewName();
         SiteFixture.Exec("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, cUserType, intPlanType, intStatus, intCountry) " +
-            "values (@u, 'secret1', 'Dee', 'Ler', @e, 'dealer', @p, 2, 233)", ("@u", user), ("@e", user + "@example.test"), ("@p", plan));
+            "values (@u, PasswordHash('t', 'secret1'), 'Dee', 'Ler', @e, 'dealer', @p, 2, 233)", ("@u", user), ("@e", user + "@example.test"), ("@p", plan));
         var b = new Browser();
         SignIn(b, user);
         Assert.Equal("dealer", b.Cookie("cUserType"));

@@ -303,7 +303,7 @@ public class VisitorPagesTests
         if (plan < 0) plan = type == "dealer" ? 1 : 0;
         string user = Unique("u");
         SiteFixture.Exec("insert into tblMember (vcUsername, vcPassword, vcFirstName, vcLastName, vcEmail, cUserType, intPlanType, intStatus, intCountry) " +
-            "values (@u, 'pw12345', 'Pat', @u, @e, @t, @p, 2, 233)", ("@u", user), ("@e", user + "@example.com"), ("@t", type), ("@p", plan));
+            "values (@u, PasswordHash('t', 'pw12345'), 'Pat', @u, @e, @t, @p, 2, 233)", ("@u", user), ("@e", user + "@example.com"), ("@t", type), ("@p", plan));
         var b = new Browser();
         b.Post(b.Get("members.aspx"), "ibtnSubmit", ("txtUsername", user), ("txtPassword", "pw12345"));
         Assert.Equal(type, b.Cookie("cUserType"));
