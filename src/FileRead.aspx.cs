@@ -53,6 +53,7 @@ namespace Classic
 			string filePaths=Server.MapPath("HVT\\HVT.csv"); 
 			StreamReader FilesLines; 
 			FilesLines = new StreamReader(filePaths, true);
+			FilesLines.Close();
 			FilesLines = File.OpenText(filePaths); 
 			// The text is ended with exactly one newline, so the loop below, which stops before the last
 			// piece, reads every row whether or not the file ends in a newline.

@@ -90,7 +90,7 @@ namespace Classic
 				if(Request.QueryString["prof"]!=null)
 				{
 					imgFolder="~/";
-					if(Request.QueryString["img"].Length>0)
+					if(Request.QueryString["img"]!=null && Request.QueryString["img"].Length>0)
 						imgTranscript=Request.QueryString["prof"];
 					else
 						imgTranscript="images/no-photo.jpg";
@@ -129,6 +129,7 @@ namespace Classic
 					pThumbnail.Save(Response.OutputStream,System.Drawing.Imaging.ImageFormat.Jpeg);
 					graphic.Dispose();
 					pThumbnail.Dispose();
+					objImage.Dispose();
 				}
 				catch(Exception ex)
 				{

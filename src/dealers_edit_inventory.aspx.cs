@@ -48,6 +48,9 @@ namespace Classic
 
 				if(Request.QueryString["aid"]!=null)
 				{
+					// Only the dealer who owns the vehicle loads and edits it.
+					if(!members_edit_ads.IsMemberAd(Convert.ToInt32(Request.QueryString["aid"])))
+						Response.Redirect("thankyou.aspx?type=ua");
                     BindCategories();
                     BindYears();
                     BindMakes();

@@ -295,6 +295,10 @@ namespace Classic
             this.BindYears();
             this.BindMakes();
             this.BindClubs();
+            if (base.Request.Cookies["mid"] == null)
+            {
+                base.Response.Redirect("members.aspx?returnurl=dealers_update_community_profile.aspx");
+            }
             clsCommunity community = new clsCommunity();
             community.IntMemberId = Convert.ToInt32(base.Request.Cookies["mid"].Value);
             SqlDataReader reader = community.CommunitySelectByIntMemberId();

@@ -267,6 +267,8 @@ namespace Classic
 			txtPrice.Attributes.Add("onChange","fnPriceChange()");
 			if(!IsPostBack && Request.QueryString["aid"]!=null)
 			{                              				
+				if(Request.Cookies["mid"]==null)
+					Response.Redirect("members.aspx?returnurl=members_edit_ads.aspx?aid=" + Request.QueryString["aid"]);
 				BindYears();
 				BindMakes();
 				clsBusinessCategory objMember = new clsBusinessCategory();				

@@ -53,7 +53,7 @@ namespace Classic
 		protected System.Web.UI.WebControls.RequiredFieldValidator valrType;
 		protected System.Web.UI.WebControls.RequiredFieldValidator valrVaddress;
 		protected System.Web.UI.WebControls.RequiredFieldValidator valrZip;
-		static string  FName = "";
+		string  FName = "";
 		protected string strMsg = "";
 		
 		#region CreateFolder

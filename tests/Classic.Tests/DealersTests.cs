@@ -549,6 +549,9 @@ public class DealersTests
         var photos = b.Post(edit, "ibtnUpdate", ("txtPrice", "17900"), ("txtTitle", "Stock Camaro SS"));
         At(photos, "dealers_edit_photo_inventory.aspx");
         Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@v and mPrice=17900 and vcTitle='Stock Camaro SS'", ("@v", v)));
+        var other = new Browser();
+        NewDealer(other);
+        Assert.Equal("/thankyou.aspx?type=ua", other.Get("dealers_edit_inventory.aspx?aid=" + v).Url.PathAndQuery);
 
         var updated = b.PostFiles(photos, "ibtnSubmit", new() { ["vehiclePhoto"] = ("rear.png", Png) },
             ("txtCaption", "Rear"), (Name(photos, "default"), "rbnDefault"));
@@ -745,6 +748,7 @@ public class DealersTests
         Assert.Equal("", SiteFixture.Scalar("select ifnull(vcImage, '') from tblMemberBusiness where intMemberId=@m and vcCompanyName=@c",
             ("@m", mid), ("@c", "Co" + user)));
         Assert.Equal(System.Net.HttpStatusCode.OK, b.Get("dealers_update_community_profile_confirmation.aspx").Status);
+        Assert.Equal("/members.aspx?returnurl=dealers_update_community_profile.aspx", new Browser().Get("dealers_update_community_profile.aspx").Url.PathAndQuery);
     }
 
     // ------------------------------------------------------------------ referral

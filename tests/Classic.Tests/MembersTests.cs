@@ -304,6 +304,7 @@ public class MembersTests
         NewMember(other, out _);
         Assert.Contains("thankyou.aspx?type=ua", other.Get("members_edit_ads.aspx?aid=" + ad).Url.ToString());
         Assert.Contains("thankyou.aspx?type=ua", other.Get("members_edit_ads_photos.aspx?adid=" + ad).Url.ToString());
+        Assert.EndsWith("/members.aspx?returnurl=members_edit_ads.aspx?aid=" + ad, new Browser().Get("members_edit_ads.aspx?aid=" + ad).Url.PathAndQuery);
     }
 
     // ------------------------------------------------------------------ garage

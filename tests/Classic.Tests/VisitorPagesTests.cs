@@ -223,6 +223,8 @@ public class VisitorPagesTests
             Assert.Equal((452, 339), JpegSize(jpeg));
             jpeg = Bytes($"MakeThumbNail.aspx?h=366&w=275&prof=CommunityImages/{file}&img={file}");
             Assert.Equal((275, 366), JpegSize(jpeg));
+            // a profile link without an image name gives the no-photo picture
+            Assert.Equal((20, 10), JpegSize(Bytes($"MakeThumbNail.aspx?h=10&w=20&prof=CommunityImages/{file}")));
             // a path outside the image folder gives nothing
             Assert.Empty(Bytes("MakeThumbNail.aspx?h=10&w=10&id=..&file=web.config"));
         }
