@@ -291,14 +291,14 @@ namespace Classic
             {
                 base.Response.Redirect("thankyou.aspx?type=trial");
             }
-            this.BindCategories();
-            this.BindYears();
-            this.BindMakes();
-            this.BindClubs();
             if (base.Request.Cookies["mid"] == null)
             {
                 base.Response.Redirect("members.aspx?returnurl=dealers_update_community_profile.aspx");
             }
+            this.BindCategories();
+            this.BindYears();
+            this.BindMakes();
+            this.BindClubs();
             clsCommunity community = new clsCommunity();
             community.IntMemberId = Convert.ToInt32(base.Request.Cookies["mid"].Value);
             SqlDataReader reader = community.CommunitySelectByIntMemberId();
