@@ -658,7 +658,10 @@ namespace Classic
 								isAllowed=true;
 						if(isAllowed==true)
 						{
-							
+							// A name another club's image already has gets a count in front: "logo.png" is saved as "1_logo.png".
+							string strName = fileName;
+							for(int intCopy=1;System.IO.File.Exists(Server.MapPath("../" + folderName) + "\\" + fileName);intCopy++)
+								fileName = intCopy.ToString() + "_" + strName;
 							string ImageNameNoExt = System.IO.Path.GetFileNameWithoutExtension(fileName) + "_imgcrop" +  System.IO.Path.GetExtension(fileName);
 							
 							fileName = System.IO.Path.GetFileName(fileName);

@@ -162,6 +162,9 @@ namespace Classic
 					strMakeIds=strMakeIds+item.Value +",";
 			}
 			strMakeIds=strMakeIds.Trim(',')+")";
+			// With no make picked ("All Makes" alone, or none), no model is listed, only "All Models".
+			if(strMakeIds=="and intMake in ()")
+				strMakeIds="and 1=0";
 
 			BindModels(strMakeIds);
 

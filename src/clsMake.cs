@@ -580,8 +580,7 @@ namespace Classic
         /// <summary>
         /// Runs the given text as a single SQL batch. The result goes into a table named "Years"
         /// whatever the query selects, and further result sets go into tables named "Years1",
-        /// "Years2" and so on. The text is executed twice, once by ExecuteNonQuery and once by
-        /// Fill.
+        /// "Years2" and so on.
         /// </summary>
         public DataSet GetQueryDataSet(string queryScript)
         {
@@ -594,7 +593,6 @@ namespace Classic
             try
             {
                 myConn.Open();
-                myCommand.ExecuteNonQuery();
                 myAdapter.SelectCommand = myCommand;
                 myAdapter.Fill(myDS, "Years");
                 myConn.Close();

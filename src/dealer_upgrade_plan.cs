@@ -434,6 +434,8 @@ namespace Classic
 
                     if (strTranRst == null || strTranRst.ToString() != "0")
                     {
+                        if (strTranRst == null)
+                            strRespMsg = "Payment Failed";
                         lblMessage.Visible = true;
                         lblMessage.Text = lblMessage.Text + " PNREF = " + i.ToString() + "<br>" + strRespMsg.ToString() + "<br> <br> <br> PROFILEID = " + strProfileId + "TRXPNREF = " + strTrxPnRef;
                     }

@@ -233,7 +233,7 @@ namespace Classic
                                 Session["adplan"] = sqldRead["intAdPlan"].ToString();
 
                             if (sqldRead["exDate"] != DBNull.Value)//Expire Date
-                                Session["exDate"] = sqldRead["exDate"].ToString();
+                                ViewState["exDate"] = sqldRead["exDate"].ToString();
 
                         }
                         else
@@ -421,7 +421,7 @@ namespace Classic
                 clsTitle.VcStockNumber = "";
                 clsTitle.BAuction=true;
 
-                clsTitle.ExDate = Convert.ToDateTime(Session["exDate"].ToString());
+                clsTitle.ExDate = Convert.ToDateTime(ViewState["exDate"].ToString());
 
                 clsTitle.VcTitle = txtAdtitle.Text.Trim();
 

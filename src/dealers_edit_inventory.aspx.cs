@@ -239,6 +239,7 @@ namespace Classic
 				else
 				{			
 					clsAdTitle objAdTitle=new clsAdTitle();
+					Session["vid"]=Request.QueryString["aid"];
 					objAdTitle.IntAdTitle=Convert.ToInt32(Session["vid"].ToString());
 					if(chkAuctioned.Checked==true)
 						objAdTitle.BAuction=true;

@@ -361,10 +361,12 @@ namespace Classic
 						}
 						string strSuccess="Success";
 						// A RESULT of "0" is the only gateway success. Any other value, or no RESULT
-						// at all (an empty reply), shows the reference and the message to the user
-						// and writes nothing to the database.
+						// at all (an empty reply, shown as "Payment Failed"), shows the reference and
+						// the message to the user and writes nothing to the database.
 						if(strTranRst==null || strTranRst.ToString().Trim()!="0")
 						{
+							if(strTranRst==null)
+								strRespMsg="Payment Failed";
 							lblMessage.Visible=true;
 							lblMessage.Text=lblMessage.Text + " PNREF = " + strPNRefNo.ToString() + "<br>" + strRespMsg.ToString() +
 								"<br> <br> <br> PROFILEID = " + strProfileId + "TRXPNREF = " + strTrxPnRef ;

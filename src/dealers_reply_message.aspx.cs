@@ -105,7 +105,7 @@ namespace Classic
 					objMember.VcSubject = txtSubject.Text;
 				}
 				objMember.VcMessage = parsetext(txtMessage.Text,false);
-				objMember.IntMyid =Convert.ToInt32(ViewState["AdId"].ToString());
+				objMember.IntMyid =Convert.ToInt32(ViewState["AdId"]);
 				ViewState["AdId"]=null;
 				int intResult = objMember.MembersMessagesInsert();
 				if(intResult == 0)

@@ -408,6 +408,11 @@ namespace Classic
                 community.dbclose();
                 community = null;
             }
+            else
+            {
+                reader.Close();
+                community.dbclose();
+            }
         }
 
         public static string parsetext(string text, bool allow)

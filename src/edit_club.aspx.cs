@@ -803,6 +803,10 @@ namespace Classic
 							if (isAllowed)
 							{
 								fileName = Path.GetFileName(fileName);
+								// A name another club's image already has gets a count in front: "logo.png" is saved as "1_logo.png".
+								string strName = fileName;
+								for (int intCopy = 1; File.Exists(Server.MapPath("../" + folderName) + "\\" + fileName); intCopy++)
+									fileName = intCopy.ToString() + "_" + strName;
 								FName = fileName;
 								folderName = "../" + folderName;
 								fileUpload.PostedFile.SaveAs(Server.MapPath(folderName) + "\\" + fileName);

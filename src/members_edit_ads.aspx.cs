@@ -179,7 +179,7 @@ namespace Classic
 				objAdTitle.BInventory=false;
 				objAdTitle.VcStockNumber="";
 				objAdTitle.BAuction=true;
-				objAdTitle.ExDate=Convert.ToDateTime(Session["exDate"].ToString());
+				objAdTitle.ExDate=Convert.ToDateTime(ViewState["exDate"].ToString());
 				objAdTitle.VcTitle=txtAdtitle.Text.Trim();
 				if(cbPrice.Checked)
 					objAdTitle.MPrice=Convert.ToDecimal("-1");
@@ -410,7 +410,7 @@ namespace Classic
 						if(dr["intAdPlan"]!=System.DBNull.Value)
 							Session["adplan"]=dr["intAdPlan"].ToString();
 						if(dr["exDate"]!=System.DBNull.Value)
-							Session["exDate"]=dr["exDate"].ToString();                        
+							ViewState["exDate"]=dr["exDate"].ToString();                        
 					}
 					else
 					{

@@ -102,7 +102,7 @@ namespace Classic
 							"<BR><BR></body></html>";
 						clsGeneral bal = new clsGeneral();
 						if(bal.SendMail(System.Configuration.ConfigurationSettings.AppSettings["AdminEmail"].ToString(),lblToEmail.Text.Trim(),strSubject,strBody)==0)
-							Response.Redirect("thankyou.aspx?type=mmsgr");
+							Response.Redirect("thankyou.aspx?type=mmsgr", false);
 						else
 							lblMessage.Text = bal.VcErrorMsg;  
 						bal = null;

@@ -674,7 +674,10 @@ namespace Classic
 					}
 					if (fileExt) 
 					{
-				
+						// A name another club's image already has gets a count in front: "logo.png" is saved as "1_logo.png".
+						string strName = fileName;
+						for(int intCopy = 1; System.IO.File.Exists(Server.MapPath(folderName) + "\\" + fileName); intCopy++)
+							fileName = intCopy.ToString() + "_" + strName;
 						string strCropFile = Path.GetFileNameWithoutExtension(fileName) + "_imgcrop" + Path.GetExtension(fileName);
 
 						fileName = System.IO.Path.GetFileName(fileName);

@@ -409,6 +409,8 @@ namespace Classic
                     string strSuccess = "Success"; ;
                     if (strTranRst == null || strTranRst.ToString().Trim() != "0")
                     {
+                        if (strTranRst == null)
+                            strRespMsg = "Payment Failed";
                         lblMessage.Visible = true;
                         lblMessage.Text = lblMessage.Text + " PNREF = " + strPNRef.ToString() + "<br>" + strRespMsg.ToString() + "<br>" + " <br> <br> PROFILEID = " + strProfileId + "TRXPNREF = " + strTrxPnRef;
                     }

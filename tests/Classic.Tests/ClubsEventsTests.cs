@@ -262,6 +262,13 @@ public class ClubsEventsTests
         Assert.Equal("Club " + key, p.ById("lblClubName").TextContent);
         Assert.Equal("../ClubImages/" + key + "_imgcrop.png", p.ById("imgAbout").GetAttribute("src"));
         Assert.Equal(System.Net.HttpStatusCode.OK, b.Get("ClubImages/" + key + "_imgcrop.png").Status);
+
+        // another club's photo of the same file name is saved beside the first, not over it
+        p = Change(b, b.Get("valbeVo/add_club.aspx"), "drpMake", make.ToString());
+        b.PostFiles(p, "ibtnSubmit", new() { ["fileUpload"] = (key + ".png", Png) },
+            ClubFields("Second " + key).Concat(new[] { ("drpMake", make.ToString()) }).ToArray());
+        Assert.Equal("1_" + key + "_imgcrop.png", Col("vcImage", ClubId("Second " + key)));
+        Assert.True(File.Exists(Path.Combine(Src, "ClubImages", "1_" + key + "_imgcrop.png")));
     }
 
     [Fact]

@@ -194,7 +194,7 @@ public class DealersTests
         try { empty = Pay(b, bad); }
         finally { SiteFixture.Exec("update tblPayflowPro set vcPfurl=@u", ("@u", Gateway)); }
         At(empty, "dealers_registration_payment.aspx");
-        Assert.Contains("PNREF", empty.ById("lblMessage").TextContent);
+        Assert.Contains("Payment Failed", empty.ById("lblMessage").TextContent);
 
         var declined = Pay(b, empty);
         At(declined, "dealers_registration_payment.aspx");
@@ -308,8 +308,13 @@ public class DealersTests
         Assert.Equal("0.00", coupon.ById("lblTotal").TextContent);
         // 200 of credit on the 150.00 plan: one month, and 50.00 at 5.00 a day
         Assert.Equal(" for 1 Month(s) and 10 Day(s) ", coupon.ById("lblFreeMsg").TextContent);
+        SiteFixture.Exec("update tblPayflowPro set vcPfurl='http://127.0.0.1:9/'");   // a gateway that does not answer
+        Page failed;
+        try { failed = Pay(b, coupon); }
+        finally { SiteFixture.Exec("update tblPayflowPro set vcPfurl=@u", ("@u", Gateway)); }
+        Assert.Contains("Payment Failed", failed.ById("lblMessage").TextContent);
         ApproveNext();
-        var done = Pay(b, coupon);
+        var done = Pay(b, failed);
         At(done, "valbeVo/dealers.aspx");
         Assert.Contains("OPTIONALTRX=A", LastCharge());
         Assert.Equal(4L, Count("select intPlanType from tblMember where intMemberId=@m", ("@m", mid)));
@@ -470,12 +475,15 @@ public class DealersTests
         Assert.Equal("/dealers_edit_ads.aspx?aid=" + ad, edit.Url.PathAndQuery);
         Assert.Equal("Old title", edit.ById("txtAdtitle").GetAttribute("value"));
         Assert.Contains("New York", edit.ById("ddlState").TextContent);   // the business row made at payment has a country
+        int second = Ad(mid, "Second car", mk.make, plan: 3);
+        SiteFixture.Exec("update tblAdTitle set exDate = date_add(now(), interval 60 day) where intAdTitle=@a", ("@a", second));
+        b.Get("dealers_edit_ads.aspx?aid=" + second);   // opened in another tab: the first ad keeps its own expiry
 
         var photos = b.Post(edit, "ibtnSubmit", ("txtAdtitle", "New title"), ("txtPrice", "6000"), ("ddlModel", mk.model.ToString()),
             ("ddlCategory", mk.category.ToString()), ("ddlState", "33"));
         Assert.Equal("/dealers_edit_ads_photos.aspx?adid=" + ad, photos.Url.PathAndQuery);
         Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@a and vcTitle='New title' and mPrice=6000" +
-            " and intModel=@mo and vcModel=@n and vcMake=@mn", ("@a", ad), ("@mo", mk.model), ("@n", mk.modelName), ("@mn", mk.makeName)));
+            " and intModel=@mo and vcModel=@n and vcMake=@mn and exDate < date_add(now(), interval 40 day)", ("@a", ad), ("@mo", mk.model), ("@n", mk.modelName), ("@mn", mk.makeName)));
 
         var done = b.PostFiles(photos, "ibtnSubmit", new() { ["upload"] = ("car.png", Png) }, ("txtCaption", "Front"));
         At(done, "thankyou.aspx");
@@ -546,9 +554,12 @@ public class DealersTests
 
         var edit = b.Get("dealers_edit_inventory.aspx?aid=" + v);
         Assert.Equal("Stock Camaro", edit.ById("txtTitle").GetAttribute("value"));
+        int second = Vehicle(mid, "Second Camaro");
+        b.Get("dealers_edit_inventory.aspx?aid=" + second);   // opened in another tab: the update still goes to the first
         var photos = b.Post(edit, "ibtnUpdate", ("txtPrice", "17900"), ("txtTitle", "Stock Camaro SS"));
         At(photos, "dealers_edit_photo_inventory.aspx");
         Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@v and mPrice=17900 and vcTitle='Stock Camaro SS'", ("@v", v)));
+        Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@v and vcTitle='Second Camaro'", ("@v", second)));
         var other = new Browser();
         NewDealer(other);
         Assert.Equal("/thankyou.aspx?type=ua", other.Get("dealers_edit_inventory.aspx?aid=" + v).Url.PathAndQuery);

@@ -275,9 +275,12 @@ public class MembersTests
         int ad = NewAd(mid, "Ad" + user);
         var p = Click(b, b.Get("members_my_ads.aspx"), "lbnEdit");
         Assert.EndsWith("members_edit_ads.aspx?aid=" + ad, p.Url.ToString());
+        int second = NewAd(mid, "Second" + user);
+        SiteFixture.Exec("update tblAdTitle set exDate = now() + interval 60 day where intAdTitle=@a", ("@a", second));
+        b.Get("members_edit_ads.aspx?aid=" + second);   // opened in another tab: the first ad keeps its own expiry
         p = b.Post(p, "ibtnSubmit", ("txtAdtitle", "Edited" + user), ("txtPrice", "6000"), ("txtModel", "Typed"));
         Assert.EndsWith("members_edit_ads_photos.aspx?adid=" + ad, p.Url.ToString());
-        Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@a and vcTitle=@t and mPrice=6000",
+        Assert.Equal(1L, Count("select count(*) from tblAdTitle where intAdTitle=@a and vcTitle=@t and mPrice=6000 and exDate < now() + interval 40 day",
             ("@a", ad), ("@t", "Edited" + user)));
         string first = p.Doc.QuerySelectorAll("input[type=file]").First().GetAttribute("name")!;
         p = b.PostFiles(p, "ibtnSubmit", new() { [first] = ("front.png", Png) }, (first.Replace("upload", "txtCaption"), "Front"));
